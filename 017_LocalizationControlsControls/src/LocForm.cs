@@ -25,7 +25,7 @@ namespace LocalizationControls.Controls
                 SetForAll(Controls, language);
             }
         }
-        private void SetForAll(ControlCollection controlCollection, ILanguage language)
+        private void SetForAll(Control.ControlCollection controlCollection, ILanguage language)
         {
             foreach (Control control in controlCollection)
             {

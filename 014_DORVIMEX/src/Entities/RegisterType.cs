@@ -8,12 +8,14 @@ namespace Entities
     /// </summary>
     public static class RegisterType
     {
-        public static string UInt16 = "uint16";
-        public static string Float32 = "float32";
-        public static string DateTime = "datetime";
-        public static string String = "string";
-        public static string UInt64 = "UInt64";
-        public static string Hex = "hex";
-        public static string Float32Float32 = "float32,float32";
+        public const string UInt16 = "uint16";
+        public const string SInt16 = "sint16";
+        public const string UInt32 = "uint32";
+        public const string Float32 = "float32";
+        public const string DateTime = "datetime";
+        public const string String = "string";
+        public const string UInt64 = "UInt64";
+        public const string Hex = "hex";
+        public const string Float32Float32 = "float32,float32";
     }
 }

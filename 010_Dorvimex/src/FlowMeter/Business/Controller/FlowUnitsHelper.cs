@@ -10,7 +10,7 @@ namespace Dorvimex.FlowMeter.Business.Controller
     {
       //  This value is used as correction factor of the actual density due to the current air pressure.
         public const double AirPressureCorrection = 1.0010499954223633;
-        public static ushort ToInt(FlowUnits unit)
+        public static ushort ToInt(this FlowUnits unit)
         {
             return (ushort)unit;
         }

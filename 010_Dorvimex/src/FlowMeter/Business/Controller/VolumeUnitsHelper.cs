@@ -132,7 +132,7 @@ namespace Dorvimex.FlowMeter.Business.Controller
             return volume * ConversionOneVolumeToM3(sourceUnit);
         }
 
-        public static ushort ToInt(VolumeUnits unit)
+        public static ushort ToInt(this VolumeUnits unit)
         {
             return (ushort)unit;
         }

@@ -10,7 +10,7 @@ namespace DORVIMEX.FlowMeter.Devices {
         /// <summary>
         /// Separa un valor en dos registros.
         /// </summary>
-        public static UInt16[] ToRegisters(float f32) {
+        public static UInt16[] ToRegisters(this float f32) {
             // BitConverter follows machine byte order, so on a little-endian host bytes 0-1 hold
             // the low word.
             UInt16 high, low;
@@ -40,7 +40,7 @@ namespace DORVIMEX.FlowMeter.Devices {
             return result;
         }
 
-        public static UInt16[] ToRegisters(UInt32 u32) {
+        public static UInt16[] ToRegisters(this UInt32 u32) {
             UInt16 low = (UInt16)(u32 & 0xFFFF);
             UInt16 high = (UInt16)((u32 & 0xFFFF0000) >> 16);
             UInt16[] result = { high, low };

@@ -30,6 +30,25 @@ namespace Dorvimex.FlowMeter.Electronic
     None = 9,
 
     //iSonic 3000 and 4000
-    iSonic4000 = 23
+    iSonic4000 = 23,
+
+    /// <summary>
+    /// Other names the device classes and controllers use for the codes above.
+    /// </summary>
+    PRIMO = Primo,
+    M1000 = M1000R,
+    M5000v1V15 = M5000,
+    M5000v2 = M5000v2MBUS,
+    M5000MBUS = M5000v2MBUS,
+    M5000MBus = M5000v2MBUS,
+    M5000RS485 = M5000v2RS485,
+    UtilityMeter = WaterUtilityMeter,
+
+    /// <summary>
+    /// Not device codes: auto detection, the controller before detection, an unknown device.
+    /// </summary>
+    Auto = -2,
+    FLOW = -3,
+    UnknownOccurType = -4
   }
 }

@@ -1,0 +1,120 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using CCalculator;
+using Dorvimex.FlowMeter.Business.Controller;
+using Dorvimex.FlowMeter.DAL.Registers.DB;
+using DORVIMEX.FlowMeter.Devices;
+using Entities;
+using Xunit;
+
+namespace FlowMeterTool.Tests
+{
+    /// <summary>
+    /// Loads the embedded register database once, as the program does at start.
+    /// </summary>
+    public static class Database
+    {
+        static bool loaded;
+
+        public static void Load()
+        {
+            lock (typeof(Database))
+            {
+                if (!loaded)
+                    CsvDatabaseManager.Instance.LoadDefault();
+                loaded = true;
+            }
+        }
+    }
+
+    public class TablesAndUnitsTests
+    {
+        [Fact]
+        public void Database_LoadsEveryTableAndTheListsReadThem()
+        {
+            Database.Load();
+            Assert.True(CsvDatabaseManager.Instance.TableTotalizer.Rows.Count > 0);
+            Assert.True(CsvDatabaseManager.Instance.TableDataLogParameters.Rows.Count > 0);
+
+            var enums = new EnumTextList();
+            enums.Load();
+            Assert.Equal("On", enums.GetText(1, 1));
+            Assert.Equal(string.Empty, enums.GetText(1, 99));
+            Assert.Equal(0, enums.GetValue(1, "Off"));
+
+            var totals = new TotalizerTextList();
+            totals.Load();
+            Assert.Equal("T1+", totals.GetText(1));
+        }
+
+        [Fact]
+        public void ErrorTexts_M2000HasItsOwnList_OthersTheCommonOne()
+        {
+            Database.Load();
+            var m2000 = new ErrorTextList();
+            m2000.Load((int)Dorvimex.FlowMeter.Electronic.ElectronicsType.M2000);
+            var other = new ErrorTextList();
+            other.Load((int)Dorvimex.FlowMeter.Electronic.ElectronicsType.M5000);
+            Assert.Equal("Excitation error", m2000.GetText(3));
+            Assert.Equal("Overflow", other.GetText(3));
+        }
+
+        [Fact]
+        public void LanguageLoader_GivesTheTextOfTheChosenLanguage()
+        {
+            string dir = Path.Combine(Path.GetDirectoryName(typeof(Dorvimex.Globalization.ExcelXml.Language).Assembly.Location), "Language");
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "test-languages.xml"),
+                "<?xml version=\"1.0\"?><Workbook xmlns=\"urn:schemas-microsoft-com:office:spreadsheet\"><Worksheet><Table>" +
+                "<Row><Cell><Data>Texts</Data></Cell></Row>" +
+                "<Row><Cell><Data>Name</Data></Cell><Cell><Data>English</Data></Cell><Cell><Data>Deutsch</Data></Cell></Row>" +
+                "<Row><Cell><Data>Key</Data></Cell><Cell><Data>eng</Data></Cell><Cell><Data>deu</Data></Cell></Row>" +
+                "<Row><Cell><Data>Code</Data></Cell><Cell><Data>en-US</Data></Cell><Cell><Data>de-DE</Data></Cell></Row>" +
+                "<Row><Cell><Data>Main.Exit</Data></Cell><Cell><Data>Exit&lt;br&gt;now</Data></Cell><Cell><Data>Beenden</Data></Cell></Row>" +
+                "</Table></Worksheet></Workbook>");
+            var la = new Dorvimex.Globalization.ExcelXml.Language { LanguageFile = @"Language\test-languages.xml" };
+            la.LoadLanguages();
+            Assert.Equal(2, la.Languages.Count);
+            la.LoadByKey("deu");
+            Assert.Equal("Beenden", la.Get("Main.Exit"));
+            la.LoadByKey("eng");
+            Assert.Equal("Exit\nnow", la.Get("Main.Exit"));
+            Assert.Equal("LngErr[Nothing]", la.Get("Nothing"));
+        }
+
+        [Fact]
+        public void UnitConversions()
+        {
+            Assert.Equal(1.0, FlowUnitsHelper.FlowRate2M3s(3600, FlowUnits.M3_H), 9);
+            Assert.Equal(2.0, VolumeUnitsHelper.VolumeUserUnits2Metric(2000, VolumeUnits.Liters), 9);
+            Assert.Equal(0.5, VolumeUnitsHelper.Pulses2VolumeM3(500, 1000), 9);
+            Assert.Equal((ushort)5, FlowUnits.M3_H.ToInt());
+            Assert.Equal(VolumeUnits.Cubic_Meters, VolumeUnitsHelper.Hart2Units(VolumeUnitsHelper.Units2Hart(VolumeUnits.Cubic_Meters)));
+            Assert.Equal(999.97, FlowUnitsHelper.GetWaterDensityTanaka(4), 1);
+        }
+
+        [Fact]
+        public void Calculator_FitsTheNewDetectorFactor()
+        {
+            double pulseRatio = 1000;
+            foreach (int points in new[] { 2, 3 })
+            {
+                var real = new List<RealValue>();
+                var measured = new List<MeasuredValue>();
+                var temps = new List<double>();
+                for (int i = 1; i <= points; i++)
+                {
+                    measured.Add(new MeasuredValue(60, 100 * i, false, 0, VolumeUnits.Liters));
+                    real.Add(new RealValue(60, 0, true, 100 * i * 1.02, VolumeUnits.Liters));
+                    temps.Add(20);
+                }
+                var c = new Calculator();
+                c.Calculate(real, measured, pulseRatio, 0.05, temps, new List<double>(), 1.5, 0, 10);
+                Assert.Equal(1.5 * 1.02, c.NewDetectorFactor, 4);
+                Assert.Equal(1.02, c.LastModel.b1, 6);
+            }
+        }
+    }
+}
