@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using DORVIMEX.FlowMeter.Devices;
 using DORVIMEX.FlowMeter.Entities;
+using Entities;
 using DORVIMEX.FlowMeter.Communication;
 using DORVIMEX.FlowMeter.Devices.State;
 using System.IO;
@@ -12,9 +13,7 @@ using log4net;
 using Rennefen.Zenlebex.Common.Tools;
 using Dorvimex.FlowMeter.DataLogging.Parser;
 using Dorvimex.FlowMeter.Electronic;
-using DORVIMEX.FlowMeter.Devices.Activities;
 using DORVIMEX.FlowMeter.Devices.CRC;
-using DORVIMEX.FlowMeter.InfraStructureTemp;
 
 namespace Dorvimex.FlowMeter.Business.Controller
 {
@@ -1136,6 +1135,31 @@ namespace Dorvimex.FlowMeter.Business.Controller
         LogCreate = 39, //0x27
         iSonicCalculateUpperRangeValue = 41,
         iSonicUseDefaultWaterLevel = 42,
+
+        // Names the settings forms use for the codes above.
+        ClearAllTotals = ClearAllTotalizers,
+        ClearTotal1 = ClearT1,
+        ClearT3Tn = ClearTn,
+        ResetTotalsPWOff = ClearTpwrOff,
+        ResetBatch = ResetBatchAmount,
+        DisplayBtnUp = M5000ButtonUp,
+        DisplayBtnLeft = M5000ButtonLeft,
+        DisplayBtnRight = M5000ButtonExitSave,
+        WriteAllSettingToEEPROM = CONFIG_SAVE,
+
+        // Commands with no code above; they take free codes after 42.
+        ClearDiagnosticCounters = 43, //0x2b
+        ClearCommunicationCounters = 44, //0x2c
+        ClearEN = 45, //0x2d
+        ClearMassTotal = 46, //0x2e
+        ClearOverTotal = 47, //0x2f
+        ResetTotals = 48, //0x30
+        DetectorfactorDefault = 49, //0x31
+        JumpToStartUp = 50, //0x32
+        DeleteAllRevisons = 51, //0x33
+        LoadDefaultValuesForSelectedFormula = 52, //0x34
+        DeleteCBH300Logs = 53, //0x35
+        DeleteDailyEnergySummaryLog = 54, //0x36
     }
     public enum DigitalOutputFunction
     {

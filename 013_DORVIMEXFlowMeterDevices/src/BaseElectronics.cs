@@ -4,10 +4,8 @@ using FlowMeter.Entities;
 using Dorvimex.FlowMeter.Electronic;
 using Dorvimex.FlowMeter.DAL.Registers.DB;
 using System.Data;
-using DORVIMEX.FlowMeter.Entities.Database;
 
 using System.Collections.Generic;
-using DORVIMEX.FlowMeter.Entities.CalculationsProfile;
 using System;
 
 namespace DORVIMEX.FlowMeter.Devices

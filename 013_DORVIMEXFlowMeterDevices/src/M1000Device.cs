@@ -1,5 +1,4 @@
 using DORVIMEX.FlowMeter.Devices.Devices.Messages;
-using DORVIMEX.FlowMeter.Devices.Devices.Register;
 using DORVIMEX.FlowMeter.Devices.State;
 using Dorvimex.FlowMeter.Electronic;
 

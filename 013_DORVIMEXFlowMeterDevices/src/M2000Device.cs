@@ -1,6 +1,3 @@
-using DORVIMEX.FlowMeter.Protocol.Transport;
-using DORVIMEX.FlowMeter.Entities.MeterStructures;
-using DORVIMEX.FlowMeter.Protocol;
 using DORVIMEX.FlowMeter.Communication;
 using DORVIMEX.FlowMeter.Entities;
 using Dorvimex.FlowMeter.Electronic;

@@ -1,11 +1,7 @@
-using DORVIMEX.FlowMeter.Protocol.Transport;
-using DORVIMEX.FlowMeter.Entities.MeterStructures;
-using DORVIMEX.FlowMeter.Protocol;
 using DORVIMEX.FlowMeter.Communication;
 using DORVIMEX.FlowMeter.Entities;
 
 using DORVIMEX.FlowMeter.Devices.Devices.Messages;
-using DORVIMEX.FlowMeter.Entities.Database;
 using Dorvimex.FlowMeter.Electronic;
 
 namespace DORVIMEX.FlowMeter.Devices

@@ -4,16 +4,12 @@ using log4net;
 using log4net.Config;
 using Dorvimex.Globalization.ExcelXml;
 using Dorvimex.Globalization.Languages;
-using System.Runtime.InteropServices;
 using System.Reflection;
 
 namespace FlowMeterTool
 {
     internal static class Program
     {
-
-        [DllImport("kernel32.dll", SetLastError = true)]
-        static extern bool SetEnvironmentVariable(string lpName, string lpValue);
 
         /// <summary>
         /// Set once at startup from the OS major version 6 or higher and read by the UI to choose
@@ -73,7 +69,7 @@ namespace FlowMeterTool
         static void SetLocalAppDataEnviromentPath()
         {
             string localAppData = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
-            SetEnvironmentVariable("MYPRODUCT_LOCALAPPDATA", localAppData);
+            Environment.SetEnvironmentVariable("MYPRODUCT_LOCALAPPDATA", localAppData);
         }
 
     }

@@ -1,8 +1,6 @@
 using DORVIMEX.FlowMeter.Entities;
 using DORVIMEX.FlowMeter.Communication;
 using DORVIMEX.FlowMeter.Devices.Devices.Messages;
-using DORVIMEX.FlowMeter.Entities.Database;
-using DORVIMEX.FlowMeter.Devices.Devices.Messages.Response;
 using Modbus.Message;
 
 

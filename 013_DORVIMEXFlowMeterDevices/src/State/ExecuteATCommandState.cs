@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using DORVIMEX.FlowMeter.Devices.Devices.Messages;
 using Modbus.Message;
-using Dorvimex.FlowMeter.Communication;
 
 namespace DORVIMEX.FlowMeter.Devices.State
 {

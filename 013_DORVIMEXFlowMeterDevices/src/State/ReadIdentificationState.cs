@@ -2,7 +2,6 @@ using System;
 
 using DORVIMEX.FlowMeter.Devices.Devices;
 using DORVIMEX.FlowMeter.Entities;
-using DORVIMEX.FlowMeter.Entities.Database;
 using DORVIMEX.FlowMeter.Devices.Devices.Messages;
 using DORVIMEX.FlowMeter.Communication;
 using FlowMeter.Entities;

@@ -1,7 +1,5 @@
 using System;
-using DORVIMEX.FlowMeter.Devices.Devices.Register;
 using Modbus.Device;
-using Dorvimex.FlowMeter.Communication;
 
 namespace DORVIMEX.FlowMeter.Devices.State
 {

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using Dorvimex.FlowMeter.Business.Controller;
-using Dorvimex.FlowMeter.Communication;
 using Dorvimex.Globalization.Languages;
 using Entities;
 using FlowMeterTool.UI;

@@ -44,6 +44,20 @@ namespace FlowMeter.Entities
     ManholeFlume8 = 0x001A,
     ManholeFlume10 = 0x001B,
     ManholeFlume12 = 0x001C,
-    ExponentialEquation = 0x001D  
+    ExponentialEquation = 0x001D,
+    /// <summary>
+    /// Names the iSonic settings form uses: the first three are other names for codes above, the
+    /// rest have their own codes after ExponentialEquation.
+    /// </summary>
+    None = OpenChannelTable,
+    RectangleContractedWeir = ContractedRectangularWeir,
+    ExponentialFlume = ExponentialEquation,
+    Constant = 0x001E,
+    CutthroatFlume = 0x001F,
+    PalmerBowlusFlume = 0x0020,
+    KennisonFlumeMetric = 0x0021,
+    AriFlume = 0x0022,
+    TresvaseFlumeV1 = 0x0023,
+    TresvaseFlumeV2 = 0x0024
   }
 }

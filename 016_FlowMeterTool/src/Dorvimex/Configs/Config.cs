@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using System.Xml;
 using System.IO;
-using FlowMeter.UI.Common.SelectDeviceForm;
+using static FlowMeter.UI.Common.SelectDeviceForm;
 using Dorvimex.Crypt;
 
 namespace Dorvimex.Configs

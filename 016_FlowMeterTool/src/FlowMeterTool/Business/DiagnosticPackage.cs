@@ -10,7 +10,6 @@ using FlowMeterTool.Business;
 using FlowMeterTool;
 using Dorvimex.Configs;
 using ICSharpCode.SharpZipLib.Zip;
-using Dorvimex.Flowmeter.Communication;
 using Dorvimex.FlowMeter.Business.Controller;
 
 

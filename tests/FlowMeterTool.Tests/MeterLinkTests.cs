@@ -1,0 +1,101 @@
+using System;
+using System.IO;
+using System.Linq;
+using DORVIMEX.FlowMeter.Entities;
+using Dorvimex.FlowMeter.Electronic;
+using Entities;
+using Xunit;
+
+namespace FlowMeterTool.Tests
+{
+    public class MeterLinkTests : IClassFixture<StandIn>
+    {
+        private readonly StandIn meter;
+
+        public MeterLinkTests(StandIn meter)
+        {
+            this.meter = meter;
+        }
+
+        static void NoProgress(uint current, uint max, out bool isBreak) { isBreak = false; }
+
+        [Fact]
+        public void Connect_AutoDetectsTheModelTheMeterPlays()
+        {
+            FmToolApp app = meter.Connect();
+            Assert.Equal(ElectronicsType.M5000v2MBUS, app.Controler.DeviceType);
+            Assert.True(app.IsM5000v2Family);
+            Assert.StartsWith("12345678", app.ElectronicsSN);
+            app.Disconnect();
+            Assert.Null(app.Controler);
+        }
+
+        [Fact]
+        public void Register_WrittenValueReadsBack()
+        {
+            FmToolApp app = meter.Connect("M5000 v. 2");
+            RegisterValue r = app.Controler.ReadRegister(Registers.DetectorFactor);
+            Assert.False(r.IsError);
+            r.Value = "1.2345";
+            app.Controler.WriteRegister(r);
+            r.Value = "0";
+            Assert.Equal("1.2345", app.Controler.ReadRegister(Registers.DetectorFactor).Value);
+            Assert.Equal(1.2345, app.Controler.ReadDetectorFactor(), 4);
+            app.Disconnect();
+        }
+
+        [Fact]
+        public void Files_ListDownloadUploadDelete()
+        {
+            byte[] log = Enumerable.Range(0, 700).Select(i => (byte)i).ToArray();
+            File.WriteAllBytes(Path.Combine(meter.FilesDir, "LOG1.DLT"), log);
+            FmToolApp app = meter.Connect();
+            app.RefreshFiles();
+            var remote = app.Files.Single(f => f.FileName == "LOG1.DLT");
+            Assert.Equal(700, remote.Length);
+
+            string local = Path.Combine(meter.FilesDir, "..", "local-" + Guid.NewGuid());
+            Directory.CreateDirectory(local);
+            app.Controler.DownloadFile(remote, local, NoProgress);
+            Assert.Equal(log, File.ReadAllBytes(Path.Combine(local, "LOG1.DLT")));
+
+            string up = Path.Combine(local, "UP.BIN");
+            File.WriteAllBytes(up, Enumerable.Reverse(log).ToArray());
+            app.Controler.UploadFile(up, "UP.BIN", NoProgress);
+            Assert.Equal(File.ReadAllBytes(up), File.ReadAllBytes(Path.Combine(meter.FilesDir, "UP.BIN")));
+
+            app.Controler.DeleteFile("UP.BIN");
+            Assert.False(File.Exists(Path.Combine(meter.FilesDir, "UP.BIN")));
+            app.Disconnect();
+        }
+
+        [Fact]
+        public void SlaveException_ShowsAsAnErrorValue()
+        {
+            FmToolApp app = meter.Connect();
+            RegisterValue r = new RegisterValue { Address = 0x1000, Quantity = 1, Type = "uint16", Function = 3, Name = "Outside" };
+            app.Controler.ReadRegister(r);
+            Assert.True(r.IsError);
+            Assert.StartsWith("ERROR:", r.Value);
+            app.Disconnect();
+        }
+
+        [Fact]
+        public void Login_OnlyTheMetersPasswordIsAccepted()
+        {
+            FmToolApp app = meter.Connect();
+            Assert.False(app.Controler.Login("wrongpwd"));
+            Assert.True(app.Controler.Login(StandIn.Password));
+            app.Disconnect();
+        }
+
+        [Fact]
+        public void Connect_ToAClosedPortFails()
+        {
+            meter.Select("Auto detect", 1);
+            FmToolApp app = new FmToolApp(log4net.LogManager.GetLogger("Mainlog"));
+            Assert.ThrowsAny<Exception>(() => app.Connect());
+            Assert.Null(app.Controler);
+        }
+    }
+}
