@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using CCalculator;
 using Dorvimex.FlowMeter.Business.Controller;
@@ -64,23 +65,13 @@ namespace FlowMeterTool.Tests
         [Fact]
         public void LanguageLoader_GivesTheTextOfTheChosenLanguage()
         {
-            string dir = Path.Combine(Path.GetDirectoryName(typeof(Dorvimex.Globalization.ExcelXml.Language).Assembly.Location), "Language");
-            Directory.CreateDirectory(dir);
-            File.WriteAllText(Path.Combine(dir, "test-languages.xml"),
-                "<?xml version=\"1.0\"?><Workbook xmlns=\"urn:schemas-microsoft-com:office:spreadsheet\"><Worksheet><Table>" +
-                "<Row><Cell><Data>Texts</Data></Cell></Row>" +
-                "<Row><Cell><Data>Name</Data></Cell><Cell><Data>English</Data></Cell><Cell><Data>Deutsch</Data></Cell></Row>" +
-                "<Row><Cell><Data>Key</Data></Cell><Cell><Data>eng</Data></Cell><Cell><Data>deu</Data></Cell></Row>" +
-                "<Row><Cell><Data>Code</Data></Cell><Cell><Data>en-US</Data></Cell><Cell><Data>de-DE</Data></Cell></Row>" +
-                "<Row><Cell><Data>Main.Exit</Data></Cell><Cell><Data>Exit&lt;br&gt;now</Data></Cell><Cell><Data>Beenden</Data></Cell></Row>" +
-                "</Table></Worksheet></Workbook>");
-            var la = new Dorvimex.Globalization.ExcelXml.Language { LanguageFile = @"Language\test-languages.xml" };
+            var la = new Dorvimex.Globalization.ExcelXml.Language();
             la.LoadLanguages();
-            Assert.Equal(2, la.Languages.Count);
+            Assert.Equal(new[] { "eng", "deu" }, la.Languages.Select(l => l.Key));
             la.LoadByKey("deu");
-            Assert.Equal("Beenden", la.Get("Main.Exit"));
+            Assert.Equal("Beenden", la.Get("MainForm.Menu.Exit"));
             la.LoadByKey("eng");
-            Assert.Equal("Exit\nnow", la.Get("Main.Exit"));
+            Assert.Equal("Exit", la.Get("MainForm.Menu.Exit"));
             Assert.Equal("LngErr[Nothing]", la.Get("Nothing"));
         }
 

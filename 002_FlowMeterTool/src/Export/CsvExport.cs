@@ -55,7 +55,7 @@ namespace Export
 		{
 			// An existing file is appended to, and derived exporters skip their column header when
 			// isAppend is set, so the header appears only once per file.
-			isAppend = File.Exists(fileName);
+			isAppend = System.IO.File.Exists(fileName);
 			sw = new StreamWriter(fileName, isAppend, System.Text.Encoding.UTF8);
 			if (insertHeader)
 				InsertInfoHeader();

@@ -5,13 +5,18 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Dorvimex.Configs;
+using Dorvimex.Flowmeter.UI;
 using Dorvimex.FlowMeter.Business.Controller;
 using Dorvimex.FlowMeter.DAL.Registers.DB;
 using Dorvimex.FlowMeter.DataLogging.Parser;
 using Dorvimex.Globalization.Languages;
 using Dorvimex.ToolsLibrary;
+using DORVIMEX.FlowMeter.Devices;
+using FlowMeterTool.Business;
 using Export;
 using FlowMeter.UI.Common;
+using FlowMeterConsole.Forms;
+using FlowmeterTool.Business;
 using FlowMeterTool.Download;
 using FlowMeterTool.FWUpdate;
 using FlowMeterTool.Upload;
@@ -99,6 +104,9 @@ namespace FlowMeterTool
             AddItem(connection, "MainForm.Menu.Exit", (s, e) => Close(), false);
 
             ToolStripMenuItem device = AddItem(null, "MainForm.Menu.Device", null);
+            AddItem(device, "MainForm.Menu.AllRegisters", (s, e) => ShowDialog(new RegistersForm(fmToolApp)));
+            AddItem(device, "MainForm.Menu.DiagnosticPackage", (s, e) => ShowDialog(new DiagnosticForm(fmToolApp)));
+            AddItem(device, "MainForm.Menu.DiagnosticFolder", (s, e) => DiagnosticPackage.ShowFilesFolderWindow(), false);
             AddItem(device, "MainForm.Menu.FirmwareUpdate", FirmwareUpdate_Click);
 
             ToolStripMenuItem files = AddItem(null, "MainForm.Menu.Files", null);
@@ -153,6 +161,12 @@ namespace FlowMeterTool
             Text = isConnected ? fmToolApp.AppName + " - " + fmToolApp.GetWindowDeviceDescription() : fmToolApp.AppName;
             if (!isConnected)
                 lvFiles.Items.Clear();
+        }
+
+        private void ShowDialog(Form form)
+        {
+            using (form)
+                form.ShowDialog(this);
         }
 
         private void CommunicationSettings_Click(object sender, EventArgs e)

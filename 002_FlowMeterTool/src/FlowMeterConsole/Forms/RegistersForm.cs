@@ -7,17 +7,14 @@ using System.Windows.Forms;
 using Dorvimex.Flowmeter.UI;
 using Dorvimex.FlowMeter.Business.Controller;
 using Dorvimex.FlowMeter.DAL.Registers;
-using Dorvimex.FlowMeter.Entities;
 using Dorvimex.Globalization.Languages;
 using DORVIMEX.FlowMeter.Entities;
 using FlowMeterDAL;
 using FlowMeterTool;
 using FlowMeterTool.Business;
 using FlowmeterTool.Business;
-using FlowmeterTool.Properties;
 using FlowMeterTool.Properties;
 using Dorvimex.Configs;
-using FlowMeterTool.Forms;
 
 
 namespace FlowMeterConsole.Forms
@@ -208,7 +205,7 @@ namespace FlowMeterConsole.Forms
                 foreach (DataGridViewRow row in gwValues.Rows)
                 {
                     var r = row.Tag as RegisterValue;
-                    if (r.Address == r.Address)
+                    if (r.Address == r2.Address)
                     {
 
                         row.Cells[1].Value = r.Value;
@@ -454,10 +451,11 @@ namespace FlowMeterConsole.Forms
 
                     rd.IsChanged = false;
                     wasWrite = true;
-                    var cell = gwValues.Rows[rd.RowIndex].Cells[1];
-                    // The background is reset by RowIndex parity, so RowIndex must match the grid
-                    // row that SetDataToGrid assigned.
-                    cell.Style.BackColor = (rd.RowIndex % 2 == 1) ? gwValues.RowsDefaultCellStyle.BackColor : gwValues.AlternatingRowsDefaultCellStyle.BackColor;
+                    // The background is reset by the parity of the register's row, if the filter shows it;
+                    // odd rows are the alternating ones.
+                    var row = gwValues.Rows.Cast<DataGridViewRow>().FirstOrDefault(gr => gr.Tag == rd);
+                    if (row != null)
+                        row.Cells[1].Style.BackColor = (row.Index % 2 == 0) ? gwValues.RowsDefaultCellStyle.BackColor : gwValues.AlternatingRowsDefaultCellStyle.BackColor;
                     rd.Backup();
                 }
             }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Dorvimex.ToolsLibrary;
-using FlowMeterTool.Devices;
 using Dorvimex.FlowMeter.Business.Controller;
 using Dorvimex.FlowMeter.DataLogging.Parser;
 using FlowMeterTool.Business;

@@ -297,9 +297,10 @@ namespace Dorvimex.Configs
 			XmlCDataSection data = doc.CreateCDataSection(dataDirectory);
 			node.AppendChild(data);
 
-            // modbusAddress and timeoutGSM are read in Load but never written back here.
+            // timeoutGSM is read in Load but never written back here.
             StoreValue("language", language);
             StoreValue("isMeterBus", s.isMeterBus);
+            StoreValue("modbusAddress", s.modbusAddress);
             StoreValue("isComOverTcp", s.isComOverTcp);
             StoreValue("isGSM", s.isGSM);
             StoreValue("phoneNumber", s.phoneNumber);
