@@ -562,7 +562,7 @@ namespace Dorvimex.FlowMeter.Calibration.UI
 
         public void SetSensusWaterDensity(double density)
         {
-            m.SensusWaterDensity = density;
+            m.AlrenoWaterDensity = density;
         }
 
         internal void UpdateCaptions()

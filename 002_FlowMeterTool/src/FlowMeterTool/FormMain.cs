@@ -5,6 +5,7 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Dorvimex.Configs;
+using Dorvimex.FlowMeter.Calibration.UI;
 using Dorvimex.Flowmeter.UI;
 using Dorvimex.FlowMeter.Business.Controller;
 using Dorvimex.FlowMeter.DAL.Registers.DB;
@@ -108,6 +109,7 @@ namespace FlowMeterTool
             AddItem(device, "MainForm.Menu.DiagnosticPackage", (s, e) => ShowDialog(new DiagnosticForm(fmToolApp)));
             AddItem(device, "MainForm.Menu.DiagnosticFolder", (s, e) => DiagnosticPackage.ShowFilesFolderWindow(), false);
             AddItem(device, "MainForm.Menu.FirmwareUpdate", FirmwareUpdate_Click);
+            AddItem(device, "MainForm.Menu.Calibration", (s, e) => ShowWindow(() => new CalibrationForm(fmToolApp)));
 
             ToolStripMenuItem files = AddItem(null, "MainForm.Menu.Files", null);
             AddItem(files, "MainForm.Menu.Files.Refresh", (s, e) => RefreshFiles());
@@ -167,6 +169,21 @@ namespace FlowMeterTool
         {
             using (form)
                 form.ShowDialog(this);
+        }
+
+        /// <summary>
+        /// Opens a window that reads the meter while it is created; a failed read is shown.
+        /// </summary>
+        private void ShowWindow(Func<Form> create)
+        {
+            try
+            {
+                ShowDialog(create());
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(this, ex.Message, fmToolApp.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         private void CommunicationSettings_Click(object sender, EventArgs e)

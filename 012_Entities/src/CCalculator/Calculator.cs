@@ -156,9 +156,9 @@ namespace CCalculator
                     model = GetModelParameters(true);
 
 
-                // The same line b1*x + b0 is applied to both old constants, e.g. b1=1.02, b0=0.001
-                // on factor 1.5 gives 1.531.
-                newDetectorFactor = oldDetectorFactor * model.b1 + model.b0;
+                // With v = DF*signal + HZ (the estimate in Update), the line b1*v + b0 scales the
+                // factor by b1 and maps the zero through it, e.g. b1=1.02 on factor 1.5 gives 1.53.
+                newDetectorFactor = oldDetectorFactor * model.b1;
                 newHydraulicZero = oldHydraulicZero * model.b1 + model.b0;
             }
             else

@@ -5,8 +5,6 @@ using System.Globalization;
 
 using Dorvimex.FlowMeter.Business.Controller;
 using DORVIMEX.FlowMeter.Devices;
-using Entities = Dorvimex.FlowMeter.Entities;
-using CCalculator = Dorvimex.FlowMeter.Business.Controller.DFCalculator;
 using Dorvimex.Globalization.Languages;
 using CalibrationUploader;
 
@@ -324,8 +322,8 @@ namespace Dorvimex.FlowMeter.Calibration
       info.DiameterString = c.ReadRegisterValue(Entities.Registers.SysPipeInternalDiameter);
       info.DiameterMM = ParseDiameterMM(info.DiameterString);
 
-      // Pulse ratio ends up in litres per pulse in both branches; here the register value is
-      // divided by 1000.
+      // Pulse ratio ends up in pulses per litre in both branches; here the register holds pulses
+      // per m3 and is divided by 1000.
       if (c.IsDorvimexFamily)      
         info.PulseRatioLitres = (c.ReadFloat(Entities.Registers.TotalizerPulseWeight) / 1000.0F);
       else
@@ -333,7 +331,7 @@ namespace Dorvimex.FlowMeter.Calibration
         info.PulseRatioLitres = c.ReadFloat(Entities.Registers.VolumeRatePulse);
         VolumeUnits volunits = (VolumeUnits)c.ReadTotalizerUnit();
         // Litres in one totalizer unit, e.g. a unit equal to 1 m3 gives 1000, so the register
-        // value is divided by it to get litres per pulse.
+        // value (pulses per unit) is divided by it to get pulses per litre.
         double mult = VolumeUnitsHelper.VolumeUserUnits2Metric(1.0, volunits) * 1000.0;
         info.PulseRatioLitres = info.PulseRatioLitres / mult;
       }
@@ -351,7 +349,7 @@ namespace Dorvimex.FlowMeter.Calibration
     {
       double qMaxM3h = 0;
       AppVersion appVer = new AppVersion(info.CurrentVersion);
-      info.SourceFlowUnits = FlowUnits.FLOW_UNITS_M3H;
+      info.SourceFlowUnits = FlowUnits.M3_H;
       if (c.IsM2000 && !appVer.IsGreaterThan("1.9"))
       {
         double msec = c.ReadFullScaleVelocity();
@@ -370,7 +368,7 @@ namespace Dorvimex.FlowMeter.Calibration
 
         FlowUnits funit = (FlowUnits)c.ReadFlowUnit();
         info.SourceFlowUnits = funit;
-        if (funit != FlowUnits.FLOW_UNITS_M3H)
+        if (funit != FlowUnits.M3_H)
         {
           double qMHsec = FlowUnitsHelper.FlowRate2M3s(qMaxM3sCur, funit);
           // FlowRate2M3s yields m3/s; times 3600 gives m3/h, e.g. 0.01 m3/s becomes 36 m3/h.
@@ -614,7 +612,7 @@ namespace Dorvimex.FlowMeter.Calibration
         estimatedValues.Add(mv);
       }
 
-            // Pulse ratio is passed as millilitres per pulse, e.g. 0.1 L per pulse gives 100.
+            // Pulse ratio is passed as pulses per m3, e.g. 100 pulses per litre gives 100000.
             dfCalc.Calculate(realValues, estimatedValues, info.PulseRatioLitres * 1000.0, info.DiameterM, waterTemps.Points,
               waterDensity.Points, info.DetectorFactor, info.DetectorZero, info.MaxVelocityMSec);
 
