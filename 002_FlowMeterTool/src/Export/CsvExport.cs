@@ -42,7 +42,7 @@ namespace Export
 		{
             // The info block is written on every export, appended runs included, so an appended
             // file holds one such block per run.
-            sw.Write("Ditesate{4}{3}\r\nFlow Meter Type{4}{0}\r\nElectronics SN{4}{1}\r\nFlow Meter Tool Version{4}{2}\r\n\r\n", fmToolApp.ProductName, fmToolApp.ElectronicsSN,
+            sw.Write("Date{4}{3}\r\nFlow Meter Type{4}{0}\r\nElectronics SN{4}{1}\r\nFlow Meter Tool Version{4}{2}\r\n\r\n", fmToolApp.ProductName, fmToolApp.ElectronicsSN,
                 fmToolApp.AppVersion4, DateTime.Now.ToString(), this.delimeter);
 		}
 		

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
+using System.Text;
 using System.Windows.Forms;
 using Dorvimex.Configs;
 using Dorvimex.FlowMeter.Calibration.UI;
@@ -10,6 +11,8 @@ using Dorvimex.Flowmeter.UI;
 using Dorvimex.FlowMeter.Business.Controller;
 using Dorvimex.FlowMeter.DAL.Registers.DB;
 using Dorvimex.FlowMeter.DataLogging.Parser;
+using Dorvimex.Flowmeter.DataLogging.Parser.Default;
+using Dorvimex.Flowmeter.DataLogging.Parser.Total;
 using Dorvimex.Globalization.Languages;
 using Dorvimex.ToolsLibrary;
 using DORVIMEX.FlowMeter.Devices;
@@ -116,7 +119,7 @@ namespace FlowMeterTool
             AddItem(files, "MainForm.Menu.Files.Download", Download_Click);
             AddItem(files, "MainForm.Menu.Files.Upload", Upload_Click);
             AddItem(files, "MainForm.Menu.Files.Delete", Delete_Click);
-            AddItem(files, "MainForm.Menu.Files.ExportCsv", ExportCsv_Click, false);
+            AddItem(files, "MainForm.Menu.Files.ExportCsv", ExportCsv_Click);
             AddItem(files, "MainForm.Menu.Stop", (s, e) => StopRunningThread(), false);
 
             miLanguage = AddItem(null, "MainForm.Menu.Language", null);
@@ -392,38 +395,101 @@ namespace FlowMeterTool
         public void ExportLogToCsv(string logFile, string csvFile)
         {
             string name = Path.GetFileName(logFile).ToUpperInvariant();
+            FlowMeterController c = fmToolApp.Controler;
             using (FileStream stream = System.IO.File.OpenRead(logFile))
             {
+                if (name.EndsWith(".BIN"))
+                {
+                    System.IO.File.WriteAllText(csvFile, ParseBinFile(name, stream, c));
+                    return;
+                }
                 CommonParser common = new CommonParser();
-                common.Parse(stream);
-                if (common.IsiSonic4000)
+                if (name.Contains("START"))
+                {
+                    StartupParser p = new StartupParser();
+                    p.Parse(stream);
+                    System.IO.File.WriteAllText(csvFile, p.ToString());
+                }
+                else if (Try(() => common.Parse(stream)) && common.IsiSonic4000)
                 {
                     iSonic4000TotalizersParser p = new iSonic4000TotalizersParser();
                     p.Parse(stream);
-                    FlowMeterController c = fmToolApp.Controler;
-                    CsvExportIsonicTotal export = new CsvExportIsonicTotal(fmToolApp);
-                    iSonic4000 device = c == null ? null : c.Device as iSonic4000;
-                    if (device != null)
-                    {
-                        export.IsTank = device.IsTank;
-                        export.UserUnits = device.Units;
-                    }
-                    export.ExportToFile(csvFile, p.Records);
+                    iSonic4000 device = (iSonic4000)c.Device;
+                    new CsvExportIsonicTotal(fmToolApp) { IsTank = device.IsTank, UserUnits = device.Units }.ExportToFile(csvFile, p.Records);
                 }
                 else if (name.Contains("EVENT") || name.Contains("CONFIG"))
                 {
-                    ConfigEventParser p = new ConfigEventParser(fmToolApp.Device == null ? new List<DORVIMEX.FlowMeter.Entities.RegisterValue>() : fmToolApp.Device.RegisterValues);
+                    ConfigEventParser p = new ConfigEventParser(c.Device.RegisterValues);
                     p.Parse(stream);
                     new CsvExportEventLog(fmToolApp).ExportToFile(csvFile, p.Records);
                 }
                 else
                 {
-                    TotalizersAndErrorsParser p = new TotalizersAndErrorsParser(fmToolApp.Controler == null ? Dorvimex.FlowMeter.Electronic.ElectronicsType.Unknown : fmToolApp.Controler.DeviceType);
+                    TotalizersAndErrorsParser p = new TotalizersAndErrorsParser(c.DeviceType);
                     p.Parse(stream);
-                    VolumeUnits unit = fmToolApp.Controler == null ? VolumeUnits.Cubic_Meters : (VolumeUnits)fmToolApp.Controler.ReadTotalizerUnit();
-                    new CsvExportTotalErr(fmToolApp, unit).ExportToFile(csvFile, p.Records);
+                    new CsvExportTotalErr(fmToolApp, (VolumeUnits)c.ReadTotalizerUnit()).ExportToFile(csvFile, p.Records);
                 }
             }
+        }
+
+        private static bool Try(Action action)
+        {
+            try
+            {
+                action();
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// The binary dumps: DEFAULT.BIN, the configuration dump and the totalizer dump of the
+        /// connected family, written as name and value lines.
+        /// </summary>
+        private string ParseBinFile(string name, Stream stream, FlowMeterController c)
+        {
+            StringBuilder sb = new StringBuilder();
+            if (name.Contains("DEFAULT") || name.Contains("CONFIG"))
+            {
+                DefaultBinValues values;
+                if (name.Contains("DEFAULT"))
+                {
+                    DefaultBinParser p = new DefaultBinParser();
+                    p.Parse(stream);
+                    values = p.Values;
+                }
+                else
+                {
+                    BaseConfigBinParser p = c.IsM1000RFamily ? (BaseConfigBinParser)new M1000ConfigBinParser(true) : new M5000ConfigBinParser(true);
+                    p.Parse(stream);
+                    values = p.Values;
+                }
+                foreach (DefaultBinItem item in values.Items)
+                    sb.AppendLine(item.Name + ";" + item.Value);
+                return sb.ToString();
+            }
+            if (c.IsM5000)
+            {
+                M5000TotalBinParser p = new M5000TotalBinParser();
+                p.Parse(stream);
+                return p.ToString();
+            }
+            ITotalParser total;
+            if (c.IsM1000RFamily)
+                total = new M1000TotalBinParser();
+            else if (c.IsiSonic4000)
+                total = new iSonicTotalBinParser();
+            else if (c.IsWaterUtilityMeter)
+                total = new WaterMeterTotalBinParser();
+            else
+                total = new M5000v2TotalBinParser(new AppVersion(c.ReadAppVersion()));
+            total.Parse(stream);
+            foreach (TotalBinItem item in total.Items)
+                sb.AppendLine(item.Name + ";" + item.Value);
+            return sb.ToString();
         }
 
         protected override void OnFormClosing(FormClosingEventArgs e)

@@ -159,6 +159,8 @@ namespace DORVIMEX.FlowMeter.Devices.State
             }
             else 
             {
+                // The open carries no file data, so the caller's Offset starts at 0 on every upload.
+                _length = 0;
                 FSAOpenRequest request = new FSAOpenRequest(fcom.ModbusAddress, targetFileName, FSAOpenRequest.OpenMode.Write);
                 response = fcom.Master.ExecuteAndReturnCustomMessage<FSAOpenResponse>(request);
 
