@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
@@ -61,6 +62,8 @@ namespace FlowMeterTool
             fmToolApp.AppDir = Path.GetDirectoryName(Application.ExecutablePath);
             fmToolApp.UserProfileDir = Config.Path;
             fmToolApp.IsManufacturingTool = Config.Instance.IsDeveloper;
+            if (fmToolApp.IsManufacturingTool)
+                FlowMeterSettingsHistory.ConnectionString = ConfigurationManager.ConnectionStrings["HistoryEntities"].ConnectionString;
             fmToolApp.LoadFromDB();
 
             Text = fmToolApp.AppName;

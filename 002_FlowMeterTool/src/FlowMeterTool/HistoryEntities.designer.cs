@@ -1,4 +1,5 @@
 [assembly: global::System.Data.Objects.DataClasses.EdmSchemaAttribute()]
+[assembly: global::System.Data.Objects.DataClasses.EdmRelationshipAttribute("HistoryModel", "FK_HistoryItems", "HistoryItems", global::System.Data.Metadata.Edm.RelationshipMultiplicity.One, typeof(global::FlowMeterTool.HistoryItem), "HistoryRegisters", global::System.Data.Metadata.Edm.RelationshipMultiplicity.Many, typeof(global::FlowMeterTool.HistoryRegister), true)]
 
 namespace FlowMeterTool
 {
