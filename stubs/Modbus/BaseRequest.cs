@@ -10,15 +10,10 @@ namespace Modbus.Message
     /// </summary>
     public abstract class BaseRequest : IModbusMessage
     {
-        private byte slaveAddress;
-        private byte functionCode;
-        private ushort transactionID;
-        private bool isAutoRepeatOnError = true;
-
         protected BaseRequest(byte slaveAddress, byte functionCode)
         {
-            this.slaveAddress = slaveAddress;
-            this.functionCode = functionCode;
+            SlaveAddress = slaveAddress;
+            FunctionCode = functionCode;
         }
 
         /// <summary>
@@ -47,7 +42,7 @@ namespace Modbus.Message
             get
             {
                 List<byte> pdu = new List<byte>();
-                pdu.Add(functionCode);
+                pdu.Add(FunctionCode);
                 byte[] data = GetProtocolData();
                 if (data != null)
                     pdu.AddRange(data);
@@ -60,35 +55,19 @@ namespace Modbus.Message
             get
             {
                 List<byte> frame = new List<byte>();
-                frame.Add(slaveAddress);
+                frame.Add(SlaveAddress);
                 frame.AddRange(ProtocolDataUnit);
                 return frame.ToArray();
             }
         }
 
-        public ushort TransactionID
-        {
-            get { return transactionID; }
-            set { transactionID = value; }
-        }
+        public ushort TransactionID { get; set; }
 
-        public byte FunctionCode
-        {
-            get { return functionCode; }
-            set { functionCode = value; }
-        }
+        public byte FunctionCode { get; set; }
 
-        public byte SlaveAddress
-        {
-            get { return slaveAddress; }
-            set { slaveAddress = value; }
-        }
+        public byte SlaveAddress { get; set; }
 
-        public bool IsAutoRepeatOnError
-        {
-            get { return isAutoRepeatOnError; }
-            set { isAutoRepeatOnError = value; }
-        }
+        public bool IsAutoRepeatOnError { get; set; } = true;
 
         /// <summary>
         /// Takes only the slave address and the function code from the frame.
@@ -99,8 +78,8 @@ namespace Modbus.Message
                 throw new ArgumentNullException("frame");
             if (frame.Length < 2)
                 throw new FormatException("Message frame does not contain enough bytes.");
-            slaveAddress = frame[0];
-            functionCode = frame[1];
+            SlaveAddress = frame[0];
+            FunctionCode = frame[1];
         }
     }
 }

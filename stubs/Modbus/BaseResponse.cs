@@ -12,10 +12,6 @@ namespace Modbus.Message
     public class BaseResponse : IModbusMessage
     {
         protected byte[] frame;
-        private ushort transactionID;
-        private byte functionCode;
-        private byte slaveAddress;
-        private bool isAutoRepeatOnError = true;
 
         public BaseResponse()
         {
@@ -41,8 +37,8 @@ namespace Modbus.Message
 
             this.frame = new byte[length];
             Array.Copy(frame, this.frame, length);
-            slaveAddress = this.frame[0];
-            functionCode = this.frame[1];
+            SlaveAddress = this.frame[0];
+            FunctionCode = this.frame[1];
             DoInitialize();
         }
 
@@ -81,28 +77,12 @@ namespace Modbus.Message
             }
         }
 
-        public ushort TransactionID
-        {
-            get { return transactionID; }
-            set { transactionID = value; }
-        }
+        public ushort TransactionID { get; set; }
 
-        public byte FunctionCode
-        {
-            get { return functionCode; }
-            set { functionCode = value; }
-        }
+        public byte FunctionCode { get; set; }
 
-        public byte SlaveAddress
-        {
-            get { return slaveAddress; }
-            set { slaveAddress = value; }
-        }
+        public byte SlaveAddress { get; set; }
 
-        public bool IsAutoRepeatOnError
-        {
-            get { return isAutoRepeatOnError; }
-            set { isAutoRepeatOnError = value; }
-        }
+        public bool IsAutoRepeatOnError { get; set; } = true;
     }
 }
