@@ -64,6 +64,9 @@ namespace MeterStandIn
             SetUInt64(0x025B, 4 * 1024 * 1024);
             SetUInt64(0x025F, 3 * 1024 * 1024);
             SetWords(0x011C, 0);
+            // iSonic units of length, flow and volume as HART codes: m, m3/s, m3.
+            if (this.model == "iSonic4000")
+                SetWords(0x0301, 45, 28, 43);
         }
 
         public string Model

@@ -23,6 +23,7 @@ using FlowMeter.UI.Common;
 using FlowMeterConsole.Forms;
 using FlowmeterTool.Business;
 using FlowMeterTool.Download;
+using FlowMeterTool.Forms;
 using FlowMeterTool.FWUpdate;
 using FlowMeterTool.Upload;
 using LocalizationControls.Controls;
@@ -111,6 +112,7 @@ namespace FlowMeterTool
             AddItem(connection, "MainForm.Menu.Exit", (s, e) => Close(), false);
 
             ToolStripMenuItem device = AddItem(null, "MainForm.Menu.Device", null);
+            AddItem(device, "MainForm.Menu.DeviceSettings", (s, e) => ShowWindow(CreateSettingsForm));
             AddItem(device, "MainForm.Menu.AllRegisters", (s, e) => ShowDialog(new RegistersForm(fmToolApp)));
             AddItem(device, "MainForm.Menu.DiagnosticPackage", (s, e) => ShowDialog(new DiagnosticForm(fmToolApp)));
             AddItem(device, "MainForm.Menu.DiagnosticFolder", (s, e) => DiagnosticPackage.ShowFilesFolderWindow(), false);
@@ -175,6 +177,22 @@ namespace FlowMeterTool
         {
             using (form)
                 form.ShowDialog(this);
+        }
+
+        /// <summary>
+        /// The settings window of the connected family; a family without one gets all registers.
+        /// </summary>
+        private Form CreateSettingsForm()
+        {
+            if (fmToolApp.IsiSonic4000)
+                return new iSonic4000SettingsForm(fmToolApp);
+            if (fmToolApp.IsM2000)
+                return new M2000SettingsForm(fmToolApp);
+            if (fmToolApp.IsM1000RFamily)
+                return new M1000SettingsForm(fmToolApp);
+            if (fmToolApp.IsM5000Family)
+                return new M5000SettingsForm(fmToolApp);
+            return new RegistersForm(fmToolApp);
         }
 
         /// <summary>

@@ -6,9 +6,7 @@ using System.Windows.Forms;
 using System.Threading;
 using FlowMeterTool.UI;
 using Entities;
-using FlowMeter.BusinessRules;
 using Dorvimex.FlowMeter.Business.Controller;
-using ModBusLib;
 using Dorvimex.Globalization.Languages;
 
 namespace FlowMeterTool.Forms

@@ -784,14 +784,11 @@ namespace FlowMeterTool.Forms
                 Registers.REG_FLOW_UNIT_CUSTOM_CONVERSION);
 
             tableInputsOutputs = new UIParameterGenerator(fmToolApp, tabPageInputsOutputs, fmToolApp.Device.RegisterValues);
-            // REG_OUTPUT_4_FUNCTION is passed twice here, so whatever Generate does with a
-            // repeated register applies to this tab.
             tableInputsOutputs.Generate(
                 Registers.REG_OUTPUT_1_FUNCTION,
                 Registers.TSPECIAL_1_FUNCTION_SELECTION,
                 Registers.REG_OUTPUT_2_FUNCTION,
                 Registers.REG_OUTPUT_3_FUNCTION,
-                Registers.REG_OUTPUT_4_FUNCTION,
                 Registers.REG_OUTPUT_4_FUNCTION,
                 Registers.REG_FREQ_TF_NTRF_SELECT,
                 Registers.REG_FREQ_LIM,

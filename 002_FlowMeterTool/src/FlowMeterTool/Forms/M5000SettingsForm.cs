@@ -42,7 +42,7 @@ namespace FlowMeterTool.Forms
 		/// </summary>
 		private void InitializeComponent()
 		{
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UtilityMeterSettingsForm));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(M5000SettingsForm));
             this.tabControl1 = new System.Windows.Forms.TabControl();
             this.tabPageActualValues = new System.Windows.Forms.TabPage();
             this.label6 = new System.Windows.Forms.Label();

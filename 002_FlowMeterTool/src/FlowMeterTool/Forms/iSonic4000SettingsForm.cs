@@ -6,6 +6,7 @@ using Dorvimex.FlowMeter.Business.Controller;
 using Dorvimex.Globalization.Languages;
 using Dorvimex.ToolsLibrary;
 using DORVIMEX.FlowMeter.Entities;
+using Entities;
 using FlowMeter.Entities;
 using FlowMeterTool.Business;
 using FlowMeterTool.Forms.Settings;
@@ -907,22 +908,22 @@ namespace FlowMeterTool.Forms
             }
             else
             {
-                points.Add(new iSonicConversionTablePoint(iSonic.IsTank, iSonic.Units, number+1, f[0], f[1]));
+                lock (points) points.Add(new iSonicConversionTablePoint(iSonic.IsTank, iSonic.Units, number+1, f[0], f[1]));
                 isCancel = false;
                 tableNumber = number;
                 tableCount = count;
             }
         }
         /// <summary>
-        /// Polls every 500 ms and redraws the grid from the points collected so far. The Min keeps
-        /// Value within Maximum, because number + 1 can equal count, and the bar could otherwise be
-        /// set past its end.
+        /// Polls every 500 ms and redraws the grid from a copy of the points collected so far, as
+        /// the read thread adds to the list meanwhile. The Min keeps Value within Maximum, because
+        /// number + 1 can equal count, and the bar could otherwise be set past its end.
         /// </summary>
         private void timerTable_Tick(object sender, EventArgs e)
         {
             progressBarTable.Maximum = tableCount;
             progressBarTable.Value = Math.Min(tableNumber + 1, progressBarTable.Maximum);
-            iSonicConversionTablePointBindingSource.DataSource = points;
+            lock (points) iSonicConversionTablePointBindingSource.DataSource = new List<iSonicConversionTablePoint>(points);
             iSonicConversionTablePointBindingSource.ResetBindings(false);
         }
 

@@ -22,7 +22,14 @@ namespace FlowMeterTool.UI
 			IsVisible = true;
 		}
 
-		public static explicit operator RowItem(Registers address)
+		public RowItem(Registers address)
+			: this()
+		{
+			Address = address;
+			IsFromAddress = true;
+		}
+
+		public static implicit operator RowItem(Registers address)
 		{
 			return new RowItem { Address = address, IsFromAddress = true };
 		}

@@ -1,4 +1,3 @@
-using Dorvimex.Globalization.ExcelXml;
 using Dorvimex.Globalization.Languages;
 using System;
 using System.Globalization;

@@ -152,7 +152,7 @@ namespace FlowMeterTool.UI.Controls
             {
                 if (!row.IsVisible) continue;
                 // 0xffff marks a row without a register address.
-                Entities.Registers address = (Entities.Registers)0xffff;
+                global::Entities.Registers address = (global::Entities.Registers)0xffff;
                 RegisterValue r = null;
                 if (row.IsFromAddress)
                 {
@@ -200,7 +200,7 @@ namespace FlowMeterTool.UI.Controls
             foreach (RowItem2 row in rowItems)
             {
                 if (!row.IsVisible) continue;
-                Entities.Registers address = (Entities.Registers)0xffff;
+                global::Entities.Registers address = (global::Entities.Registers)0xffff;
                 RegisterValue r = null;
                 if (row.IsFromAddress)
                 {
@@ -479,7 +479,7 @@ namespace FlowMeterTool.UI.Controls
         /// </summary>
         bool IsEqual(RegisterValue r, string value)
         {
-            if (r.Type == FlowMeter.Entities.RegisterType.Float32)
+            if (r.Type == global::Entities.RegisterType.Float32)
             {
                 float v1 = r.GetValueAsFloat();
                 float v2 = Convert.ToSingle(value);
@@ -521,9 +521,9 @@ namespace FlowMeterTool.UI.Controls
         /// <summary>
         /// Skips rows without an address; duplicates stay in the list.
         /// </summary>
-        public List<Entities.Registers> GetUsedRegisters()
+        public List<global::Entities.Registers> GetUsedRegisters()
         {
-            List<Entities.Registers> ress = new List<Entities.Registers>();
+            List<global::Entities.Registers> ress = new List<global::Entities.Registers>();
             foreach (RowItem2 row in rowItems)
             {
                 if ((UInt16)row.Address != 0xFFFF)
@@ -548,7 +548,7 @@ namespace FlowMeterTool.UI.Controls
         }
 
 
-        public RowItem2 GetRowItemByAddress(Entities.Registers r)
+        public RowItem2 GetRowItemByAddress(global::Entities.Registers r)
         {
             foreach (RowItem2 row in rowItems)
             {

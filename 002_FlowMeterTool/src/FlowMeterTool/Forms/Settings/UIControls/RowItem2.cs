@@ -1,4 +1,4 @@
-using FlowMeter.Entities;
+using Entities;
 using System.Windows.Forms;
 
 namespace FlowMeterTool.Forms.Settings.UIControls
