@@ -155,11 +155,11 @@ namespace FlowMeterConsole.Forms
         {
             try
             {
-                // In repeat mode every completed pass redraws the grid and leaves the controls
+                // In repeat mode every completed pass redraws the filtered grid and leaves the controls
                 // disabled. The controls are released only after a one-shot read.
                 if (readAllRegistersThread.IsRepeatMode)
                 {
-                    SetDataToGrid();
+                    SetDataToGrid(tFilter.Text);
                 }
                 else
                 {
