@@ -155,8 +155,8 @@ namespace FlowMeterConsole.Forms
         {
             try
             {
-                // In repeat mode every completed pass redraws the filtered grid and leaves the controls
-                // disabled. The controls are released only after a one-shot read.
+                // In repeat mode every completed pass redraws the filtered grid and leaves the
+                // controls disabled. The controls are released only after a one-shot read.
                 if (readAllRegistersThread.IsRepeatMode)
                 {
                     SetDataToGrid(tFilter.Text);
