@@ -424,14 +424,17 @@ namespace FlowMeterTool
                     System.IO.File.WriteAllText(csvFile, ParseBinFile(name, stream, c));
                     return;
                 }
-                CommonParser common = new CommonParser();
                 if (name.Contains("START"))
                 {
                     StartupParser p = new StartupParser();
                     p.Parse(stream);
                     System.IO.File.WriteAllText(csvFile, p.ToString());
+                    return;
                 }
-                else if (Try(() => common.Parse(stream)) && common.IsiSonic4000)
+                // Every other log needs the "DATA:" header, which CommonParser reads first.
+                CommonParser common = new CommonParser();
+                common.Parse(stream);
+                if (common.IsiSonic4000)
                 {
                     iSonic4000TotalizersParser p = new iSonic4000TotalizersParser();
                     p.Parse(stream);
@@ -450,19 +453,6 @@ namespace FlowMeterTool
                     p.Parse(stream);
                     new CsvExportTotalErr(fmToolApp, (VolumeUnits)c.ReadTotalizerUnit()).ExportToFile(csvFile, p.Records);
                 }
-            }
-        }
-
-        private static bool Try(Action action)
-        {
-            try
-            {
-                action();
-                return true;
-            }
-            catch (Exception)
-            {
-                return false;
             }
         }
 
