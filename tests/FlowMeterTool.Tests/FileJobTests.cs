@@ -23,26 +23,17 @@ namespace FlowMeterTool.Tests
             this.meter = meter;
         }
 
-        static void NoProgress(uint current, uint max, out bool isBreak) { isBreak = false; }
-
-        string LocalDir()
-        {
-            string dir = Path.Combine(meter.FilesDir, "..", "local-" + Guid.NewGuid());
-            Directory.CreateDirectory(dir);
-            return dir;
-        }
-
         [Fact]
         public void DownloadThenUpload_GivesTheSameBytesTwiceInARow()
         {
             FmToolApp app = meter.Connect();
-            string local = LocalDir();
+            string local = meter.LocalDir();
             for (int round = 0; round < 2; round++)
             {
                 byte[] data = Enumerable.Range(0, 500 + round * 37).Select(i => (byte)(i * 7 + round)).ToArray();
                 System.IO.File.WriteAllBytes(Path.Combine(meter.FilesDir, "LOG.DLT"), data);
                 app.RefreshFiles();
-                var download = new DownloadThread(app, NoProgress, (n, i, last) => { });
+                var download = new DownloadThread(app, StandIn.NoProgress, (n, i, last) => { });
                 download.Files = app.Files.Where(f => f.FileName == "LOG.DLT").ToList();
                 download.DestinationDir = local;
                 download.StartThread();
@@ -50,7 +41,7 @@ namespace FlowMeterTool.Tests
                 Assert.False(download.IsError);
                 Assert.Equal(data, System.IO.File.ReadAllBytes(Path.Combine(local, "LOG.DLT")));
 
-                var upload = new FileUploadThread(app, Path.Combine(local, "LOG.DLT"), "COPY.DLT", NoProgress, null);
+                var upload = new FileUploadThread(app, Path.Combine(local, "LOG.DLT"), "COPY.DLT", StandIn.NoProgress, null);
                 upload.StartThread();
                 upload.WaitUntilEnd();
                 Assert.False(upload.IsError);
@@ -68,13 +59,13 @@ namespace FlowMeterTool.Tests
             Encoding.ASCII.GetBytes("BP015_EFM32G890").CopyTo(image, 16);
             ushort crc = DORVIMEX.FlowMeter.Devices.CRC.Crc1021.Crc1021_Get(image, 0, image.Length - 4);
             BitConverter.GetBytes(crc).CopyTo(image, image.Length - 2);
-            string file = Path.Combine(LocalDir(), "fw.bin");
+            string file = Path.Combine(meter.LocalDir(), "fw.bin");
             System.IO.File.WriteAllBytes(file, image);
             ulong size;
             Assert.True(app.Controler.CheckFwFile(file, out size));
 
             bool wasReset = false;
-            var thread = new FWUpdateThread(app, file, NoProgress, null, () => wasReset = true, size);
+            var thread = new FWUpdateThread(app, file, StandIn.NoProgress, null, () => wasReset = true, size);
             thread.StartThread();
             thread.WaitUntilEnd();
             Assert.False(thread.IsError);
@@ -89,7 +80,7 @@ namespace FlowMeterTool.Tests
         {
             FmToolApp app = meter.Connect();
             app.AppVersion4 = "1.0.0.0";
-            string log = Path.Combine(LocalDir(), "TOTALS.DLT");
+            string log = Path.Combine(meter.LocalDir(), "TOTALS.DLT");
             System.IO.File.WriteAllBytes(log, Encoding.ASCII.GetBytes("Sn=1;CRC0\0DATA:").Concat(new byte[] {
                 0x1a, 0x01, 0x18, 0x03, 0x0f, 0x0a, 0x14, 0x1e, 0x01, 0x05, 0x00, 0xff, 0x01, 0x00, 0x00, 0x48, 0x41, 0xff }).ToArray());
             using (FormMain form = new FormMain())

@@ -17,8 +17,6 @@ namespace FlowMeterTool.Tests
             this.meter = meter;
         }
 
-        static void NoProgress(uint current, uint max, out bool isBreak) { isBreak = false; }
-
         [Fact]
         public void Connect_AutoDetectsTheModelTheMeterPlays()
         {
@@ -54,14 +52,13 @@ namespace FlowMeterTool.Tests
             var remote = app.Files.Single(f => f.FileName == "LOG1.DLT");
             Assert.Equal(700, remote.Length);
 
-            string local = Path.Combine(meter.FilesDir, "..", "local-" + Guid.NewGuid());
-            Directory.CreateDirectory(local);
-            app.Controler.DownloadFile(remote, local, NoProgress);
+            string local = meter.LocalDir();
+            app.Controler.DownloadFile(remote, local, StandIn.NoProgress);
             Assert.Equal(log, File.ReadAllBytes(Path.Combine(local, "LOG1.DLT")));
 
             string up = Path.Combine(local, "UP.BIN");
             File.WriteAllBytes(up, Enumerable.Reverse(log).ToArray());
-            app.Controler.UploadFile(up, "UP.BIN", NoProgress);
+            app.Controler.UploadFile(up, "UP.BIN", StandIn.NoProgress);
             Assert.Equal(File.ReadAllBytes(up), File.ReadAllBytes(Path.Combine(meter.FilesDir, "UP.BIN")));
 
             app.Controler.DeleteFile("UP.BIN");

@@ -77,6 +77,21 @@ namespace FlowMeterTool.Tests
             return app;
         }
 
+        /// <summary>
+        /// A new folder on this machine, beside the meter's files.
+        /// </summary>
+        public string LocalDir()
+        {
+            string dir = Path.Combine(FilesDir, "..", "local-" + Guid.NewGuid());
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        public static void NoProgress(uint current, uint max, out bool isBreak)
+        {
+            isBreak = false;
+        }
+
         public void Dispose()
         {
             if (!process.HasExited)
