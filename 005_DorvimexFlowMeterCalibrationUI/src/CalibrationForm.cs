@@ -116,6 +116,7 @@ namespace Dorvimex.FlowMeter.Calibration.UI
             bWrite.Click += (s, e) => Run(() =>
             {
                 WriteNewFactorAndZero();
+                ui.Compute(false);
                 lResult.Text = string.Format(Language.Instance.Get("Calibration.UI.Written"),
                     fmToolApp.Controler.ReadDetectorFactor(), fmToolApp.Controler.ReadDetectorZero());
             });
@@ -134,12 +135,14 @@ namespace Dorvimex.FlowMeter.Calibration.UI
         }
 
         /// <summary>
-        /// Writes the computed detector factor and hydraulic zero to the meter.
+        /// Writes the computed detector factor and hydraulic zero to the meter, and reads the
+        /// meter's calibration data again, so the next computation starts from them.
         /// </summary>
         public void WriteNewFactorAndZero()
         {
             fmToolApp.Controler.SaveDetectorFactor(cm.GetNewDF());
             fmToolApp.Controler.SaveDetectorZero(cm.GetNewHZ());
+            cm.ReadInfo();
         }
 
         /// <summary>

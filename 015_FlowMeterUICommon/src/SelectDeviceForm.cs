@@ -214,9 +214,9 @@ namespace FlowMeter.UI.Common
             if (!String.IsNullOrEmpty(lastDeviceType))
             {
                 // The saved type is matched by its ToString text; if no device matches, the
-                // selection is set to null.
+                // first listed device is selected, as a data-bound combo does under .NET.
                 BaseElectronics d = devices.Find(d1 => d1.ToString() == lastDeviceType);
-                cbDeviceType.SelectedItem = d;
+                cbDeviceType.SelectedItem = d ?? devices[0];
             }
             else cbDeviceType.SelectedIndex = 0;
         }

@@ -182,6 +182,7 @@ namespace MeterStandIn
 
         /// <summary>
         /// "+++" and "AT..." lines get OK, "ATD..." gets CONNECT 9600 and ends the modem part.
+        /// Command lines are echoed first, as a modem does by default.
         /// </summary>
         private void HandleAt()
         {
@@ -213,6 +214,7 @@ namespace MeterStandIn
             string line = text.Substring(0, end).Trim();
             if (line.Length == 0)
                 return;
+            Send(Encoding.ASCII.GetBytes(text.Substring(0, end + 1)), false);
             if (line.StartsWith("ATD", StringComparison.OrdinalIgnoreCase))
             {
                 Answer(line, "CONNECT 9600\r\n");

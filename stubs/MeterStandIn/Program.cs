@@ -1,6 +1,7 @@
 // Device stand-in for the flow meter, NOT the real device. It answers the program's Modbus
-// traffic on 127.0.0.1 so the tool can be run and tested without a meter. Written from the
-// program's callers (see shared/analysis/comms.md, DEVICE STAND-IN).
+// traffic on 127.0.0.1 so the tool can be run and tested without a meter. Written from what
+// the program sends and expects: the device states and messages in 013_.../src and the
+// register table FlowMeterToolDB.csv.
 //
 // Usage: mono MeterStandIn.exe [options]
 //   --port N          TCP port, on 127.0.0.1 only (default 5020)
@@ -12,7 +13,8 @@
 //   --password TEXT   password the login (write of 2 registers at 0x012F) accepts; without
 //                     it every login write is refused with exception code 4
 //   --modem           each connection first acts as an AT modem: "+++" and "AT..." get
-//                     "OK\r\n", "ATD..." gets "CONNECT 9600\r\n", then Modbus follows
+//                     "OK\r\n", "ATD..." gets "CONNECT 9600\r\n", then Modbus follows;
+//                     command lines are echoed before the answer
 //   --verbose         print one line per request on stdout
 //   --help            print this text
 //

@@ -1,11 +1,14 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using CalibrationUploader;
 using Dorvimex.Configs;
 using Dorvimex.FlowMeter.Business.Controller;
 using Dorvimex.FlowMeter.Calibration;
 using Dorvimex.FlowMeter.Calibration.UI;
+using Dorvimex.Globalization.Languages;
 using Entities;
 using Xunit;
 
@@ -23,6 +26,11 @@ namespace FlowMeterTool.Tests
         public CalibrationTests(StandIn meter)
         {
             this.meter = meter;
+            // The table's rows are found by their captions, in the program's English texts.
+            var la = new Dorvimex.Globalization.ExcelXml.Language();
+            Language.SetInstance(la);
+            la.LoadLanguages();
+            la.LoadByKey("eng");
         }
 
         /// <summary>
@@ -40,48 +48,54 @@ namespace FlowMeterTool.Tests
             return app;
         }
 
-        /// <summary>
-        /// Types a value into the table cell of a row and point, as the grid would.
-        /// </summary>
-        private static void Enter(CalibrationForm form, Func<CalibrationManager, MeasureRow> row, int point, double value)
+        static T Field<T>(object o, string name)
         {
-            int index = form.Manager.measures.Rows.IndexOf(row(form.Manager));
-            form.ManagerUI.tablePoints.Rows[index][point + 1] = value.ToString("R", CultureInfo.InvariantCulture);
+            return (T)o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o);
         }
 
+        /// <summary>
+        /// Types a value into the table cell of the row with the caption of languageKey.
+        /// </summary>
+        private static void Enter(CalibrationForm form, string languageKey, int point, double value)
+        {
+            DataGridViewRow row = Field<DataGridView>(form, "grid").Rows.Cast<DataGridViewRow>()
+                .Single(r => r.Cells[0].Value as string == Language.Instance.Get(languageKey));
+            row.Cells[point + 1].Value = value.ToString("R", CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// The window as the Device menu opens it: the runs typed into its table, a change of the
+        /// temperature computes, and "Write to meter" writes the new factor and zero, then starts
+        /// the next computation from what the meter now holds.
+        /// </summary>
         [Fact]
-        public void Compute_GivesTheFittedFactor_AndTheHostWritesItToTheMeter()
+        public void WriteToMeter_WritesTheFittedFactor_AndTheNextComputationStartsFromIt()
         {
             FmToolApp app = ConnectPrepared();
             using (CalibrationForm form = new CalibrationForm(app))
             {
-                CalibrationManager cm = form.Manager;
-                Assert.Equal(50, cm.Info.DiameterMM);
-                Assert.Equal(100, cm.Info.PulseRatioLitres, 6);
-                Assert.Equal(40, cm.Info.QMaxM3H, 6);
-
-                // Weighed runs of 60 s at 20 °C, and meter pulses that lie exactly on the line.
+                form.Show();
+                // Weighed runs of 60 s at 21 °C, and meter pulses that lie exactly on the line.
                 double area = Math.PI / 4 * 0.05 * 0.05;
                 for (int i = 0; i < Kilograms.Length; i++)
                 {
-                    double density = FlowUnitsHelper.GetWaterDensityTanaka(20);
+                    double density = FlowUnitsHelper.GetWaterDensityTanaka(21);
                     double real = Kilograms[i] / (density * 60) * FlowUnitsHelper.AirPressureCorrection / area;
                     double measured = (real - Intercept) / Slope;
-                    Enter(form, m => m.endScaleWeight, i, Kilograms[i]);
-                    Enter(form, m => m.pulsesCount, i, measured * area * 60 * 100000);
+                    Enter(form, "Calibration.UI.Scale.EndWeight", i, Kilograms[i]);
+                    Enter(form, "Calibration.UI.Table.MeasuredPulses", i, measured * area * 60 * 100000);
                 }
-                form.ManagerUI.Compute(false);
+                Field<NumericUpDown>(form, "upTemperature").Value = 21;
+                Button write = Field<Button>(form, "bWrite");
 
-                // v = DF * signal + HZ, so the fitted line gives DF' = DF * b1 and HZ' = HZ * b1 + b0,
-                // and the runs corrected with them show no error.
-                Assert.Equal(OldFactor * Slope, cm.GetNewDF(), 9);
-                Assert.Equal(OldZero * Slope + Intercept, cm.GetNewHZ(), 9);
-                foreach (double e in cm.errPercentNew.Points)
-                    Assert.Equal(0, e, 6);
-
-                form.WriteNewFactorAndZero();
+                // v = DF * signal + HZ, so the fitted line gives DF' = DF * b1 and HZ' = HZ * b1 + b0.
+                write.PerformClick();
                 Assert.Equal(OldFactor * Slope, app.Controler.ReadDetectorFactor(), 5);
                 Assert.Equal(OldZero * Slope + Intercept, app.Controler.ReadDetectorZero(), 5);
+                Assert.Contains("factor " + app.Controler.ReadDetectorFactor() + ",", Field<Label>(form, "lInfo").Text);
+
+                write.PerformClick();
+                Assert.Equal(OldFactor * Slope * Slope, app.Controler.ReadDetectorFactor(), 5);
             }
             app.Disconnect();
         }
@@ -94,14 +108,15 @@ namespace FlowMeterTool.Tests
             Directory.CreateDirectory(Config.Instance.DataDirectory);
             using (CalibrationForm form = new CalibrationForm(app))
             {
-                Enter(form, m => m.endScaleWeight, 1, 123.5);
+                Enter(form, "Calibration.UI.Scale.EndWeight", 1, 123.5);
                 form.SaveData();
-                Assert.True(File.Exists(Path.Combine(Config.Instance.DataDirectory, form.Manager.Info.ElectronicsSN + ".csv")));
+                Assert.True(File.Exists(Path.Combine(Config.Instance.DataDirectory, app.Controler.ReadSerialNumber() + ".csv")));
 
-                Enter(form, m => m.endScaleWeight, 1, 0);
-                form.ManagerUI.Compute(false);
+                Enter(form, "Calibration.UI.Scale.EndWeight", 1, 0);
                 form.LoadData();
-                Assert.Equal(123.5, form.Manager.endScaleWeight.Points[1]);
+                DataGridViewRow row = Field<DataGridView>(form, "grid").Rows.Cast<DataGridViewRow>()
+                    .Single(r => r.Cells[0].Value as string == Language.Instance.Get("Calibration.UI.Scale.EndWeight"));
+                Assert.Equal(123.5, double.Parse(row.Cells[2].Value.ToString(), CultureInfo.InvariantCulture));
             }
             app.Disconnect();
         }

@@ -7,6 +7,7 @@ using Dorvimex.Globalization.Languages;
 using FlowMeterConsole.Forms;
 using FlowMeterTool.Business;
 using FlowmeterTool.Business;
+using FlowMeterTool.Upload;
 using Entities;
 using Xunit;
 
@@ -73,12 +74,61 @@ namespace FlowMeterTool.Tests
             using (FormMain form = StartMainForm())
             {
                 meter.Select("Auto detect");
-                ToolStripMenuItem connect = form.MainMenuStrip.Items.Cast<ToolStripMenuItem>()
-                    .SelectMany(i => i.DropDownItems.OfType<ToolStripMenuItem>()).Single(i => i.Tag as string == "MainForm.Menu.Connect");
+                ToolStripMenuItem connect = MenuItem(form, "MainForm.Menu.Connect");
                 connect.PerformClick();
                 Assert.StartsWith("FlowMeterTool - M5000 v. 2 (12345678", form.Text);
                 Assert.Equal("Connect", connect.Text);
                 Field<FmToolApp>(form, "fmToolApp").Disconnect();
+            }
+        }
+
+        static ToolStripMenuItem MenuItem(FormMain form, string languageKey)
+        {
+            return form.MainMenuStrip.Items.Cast<ToolStripMenuItem>()
+                .SelectMany(i => i.DropDownItems.OfType<ToolStripMenuItem>()).Single(i => i.Tag as string == languageKey);
+        }
+
+        static object Call(object o, string method, params object[] args)
+        {
+            return o.GetType().GetMethod(method, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(o, args);
+        }
+
+        /// <summary>
+        /// Files > Stop ends a running upload itself, so the next upload starts, and its result
+        /// stays in the status line after the file list is refreshed.
+        /// </summary>
+        [Fact]
+        public void Stop_EndsTheUpload_AndTheNextUploadRunsAndShowsItsResult()
+        {
+            using (FormMain form = StartMainForm())
+            {
+                meter.Select("M5000 v. 2");
+                MenuItem(form, "MainForm.Menu.Connect").PerformClick();
+                FmToolApp app = Field<FmToolApp>(form, "fmToolApp");
+                ToolStripProgressBar progress = Field<ToolStripProgressBar>(form, "progress");
+                ToolStripStatusLabel status = Field<ToolStripStatusLabel>(form, "lStatus");
+                string file = Path.Combine(meter.LocalDir(), "BIG.DLT");
+                byte[] data = Enumerable.Range(0, 200000).Select(i => (byte)(i * 13)).ToArray();
+                File.WriteAllBytes(file, data);
+                var onProgress = (Dorvimex.FlowMeter.Business.Controller.BaseExFlowMeterController.OnProgressDelegate)Delegate.CreateDelegate(
+                    typeof(Dorvimex.FlowMeter.Business.Controller.BaseExFlowMeterController.OnProgressDelegate), form, "OnProgress");
+
+                Call(form, "StartThread", new FileUploadThread(app, file, "BIG.DLT", onProgress, null));
+                WaitFor(() => progress.Value > 0);
+                MenuItem(form, "MainForm.Menu.Stop").PerformClick();
+                Application.DoEvents();
+                Assert.Null(Field<object>(form, "runningThread"));
+                Assert.Equal(0, progress.Value);
+                Assert.Equal(Language.Instance.Get("MainForm.Job.Stopped"), status.Text);
+
+                FileUploadThread second = null;
+                second = new FileUploadThread(app, file, "BIG.DLT", onProgress,
+                    () => Call(form, "OnThreadEnd", "MainForm.Files.Uploaded", second.IsError));
+                Call(form, "StartThread", second);
+                WaitFor(() => Field<object>(form, "runningThread") == null);
+                Assert.Equal(Language.Instance.Get("MainForm.Files.Uploaded"), status.Text);
+                Assert.Equal(data, File.ReadAllBytes(Path.Combine(meter.FilesDir, "BIG.DLT")));
+                app.Disconnect();
             }
         }
 

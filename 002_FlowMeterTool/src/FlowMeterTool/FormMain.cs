@@ -287,6 +287,14 @@ namespace FlowMeterTool
             FileUploadThread upload = runningThread as FileUploadThread;
             if (upload != null)
                 upload.SignalStop();
+            // A stopped upload or download skips its end callback, so the run is ended here.
+            if (download == null && upload == null)
+                return;
+            runningThread.WaitUntilEnd();
+            runningThread = null;
+            progress.Value = 0;
+            lStatus.Text = Language.Instance.Get("MainForm.Job.Stopped");
+            UpdateConnectionState();
         }
 
         /// <summary>
@@ -297,6 +305,9 @@ namespace FlowMeterTool
             isBreak = isStopRequested;
             BeginInvoke((Action)(() =>
             {
+                // A progress posted before Stop ended the run leaves the bar reset.
+                if (runningThread == null)
+                    return;
                 progress.Maximum = (int)Math.Max(max, 1);
                 progress.Value = (int)Math.Min(current, (uint)progress.Maximum);
             }));
@@ -311,9 +322,9 @@ namespace FlowMeterTool
             {
                 runningThread = null;
                 progress.Value = 0;
-                lStatus.Text = Language.Instance.Get(isError ? "MainForm.Job.Failed" : messageKey);
                 if (fmToolApp.Controler != null)
                     RefreshFiles();
+                lStatus.Text = Language.Instance.Get(isError ? "MainForm.Job.Failed" : messageKey);
                 UpdateConnectionState();
             }));
         }
@@ -508,7 +519,8 @@ namespace FlowMeterTool
             if (runningThread != null)
             {
                 StopRunningThread();
-                runningThread.StopThread();
+                if (runningThread != null)
+                    runningThread.StopThread();
             }
             fmToolApp.Disconnect();
             Config.Instance.Save();
