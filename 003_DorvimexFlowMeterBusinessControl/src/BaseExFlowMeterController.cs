@@ -41,14 +41,14 @@ namespace Dorvimex.FlowMeter.Business.Controller
         {
             get
             {
-                return DeviceType == ElectronicsType.M5000 || DeviceType == ElectronicsType.M5000MBUS || DeviceType == ElectronicsType.M5000RS485;
+                return DeviceType == ElectronicsType.M5000 || DeviceType == ElectronicsType.M5000v2MBUS || DeviceType == ElectronicsType.M5000v2RS485;
             }
         }
         public bool IsM5000v2Family
         {
             get
             {
-                return DeviceType == ElectronicsType.M5000MBUS || DeviceType == ElectronicsType.M5000RS485;
+                return DeviceType == ElectronicsType.M5000v2MBUS || DeviceType == ElectronicsType.M5000v2RS485;
             }
         }
 
@@ -60,7 +60,7 @@ namespace Dorvimex.FlowMeter.Business.Controller
 
         public bool IsDorvimexFamily
         {
-            get { return DeviceType == ElectronicsType.M5000 || DeviceType == ElectronicsType.M5000MBUS || DeviceType == ElectronicsType.UtilityMeter || DeviceType == ElectronicsType.M1000R || DeviceType == ElectronicsType.M5000RS485 || DeviceType == ElectronicsType.iSonic4000; }
+            get { return DeviceType == ElectronicsType.M5000 || DeviceType == ElectronicsType.M5000v2MBUS || DeviceType == ElectronicsType.WaterUtilityMeter || DeviceType == ElectronicsType.M1000R || DeviceType == ElectronicsType.M5000v2RS485 || DeviceType == ElectronicsType.iSonic4000; }
         }
 
         public bool IsBatteryPowered
@@ -100,7 +100,7 @@ namespace Dorvimex.FlowMeter.Business.Controller
 
         public bool IsWaterUtilityMeter
         {
-            get { return DeviceType == ElectronicsType.UtilityMeter; }
+            get { return DeviceType == ElectronicsType.WaterUtilityMeter; }
         }
 
         public bool IsWaterUtilityMeter23AndBetter
@@ -132,11 +132,11 @@ namespace Dorvimex.FlowMeter.Business.Controller
 
         public bool WriteSystemActionCommand(ushort command)
         {
-            return SaveUInt16(Registers.cmdSystemAction, command);
+            return SaveUInt16(Registers.CommandRequest, command);
         }
         public bool WriteSystemActionCommand(CommandActionRequest command, bool isAutoRepeatOnError = true)
         {
-            return SaveUInt16(Registers.cmdSystemAction, (ushort)command, isAutoRepeatOnError, ((CommandActionRequest)command).ToString(), false);
+            return SaveUInt16(Registers.CommandRequest, (ushort)command, isAutoRepeatOnError, ((CommandActionRequest)command).ToString(), false);
         }
 
         #endregion
@@ -152,17 +152,17 @@ namespace Dorvimex.FlowMeter.Business.Controller
 
         public virtual double ReadDetectorFactor()
         {
-            return ReadFloat(Registers.DetectorFactorOld);
+            return ReadFloat(Registers.DetectorFactor);
         }
 
         public virtual string ReadDetectorDiameterEnum()
         {
-            return ReadRegisterValue(Registers.DetectorDiameter);
+            return ReadRegisterValue(Registers.DetectorDiameterEnum);
         }
 
         public virtual int ReadTotalizerUnit()
         {
-            return ReadUInt16(Registers.TotalizerUnits, true);
+            return ReadUInt16(Registers.TotalizerUnit, true);
         }
 
         public virtual double ReadPulsesPerUnitUserUnits1()
@@ -182,7 +182,7 @@ namespace Dorvimex.FlowMeter.Business.Controller
 
         public virtual double ReadDetectorZero()
         {
-            return ReadFloat(Registers.UNULL);
+            return ReadFloat(Registers.DetectorZero);
         }
 
         public void TestIfConnectionIsOk()
@@ -197,7 +197,7 @@ namespace Dorvimex.FlowMeter.Business.Controller
 
         public double ReadCoilCurrent()
         {
-            return ReadFloat(Registers.CoilCurrentLoopMeasured);
+            return ReadFloat(Registers.CoilCurrent);
         }
 
         public virtual string ReadSerialNumber()
@@ -218,7 +218,7 @@ namespace Dorvimex.FlowMeter.Business.Controller
 
         public ushort ReadDiameterEnum()
         {
-            return ReadUInt16(Registers.DetectorDiameter, true);
+            return ReadUInt16(Registers.DetectorDiameterEnum, true);
         }
 
         public ushort ReadM5000MeasurePeriod()
@@ -228,17 +228,17 @@ namespace Dorvimex.FlowMeter.Business.Controller
 
         public UInt64 ReadInternalDiskFreeSpace()
         {
-            return ReadUInt64(Registers.StatisticInternal_FreeSpace_uint64);
+            return ReadUInt64(Registers.InternalDiskFreeSpace);
         }
 
         public UInt64 ReadInternalDiskSize()
         {
-            return ReadUInt64(Registers.StatisticInternal_DiskSize_uint64);
+            return ReadUInt64(Registers.InternalDiskSize);
         }
 
         protected bool WriteDetectorDiameterEnum(ushort detectorDiameterEnum)
         {
-            return SaveUInt16(Registers.DetectorDiameter, detectorDiameterEnum);
+            return SaveUInt16(Registers.DetectorDiameterEnum, detectorDiameterEnum);
         }
 
         protected bool WriteDetectorDiameterOther(ushort detectorDiameterMM)
@@ -265,70 +265,70 @@ namespace Dorvimex.FlowMeter.Business.Controller
 
         public bool SaveActualDateTime()
         {
-            return SaveDateTime(Registers.ClockDate, DateTime.Now);
+            return SaveDateTime(Registers.DateTime, DateTime.Now);
         }
 
 
         public bool SaveSimulation(ushort state)
         {
-            return SaveUInt16(Registers.SimulationEnable, state);
+            return SaveUInt16(Registers.Simulation, state);
         }
 
         public bool M5000SavePulsesWidth(ushort width)
         {
-            return SaveUInt16(Registers.ForwardPulseWidth, width);
+            return SaveUInt16(Registers.M5000PulseWidth, width);
         }
 
         public bool M1000SetMedianFilter(ushort width)
         {
-            return SaveUInt16(Registers.M1000_FilterMedianSize, width);
+            return SaveUInt16(Registers.FilterMedian, width);
         }
         public bool M1000SetMovingFilter(ushort width)
         {
-            return SaveUInt16(Registers.M1000_FilterMovingSize, width);
+            return SaveUInt16(Registers.FilterMoving, width);
         }
         public bool M1000SetDisplayFilter(ushort width)
         {
-            return SaveUInt16(Registers.M1000_FilterDispSize, width);
+            return SaveUInt16(Registers.FilterDisplay, width);
         }
 
         public bool SaveOut1OutputFunction(DigitalOutputFunction function)
         {
-            return SaveUInt16(Registers.Out1OutputFunction, (ushort)function);
+            return SaveUInt16(Registers.DigitalOutput1Function, (ushort)function);
         }
 
         public bool SaveOut1OutputMode(DigitalOutputMode mode)
         {
-            return SaveUInt16(Registers.Out1OutputMode, (ushort)mode);
+            return SaveUInt16(Registers.DigitalOutput1Mode, (ushort)mode);
         }
         public bool SaveOut2OutputFunction(DigitalOutputFunction function)
         {
-            return SaveUInt16(Registers.Out2OutputFunction, (ushort)function);
+            return SaveUInt16(Registers.DigitalOutput2Function, (ushort)function);
         }
 
         public bool SaveOut2OutputMode(DigitalOutputMode mode)
         {
-            return SaveUInt16(Registers.Out2OutputMode, (ushort)mode);
+            return SaveUInt16(Registers.DigitalOutput2Mode, (ushort)mode);
         }
 
         public bool SaveOut3OutputFunction(DigitalOutputFunction function)
         {
-            return SaveUInt16(Registers.Out3OutputFunction, (ushort)function);
+            return SaveUInt16(Registers.DigitalOutput3Function, (ushort)function);
         }
 
         public bool SaveOut3OutputMode(DigitalOutputMode mode)
         {
-            return SaveUInt16(Registers.Out3OutputMode, (ushort)mode);
+            return SaveUInt16(Registers.DigitalOutput3Mode, (ushort)mode);
         }
 
         public bool SaveOut4OutputFunction(DigitalOutputFunction function)
         {
-            return SaveUInt16(Registers.Out4OutputFunction, (ushort)function);
+            return SaveUInt16(Registers.DigitalOutput4Function, (ushort)function);
         }
 
         public bool SaveOut4OutputMode(DigitalOutputMode mode)
         {
-            return SaveUInt16(Registers.Out4OutputMode, (ushort)mode);
+            return SaveUInt16(Registers.DigitalOutput4Mode, (ushort)mode);
         }
 
         public bool Save2PulsesPerUnitUserUnits(Double pulses)
@@ -344,24 +344,24 @@ namespace Dorvimex.FlowMeter.Business.Controller
 
         public bool WritePowerLineFrequency(PowerLineFrequency value)
         {
-            return SaveUInt16(Registers.LineFreq, (ushort)value);
+            return SaveUInt16(Registers.PowerLineFrequency, (ushort)value);
         }
         public bool SaveVolumeUnit(VolumeUnits unit)
         {
-            return SaveUInt16(Registers.TotalizerUnits, unit.ToInt());
+            return SaveUInt16(Registers.TotalizerUnit, unit.ToInt());
         }
         public bool SaveFlowUnit(FlowUnits unit)
         {
-            return SaveUInt16(Registers.VelocityFlowUnits, unit.ToInt());
+            return SaveUInt16(Registers.FlowUnit, unit.ToInt());
         }
         public bool SaveDetectorFactor(double detectorFactor)
         {
-            return SaveFloat32(Registers.DetectorFactorOld, detectorFactor);
+            return SaveFloat32(Registers.DetectorFactor, detectorFactor);
         }
 
         public bool SaveDetectorZero(double detectorZero)
         {
-            return SaveFloat32(Registers.UNULL, detectorZero);
+            return SaveFloat32(Registers.DetectorZero, detectorZero);
         }
         public bool SaveLowFlowCutoff(double value)
         {
@@ -369,27 +369,27 @@ namespace Dorvimex.FlowMeter.Business.Controller
         }
         public bool SaveFlowDirection(FlowDirection value)
         {
-            return SaveUInt16(Registers.FlowDirectionMode, (ushort)value);
+            return SaveUInt16(Registers.FlowDirection, (ushort)value);
         }
         public bool SetBurnedCapacity(double value)
         {
-            return SaveFloat32(Registers.BurnedTotalCapacity, value);
+            return SaveFloat32(Registers.BurnedCapacity, value);
         }
         public bool SetBatteryCapacity(double value)
         {
-            return SaveFloat32(Registers.M5000BatteryCapacity, value);
+            return SaveFloat32(Registers.BatteryCapacity, value);
         }
 
         public bool M5000SavePulsesPerUnitUserUnits(Double pulses)
         {
-            return SaveFloat32(Registers.PulsesPerUnitUserUnitsM5000, pulses);
+            return SaveFloat32(Registers.M5000PulsesPerUnitUserUnits, pulses);
         }
 
         public void M5000SetSerialInterfaceOff()
         {
             try
             {
-                base.SaveUInt16(Registers.SC_PortConfig, (ushort)0);
+                base.SaveUInt16(Registers.M5000SerialInterface, (ushort)0);
             }
             catch (Exception)
             {
@@ -400,32 +400,32 @@ namespace Dorvimex.FlowMeter.Business.Controller
 
         public bool DisableEmptyPipe()
         {
-            return SaveUInt16(Registers.EmptyPipe, (ushort)0);
+            return SaveUInt16(Registers.EmptyPipeMode, (ushort)0);
         }
 
         public bool EnableEmptyPipe()
         {
-            return SaveUInt16(Registers.EmptyPipe, (ushort)1);
+            return SaveUInt16(Registers.EmptyPipeMode, (ushort)1);
         }
         #endregion
         #region Current Loop
         public bool Write_CurrentLoopPointA(float value)
         {
-            return SaveFloat32(Registers.CoilCurrentLoopSetPointA, value);
+            return SaveFloat32(Registers.CurrentLoopPointA, value);
         }
         public double ReadCurrentLoopPointA()
         {
-            return ReadFloat(Registers.CoilCurrentLoopSetPointA);
+            return ReadFloat(Registers.CurrentLoopPointA);
         }
 
         public bool Write_CurrentLoopPointB(float value)
         {
 
-            return SaveFloat32(Registers.CoilCurrentLoopSetPointB, value);
+            return SaveFloat32(Registers.CurrentLoopPointB, value);
         }
         public double ReadCurrentLoopPointB()
         {
-            return ReadFloat(Registers.CoilCurrentLoopSetPointB);
+            return ReadFloat(Registers.CurrentLoopPointB);
         }
 
         public bool WriteAmplifierFactor(double amplifierFactor)
@@ -501,7 +501,7 @@ namespace Dorvimex.FlowMeter.Business.Controller
         public virtual string ReadFWName()
         {
 
-            return ReadString(Registers.FWversion, 16);
+            return ReadString(Registers.FwName, 16);
         }
 
 
@@ -521,7 +521,7 @@ namespace Dorvimex.FlowMeter.Business.Controller
 
         public double ReadActualFlowM3s()
         {
-            return ReadFloat(Registers.VelocityFlow);   //debug remember it is in m3/s !!!
+            return ReadFloat(Registers.ActualFlowM3s);   //debug remember it is in m3/s !!!
         }
 
         public double ReadLowFlowCutoff()
@@ -531,7 +531,7 @@ namespace Dorvimex.FlowMeter.Business.Controller
 
         public virtual  ushort ReadFlowUnit()
         {
-            return ReadUInt16(Registers.VelocityFlowUnits, true);
+            return ReadUInt16(Registers.FlowUnit, true);
         }
 
         public virtual double ReadFullScaleFlowUserUnits()
@@ -612,7 +612,7 @@ namespace Dorvimex.FlowMeter.Business.Controller
         {
             int i;
             object[] DetailFilterTesterInfo = new object[8];
-            byte[] hex = ReadHex(Registers.DetailedFilterData, 15);
+            byte[] hex = ReadHex(Registers.FilterTesterDetailInfo, 15);
 
             DetailFilterTesterInfo[0] = Get2byteMSBAsUInt16(hex, 0); //big endian first data
 
@@ -630,7 +630,7 @@ namespace Dorvimex.FlowMeter.Business.Controller
         {
             int i;
             object[] RawFilterTesterInfo = new object[25];
-            byte[] hex = ReadHex(Registers.RawEepFilterData, 49);
+            byte[] hex = ReadHex(Registers.FilterTesterRawInfo, 49);
 
             RawFilterTesterInfo[0] = Get2byteMSBAsUInt16(hex, 0); //big endian first data
             for (i = 0; i < 24; i++)  //24 ints
@@ -641,7 +641,7 @@ namespace Dorvimex.FlowMeter.Business.Controller
 
         public double ReadDAValue()
         {
-            return ReadFloat(Registers.ISD_PreAmpSignalRawData);
+            return ReadFloat(Registers.DAValue);
         }
         #endregion
 
@@ -890,16 +890,16 @@ namespace Dorvimex.FlowMeter.Business.Controller
                 DeviceType = ElectronicsType.iSonic4000;
 
             if (fwName.Contains("BP015"))
-                DeviceType = ElectronicsType.M5000MBUS;
+                DeviceType = ElectronicsType.M5000v2MBUS;
 
             if (fwName.Contains("BP015") && fwName.Contains("485"))
             {
-                DeviceType = ElectronicsType.M5000RS485;
+                DeviceType = ElectronicsType.M5000v2RS485;
             }
 
             if (fwName.Contains("LCUBM"))
             {
-                DeviceType = ElectronicsType.UtilityMeter;
+                DeviceType = ElectronicsType.WaterUtilityMeter;
 
                 int indexCD = fwName.IndexOf('_');
                 if (indexCD > 0)
@@ -938,8 +938,8 @@ namespace Dorvimex.FlowMeter.Business.Controller
             switch (Device.DeviceType)
             {
                 case ElectronicsType.M5000:
-                case ElectronicsType.M5000MBUS:
-                case ElectronicsType.M5000RS485:
+                case ElectronicsType.M5000v2MBUS:
+                case ElectronicsType.M5000v2RS485:
                     
                     nexSearch = (isBP015)? "BP015_EFM32G890" :  "BP012_MSP430F449"; 
 
@@ -981,12 +981,12 @@ namespace Dorvimex.FlowMeter.Business.Controller
 
         public int ReadSecurityStatus()
         {
-            return ReadUInt16(Registers.SecurityGUIPasswordStatus, true);
+            return ReadUInt16(Registers.SecurityStatus, true);
         }
 
         public int ReadOpenChannelMode()
         {
-            return ReadUInt16(Registers.OpenChannel, true);
+            return ReadUInt16(Registers.iSonicOpenchannelEquation, true);
         }
 
         public void Logout()
@@ -1010,16 +1010,16 @@ namespace Dorvimex.FlowMeter.Business.Controller
                 case ElectronicsType.M5000:
                     device = new M5000Device();
                     break;
-                case ElectronicsType.M5000MBUS:
+                case ElectronicsType.M5000v2MBUS:
                     device = new M5000v2MBUSDevice();
                     break;
-                case ElectronicsType.M5000RS485:
+                case ElectronicsType.M5000v2RS485:
                     device = new M5000v2RS485Device();
                     break;
                 case ElectronicsType.M1000R:
                     device = new M1000Device();
                     break;
-                case ElectronicsType.UtilityMeter:
+                case ElectronicsType.WaterUtilityMeter:
                     device = new UtilityMeterDevice();
                     break;
                 case ElectronicsType.iSonic4000:
@@ -1135,17 +1135,6 @@ namespace Dorvimex.FlowMeter.Business.Controller
         LogCreate = 39, //0x27
         iSonicCalculateUpperRangeValue = 41,
         iSonicUseDefaultWaterLevel = 42,
-
-        // Names the settings forms use for the codes above.
-        ClearAllTotals = ClearAllTotalizers,
-        ClearTotal1 = ClearT1,
-        ClearT3Tn = ClearTn,
-        ResetTotalsPWOff = ClearTpwrOff,
-        ResetBatch = ResetBatchAmount,
-        DisplayBtnUp = M5000ButtonUp,
-        DisplayBtnLeft = M5000ButtonLeft,
-        DisplayBtnRight = M5000ButtonExitSave,
-        WriteAllSettingToEEPROM = CONFIG_SAVE,
 
         // Commands with no code above; they take free codes after 42.
         ClearDiagnosticCounters = 43, //0x2b

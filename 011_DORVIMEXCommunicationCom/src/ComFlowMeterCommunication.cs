@@ -25,7 +25,7 @@ namespace DORVIMEX.FlowMeter.Communication
 
         public override CommunicationMode Mode
         {
-            get { return CommunicationMode.Serial; }
+            get { return CommunicationMode.COM; }
         }
 
         /// <summary>

@@ -148,7 +148,7 @@ namespace DORVIMEX.FlowMeter.Devices
 		{
 			// A payload limit in bytes: 45 for IrDA and 230 otherwise. M-Bus takes priority at
 			// 210. This throws if no communication has been set.
-			ushort result = CommunicationMode == CommunicationMode.Irda ? (ushort)45 : (ushort)230;
+			ushort result = CommunicationMode == CommunicationMode.IrDA ? (ushort)45 : (ushort)230;
 
 			if (communication.IsMeterBus) result = 210;
 
@@ -216,11 +216,11 @@ namespace DORVIMEX.FlowMeter.Devices
                 // "True".
                 case ElectronicsType.M2000 : return item["IsM2000"].ToString() == "True";                
                 case ElectronicsType.M5000 : return item["IsM5000"].ToString() == "True";                
-                case ElectronicsType.PRIMO : return item["IsPrimo"].ToString() == "True";
+                case ElectronicsType.Primo : return item["IsPrimo"].ToString() == "True";
                 case ElectronicsType.M1000R: return item["IsM1000R"].ToString() == "True";
-                case ElectronicsType.M5000MBus: return item["IsM5000v2MBUS"].ToString() == "True";
-                case ElectronicsType.UtilityMeter: return item["IsUtilityMeter"].ToString() == "True";
-                case ElectronicsType.M5000RS485: return item["IsM5000v2RS485"].ToString() == "True";
+                case ElectronicsType.M5000v2MBUS: return item["IsM5000v2MBUS"].ToString() == "True";
+                case ElectronicsType.WaterUtilityMeter: return item["IsUtilityMeter"].ToString() == "True";
+                case ElectronicsType.M5000v2RS485: return item["IsM5000v2RS485"].ToString() == "True";
                 case ElectronicsType.iSonic4000 : return item["IsiSonic4000"].ToString() == "True";
             
                 // Models not listed here, including the -1 default, throw.

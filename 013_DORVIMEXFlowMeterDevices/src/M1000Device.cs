@@ -10,7 +10,7 @@ namespace DORVIMEX.FlowMeter.Devices
     /// </summary>
     public class M1000Device : BaseElectronics
     {
-        public M1000Device() : base(ElectronicsType.M1000)
+        public M1000Device() : base(ElectronicsType.M1000R)
         {
             tolerance.LowFlowsMS = 0.0015;
             tolerance.HiFlowsPercent = 25 * 0.01;

@@ -9,7 +9,7 @@ namespace DORVIMEX.FlowMeter.Devices
     public class PrimoDevice : BaseElectronics
     {
         public PrimoDevice()
-            : base(ElectronicsType.PRIMO)
+            : base(ElectronicsType.Primo)
         {
 
         }

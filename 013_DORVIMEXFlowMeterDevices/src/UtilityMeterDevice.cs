@@ -10,7 +10,7 @@ namespace DORVIMEX.FlowMeter.Devices
     /// </summary>
     public class UtilityMeterDevice : BaseElectronics
     {
-        public UtilityMeterDevice() : base(ElectronicsType.UtilityMeter)
+        public UtilityMeterDevice() : base(ElectronicsType.WaterUtilityMeter)
         {
             tolerance.LowFlowsMS = 0.0025;
             tolerance.HiFlowsPercent = 50 * 0.01;

@@ -60,7 +60,10 @@ namespace MeterStandIn
             SetString(0x0019, 10, "1.0.20");
             SetString(0x0043, 5, "12345678");
             DateTime now = DateTime.Now;
-            SetWords(0x0226, (ushort)now.Year, (ushort)now.Month, (ushort)now.Day, (ushort)now.Hour, (ushort)now.Minute, (ushort)now.Second);
+            // The clock, then the other date registers: calibration, first error, warning and
+            // info, load date.
+            foreach (ushort address in new ushort[] { 0x0226, 0x0190, 0x0A46, 0x0A4C, 0x0A54, 0x0A88 })
+                SetWords(address, (ushort)now.Year, (ushort)now.Month, (ushort)now.Day, (ushort)now.Hour, (ushort)now.Minute, (ushort)now.Second);
             SetUInt64(0x025B, 4 * 1024 * 1024);
             SetUInt64(0x025F, 3 * 1024 * 1024);
             SetWords(0x011C, 0);

@@ -74,7 +74,7 @@ namespace FlowMeterTool.Tests
             {
                 FmToolApp app = meter.Connect();
                 app.Controler.SaveUInt16((ushort)Registers.Units_of_Volume, 1);
-                app.Controler.SaveUInt16((ushort)Registers.Display_Frame_Buffer, 0x8000);
+                app.Controler.SaveUInt16((ushort)Registers.M5000Display, 0x8000);
                 string text1 = app.EnumText.GetText(3, 1);
                 string text2 = app.EnumText.GetText(3, 2);
                 var form = new M5000SettingsForm(app);
@@ -140,9 +140,9 @@ namespace FlowMeterTool.Tests
         /// </summary>
         static void SetUnits(FmToolApp app)
         {
-            app.Controler.SaveUInt16((ushort)Registers.LENGTH_UNIT, 45);
-            app.Controler.SaveUInt16((ushort)Registers.FLOW_UNIT, 28);
-            app.Controler.SaveUInt16((ushort)Registers.VOLUME_UNIT, 43);
+            app.Controler.SaveUInt16((ushort)Registers.iSonicUnitcodesLength, 45);
+            app.Controler.SaveUInt16((ushort)Registers.iSonicUnitcodesVolumetricflow, 28);
+            app.Controler.SaveUInt16((ushort)Registers.iSonicUnitcodesVolume, 43);
         }
 
         /// <summary>

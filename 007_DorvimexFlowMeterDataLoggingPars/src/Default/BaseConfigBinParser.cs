@@ -1,4 +1,4 @@
-using DORVIMEX.Flowmeter.Devices.CRC;
+using DORVIMEX.FlowMeter.Devices.CRC;
 using Dorvimex.FlowMeter.DataLogging.Parser;
 using Dorvimex.IO;
 using Dorvimex.ToolsLibrary;
@@ -53,7 +53,7 @@ namespace Dorvimex.Flowmeter.DataLogging.Parser.Default
             // called.
             byte[] bufferData = reader.ReadBytes((int)reader.BaseStream.Length - 2);
 
-            ushort crcComputed = CrcA001.Crc1021_Get(bufferData, 0, bufferData.Length);
+            ushort crcComputed = Crc1021.Crc1021_Get(bufferData, 0, bufferData.Length);
             if (this.values.Crc != crcComputed)
                 throw new Exception(String.Format("Crc není platný file = {0:X}, computed = {1:X}", this.values.Crc, crcComputed));
 

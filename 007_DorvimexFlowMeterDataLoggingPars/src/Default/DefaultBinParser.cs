@@ -31,7 +31,7 @@ namespace Dorvimex.Flowmeter.DataLogging.Parser.Default
             values.Crc = BitConverter.ToUInt16(crcData, 0);
             byte[] allBytes = r.ReadBytes((int)r.BaseStream.Length - 2);
             // The CRC covers every byte after the first two.
-            ushort myCrc = DORVIMEX.Flowmeter.Devices.CRC.CrcA001.Crc1021_Get(allBytes, 0, allBytes.Length);
+            ushort myCrc = DORVIMEX.FlowMeter.Devices.CRC.Crc1021.Crc1021_Get(allBytes, 0, allBytes.Length);
             if (values.Crc != myCrc)
                 throw new Exception(string.Format("Crc není platný file = {0:X}, computed = {1:X}", values.Crc, myCrc));
             // Goes back to the first record after the CRC pass has read the stream to its end.

@@ -40,7 +40,7 @@ namespace Dorvimex.Flowmeter.DataLogging.Parser.Total
             // Rewinds and reads the whole file again so the table offsets count from the first
             // byte, including the CRC.
             byte[] allBytes = br.ReadBytes((int)br.BaseStream.Length);
-            ushort myCrc = DORVIMEX.Flowmeter.Devices.CRC.CrcA001.Crc1021_Get(allBytes, 2, allBytes.Length - 2);
+            ushort myCrc = DORVIMEX.FlowMeter.Devices.CRC.Crc1021.Crc1021_Get(allBytes, 2, allBytes.Length - 2);
             if (crc != myCrc)
                 throw new Exception(string.Format("Crc není platný file = {0:X}, computed = {1:X}", crc, myCrc));
 

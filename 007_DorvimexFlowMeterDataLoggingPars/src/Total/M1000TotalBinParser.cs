@@ -1,4 +1,4 @@
-using DORVIMEX.Flowmeter.Devices.CRC;
+using DORVIMEX.FlowMeter.Devices.CRC;
 using Dorvimex.FlowMeter.DataLogging.Parser;
 using System;
 using System.Collections.Generic;
@@ -43,7 +43,7 @@ namespace Dorvimex.Flowmeter.DataLogging.Parser.Total
             // checksum included.
             byte[] allBytes = reader.ReadBytes((int)reader.BaseStream.Length);
             // Checksum
-            ushort crcComputed = CrcA001.Crc1021_Get(allBytes, 2, allBytes.Length - 2);
+            ushort crcComputed = Crc1021.Crc1021_Get(allBytes, 2, allBytes.Length - 2);
             if (this.crc != crcComputed)
                 throw new Exception(String.Format("Crc není platný file = {0:X}, computed = {1:X}", this.crc, crcComputed));
 

@@ -21,17 +21,3 @@ namespace DORVIMEX.FlowMeter.Devices.CRC
         }
     }
 }
-
-namespace DORVIMEX.Flowmeter.Devices.CRC
-{
-    /// <summary>
-    /// The parsers' name for the same file CRC.
-    /// </summary>
-    public static class CrcA001
-    {
-        public static ushort Crc1021_Get(byte[] data, int offset, int count)
-        {
-            return DORVIMEX.FlowMeter.Devices.CRC.Crc1021.Crc1021_Get(data, offset, count);
-        }
-    }
-}

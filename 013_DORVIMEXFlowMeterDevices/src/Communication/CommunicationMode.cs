@@ -1,14 +1,12 @@
 namespace DORVIMEX.FlowMeter.Communication
 {
     /// <summary>
-    /// Kind of link to the meter. COM and IrDA are the spellings of the device selection form.
+    /// Kind of link to the meter.
     /// </summary>
     public enum CommunicationMode
     {
-        Serial,
-        Irda,
-        TcpIp,
-        COM = Serial,
-        IrDA = Irda
+        COM,
+        IrDA,
+        TcpIp
     }
 }

@@ -14,7 +14,7 @@ namespace DORVIMEX.FlowMeter.Communication
 
         public override CommunicationMode Mode
         {
-            get { return CommunicationMode.Irda; }
+            get { return CommunicationMode.IrDA; }
         }
 
         public override void Connect()

@@ -102,7 +102,7 @@ namespace DORVIMEX.FlowMeter.Devices.State
 
 				// Runs only after Execute succeeds. A serial link adds no delay here; other links
 				// pause 10 ms before the next step.
-				if (flowmeter.CommunicationMode == CommunicationMode.Serial)
+				if (flowmeter.CommunicationMode == CommunicationMode.COM)
 				{
 					int bd = (flowmeter.GetCommunication () as ComFlowMeterCommunication).DeviceInfo.BaudRate;
 				}

@@ -159,7 +159,7 @@ namespace FlowMeterTool
 
         public String GetSNFromStoredRegisters()
         {
-            RegisterValue snReg = storedRegisters.Find(r => r.Address == (ushort)Registers.SERIAL_NUMBER);
+            RegisterValue snReg = storedRegisters.Find(r => r.Address == (ushort)Registers.SerialNumber);
             return snReg.Value;
         }
 
@@ -245,7 +245,7 @@ namespace FlowMeterTool
                 device.SetCommunication(com, false, isManufacturingTool);
                 com.SetTimeouts(GetCommunicationTimeouts());
 
-                ElectronicsType desiredDeviceType = ElectronicsType.M5000v1V15;
+                ElectronicsType desiredDeviceType = ElectronicsType.M5000;
                 string lastDeviceType = Config.Instance.Settings.lastDeviceType;
 
                 bool isAuto = lastDeviceType == "Auto detect";
@@ -259,13 +259,13 @@ namespace FlowMeterTool
                         desiredDeviceType = ElectronicsType.M2000;
 
                     if (lastDeviceType == "M5000")
-                        desiredDeviceType = ElectronicsType.M5000v1V15;
+                        desiredDeviceType = ElectronicsType.M5000;
 
                     if (lastDeviceType == "M5000 v. 1")
-                        desiredDeviceType = ElectronicsType.M5000v1V15;
+                        desiredDeviceType = ElectronicsType.M5000;
 
                     if (lastDeviceType == "M5000 v. 2")
-                        desiredDeviceType = ElectronicsType.M5000v2;
+                        desiredDeviceType = ElectronicsType.M5000v2MBUS;
 
                     if (lastDeviceType == "Water Utility Meter")
                         desiredDeviceType = ElectronicsType.WaterUtilityMeter;
@@ -359,10 +359,10 @@ namespace FlowMeterTool
             if (c.IsiSonic4000)
             {
                 RegisterValue regVal;
-                regVal = c.ReadRegister(Registers.LEVEL_SELECTION);
+                regVal = c.ReadRegister(Registers.iSonicTankOrOpenChannel);
                 (c.Device as iSonic4000).IsTank = (regVal.GetValueAsInt32() == 0);
 
-                regVal = c.ReadRegister(Registers.LEVEL_CONVERSION_TYPE);
+                regVal = c.ReadRegister(Registers.iSonicOpenchannelEquation);
                 (c.Device as iSonic4000).OpenChannelType = (iSonicFormulaType)regVal.GetValueAsInt32();
             }
         }
@@ -371,19 +371,19 @@ namespace FlowMeterTool
         {
             FlowMeterController c = this.Controler;
             RegisterValue regVal;
-            regVal = c.ReadRegister(Registers.LEVEL_SELECTION);
+            regVal = c.ReadRegister(Registers.iSonicTankOrOpenChannel);
             iSonic.IsTank = (regVal.GetValueAsInt32() == 0);
 
-            regVal = c.ReadRegister(Registers.LEVEL_CONVERSION_TYPE);
+            regVal = c.ReadRegister(Registers.iSonicOpenchannelEquation);
             iSonic.OpenChannelType = (iSonicFormulaType)regVal.GetValueAsInt32();
 
-            regVal = c.ReadRegister(Registers.VOLUME_UNIT);
+            regVal = c.ReadRegister(Registers.iSonicUnitcodesVolume);
             iSonic.Units.SetVolumeUnit((HartUnits)regVal.GetValueAsInt32());
 
-            regVal = c.ReadRegister(Registers.FLOW_UNIT);
+            regVal = c.ReadRegister(Registers.iSonicUnitcodesVolumetricflow);
             iSonic.Units.SetFlowUnits((HartFlowUnits)regVal.GetValueAsInt32());
 
-            regVal = c.ReadRegister(Registers.LENGTH_UNIT);
+            regVal = c.ReadRegister(Registers.iSonicUnitcodesLength);
             iSonic.Units.LengthUnits = ((Dorvimex.Tools.Units.LengthUnits)regVal.GetValueAsInt32());            
         }
 

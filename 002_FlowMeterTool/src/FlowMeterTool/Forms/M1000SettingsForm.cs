@@ -797,8 +797,8 @@ namespace FlowMeterTool.Forms
             tableMeasurements = new UIParameterGenerator(fmToolApp, tabPageMeasurements, fmToolApp.Device.RegisterValues);
             UIParameterGenerator utMeasurements = tableMeasurements;
 
-            utMeasurements.Generate(Registers.MeasurementUnit,
-                                    Registers.TotalUnit,
+            utMeasurements.Generate(Registers.FlowUnit,
+                                    Registers.TotalizerUnit,
                                     Registers.DampingFactor,
                                     Registers.MeterSize,
                                     Registers.MaximumFlow300
@@ -829,10 +829,10 @@ namespace FlowMeterTool.Forms
 
             tableInfoHelp = new UIParameterGenerator(fmToolApp, tabPageInfoHelp, fmToolApp.Device.RegisterValues);
             UIParameterGenerator utInfoHelp = tableInfoHelp;
-            utInfoHelp.Generate(Registers.SoftwareVersion,
+            utInfoHelp.Generate(Registers.AppVersion,
                                     Registers.SerialNumber,
                                     Registers.CalibrationDate,
-                                    Registers.OperatingSystem,
+                                    Registers.OSVersion,
                                     Registers.TransducerPlatinumSetTemperature,
                                     Registers.TransducerPlatinumCableTemperature,
                                     Registers.DORVIMEXMeterId);
@@ -850,9 +850,9 @@ namespace FlowMeterTool.Forms
             ReadRegisterValueToTextBox(textBoxT5, Registers.UserDefTotal5);
             ReadRegisterValueToTextBox(textBoxT6, Registers.UserDefTotal6);
 
-            ReadRegisterValueToTextBox(labelR, Registers.MeasurementUnit);
+            ReadRegisterValueToTextBox(labelR, Registers.FlowUnit);
 
-            string unitNameTemp = ((BaseFlowMeterController)fmToolApp.Controler).ReadRegisterValue(Registers.TotalUnit);
+            string unitNameTemp = ((BaseFlowMeterController)fmToolApp.Controler).ReadRegisterValue(Registers.TotalizerUnit);
             labelT1.Text = unitNameTemp;
             labelT2.Text = unitNameTemp;
             labelT3.Text = unitNameTemp;
@@ -973,7 +973,7 @@ namespace FlowMeterTool.Forms
         {
             DoSomethingSecure(new DoSomethingSecureDelegate(() =>
             {
-                WriteCommand(CommandActionRequest.ClearAllTotals);
+                WriteCommand(CommandActionRequest.ClearAllTotalizers);
                 WriteCommand(CommandActionRequest.ClearOverTotal);
                 WriteCommand(CommandActionRequest.ClearMassTotal);
             }));
@@ -983,7 +983,7 @@ namespace FlowMeterTool.Forms
         {
             DoSomethingSecure(new DoSomethingSecureDelegate(() =>
             {
-                if (WriteCommand(CommandActionRequest.ClearTotal1) == false)
+                if (WriteCommand(CommandActionRequest.ClearT1) == false)
                     throw new Exception("Command failed.");
             }));
         }

@@ -767,29 +767,29 @@ namespace FlowMeterTool.Forms
 
             tableMeterSetup.Generate(
                 Registers.REG_SELF_INSPECTION,
-                Registers.REG_SERIAL_NUMBER,
+                Registers.SerialNumber,
                 Registers.REG_YEAR_OF_PRODUCTION,
                 Registers.REG_FLOW_COEFF_EXP,
                 Registers.REG_VOL_UNIT_CODE,
                 Registers.REG_FLOW_TUBE_TYPE,
-                Registers.REG_FLOW_TUBE_SIZE);
+                Registers.DetectorDiameterEnum);
 
             tableMeasurements = new UIParameterGenerator(fmToolApp, tabPageMeasurements, fmToolApp.Device.RegisterValues);
             tableMeasurements.Generate(
                 Registers.REG_FLOW_FORWARD_RATE,
-                Registers.REG_TOTALS_UNIT,
-                Registers.REG_FLOW_UNIT,
+                Registers.TotalizerUnit,
+                Registers.FlowUnit,
                 Registers.REG_FLOW_UNIT_SCALING_POWER,
                 Registers.REG_FLOW_UNIT_CUSTOM_NAME,
                 Registers.REG_FLOW_UNIT_CUSTOM_CONVERSION);
 
             tableInputsOutputs = new UIParameterGenerator(fmToolApp, tabPageInputsOutputs, fmToolApp.Device.RegisterValues);
             tableInputsOutputs.Generate(
-                Registers.REG_OUTPUT_1_FUNCTION,
+                Registers.DigitalOutput1Function,
                 Registers.TSPECIAL_1_FUNCTION_SELECTION,
-                Registers.REG_OUTPUT_2_FUNCTION,
-                Registers.REG_OUTPUT_3_FUNCTION,
-                Registers.REG_OUTPUT_4_FUNCTION,
+                Registers.DigitalOutput2Function,
+                Registers.DigitalOutput3Function,
+                Registers.DigitalOutput4Function,
                 Registers.REG_FREQ_TF_NTRF_SELECT,
                 Registers.REG_FREQ_LIM,
                 Registers.REG_FREQ_OF_COIL_1,
@@ -808,7 +808,7 @@ namespace FlowMeterTool.Forms
 
             tableLanguageSelect = new UIParameterGenerator(fmToolApp, tabPageLanguageSelect, fmToolApp.Device.RegisterValues);
             tableLanguageSelect.Generate(
-                Registers.REG_DEVICE_LANGUAGE_INDEX
+                Registers.Language
                 );
 
             tableCommunication = new UIParameterGenerator(fmToolApp, tabPageCommunications, fmToolApp.Device.RegisterValues);
@@ -901,15 +901,15 @@ namespace FlowMeterTool.Forms
         /// </summary>
         private void UpdateActualValuesPage()
         {
-            ReadRegisterValueToTextBox(textBoxR, Registers.REG_FLOW_RATE);
-            ReadRegisterValueToTextBox(textBoxT1, Registers.REG_TOT_T1);
-            ReadRegisterValueToTextBox(textBoxT2, Registers.REG_TOT_T2);
-            ReadRegisterValueToTextBox(textBoxT3, Registers.REG_TOT_T3);
+            ReadRegisterValueToTextBox(textBoxR, Registers.ActualFlowUserUnits);
+            ReadRegisterValueToTextBox(textBoxT1, Registers.T1TPlusUserUnits);
+            ReadRegisterValueToTextBox(textBoxT2, Registers.T2TMinusUserUnits);
+            ReadRegisterValueToTextBox(textBoxT3, Registers.T3TNUserUnits);
 
             // The rate label shows REG_FLOW_FORWARD_RATE, while the value box above shows
-            // REG_FLOW_RATE, which is a different register.
+            // ActualFlowUserUnits, which is a different register.
             labelR.Text = ((BaseFlowMeterController)fmToolApp.Controler).ReadRegisterValue(Registers.REG_FLOW_FORWARD_RATE);
-            var totalsUnit = ((BaseFlowMeterController)fmToolApp.Controler).ReadRegisterValue(Registers.REG_TOTALS_UNIT);
+            var totalsUnit = ((BaseFlowMeterController)fmToolApp.Controler).ReadRegisterValue(Registers.TotalizerUnit);
             labelT1.Text = totalsUnit;
             labelT2.Text = totalsUnit;
             labelT3.Text = totalsUnit;
@@ -1040,9 +1040,9 @@ namespace FlowMeterTool.Forms
                 bool success = true;
                 // The &= operator does not short-circuit, so all three commands are always sent in
                 // this order even after an earlier one returns false.
-                success &= WriteCommand(CommandActionRequest.ClearAllTotals);
+                success &= WriteCommand(CommandActionRequest.ClearAllTotalizers);
                 success &= WriteCommand(CommandActionRequest.ResetTotals);
-                success &= WriteCommand(CommandActionRequest.ResetBatch);
+                success &= WriteCommand(CommandActionRequest.ResetBatchAmount);
 
                 // Any one failed command makes the whole click report failure, but the later
                 // commands have already been sent, so some totals may be cleared even when the
@@ -1071,7 +1071,7 @@ namespace FlowMeterTool.Forms
         {
             DoSomethingSecure(delegate
             {
-                if (!WriteCommand(CommandActionRequest.ClearT3Tn)) throw new System.Exception("Command failed.");
+                if (!WriteCommand(CommandActionRequest.ClearTn)) throw new System.Exception("Command failed.");
             });
         }
 
@@ -1079,7 +1079,7 @@ namespace FlowMeterTool.Forms
         {
             DoSomethingSecure(delegate
             {
-                if (!WriteCommand(CommandActionRequest.ResetBatch)) throw new System.Exception("Command failed.");
+                if (!WriteCommand(CommandActionRequest.ResetBatchAmount)) throw new System.Exception("Command failed.");
             });
         }
 
@@ -1088,7 +1088,7 @@ namespace FlowMeterTool.Forms
             DoSomethingSecure(delegate
             {
                 // ResetTotalsPWOff is the command sent by the Clear Tpwoff button.
-                if (!WriteCommand(CommandActionRequest.ResetTotalsPWOff)) throw new System.Exception("Command failed.");
+                if (!WriteCommand(CommandActionRequest.ClearTpwrOff)) throw new System.Exception("Command failed.");
             });
         }
 
@@ -1132,7 +1132,7 @@ namespace FlowMeterTool.Forms
             {
                 // This button sends ClearAllTotals, the same command as the Clear All Totals
                 // button on the totals tab, and not a command named for error counters.
-                if (!WriteCommand(CommandActionRequest.ClearAllTotals)) throw new System.Exception("Command failed.");
+                if (!WriteCommand(CommandActionRequest.ClearAllTotalizers)) throw new System.Exception("Command failed.");
                 MessageBox.Show("Error counters has been cleared.");
             });
         }

@@ -957,12 +957,12 @@ namespace FlowMeterTool.Forms
 
             tableMeterSetup = new UIParameterGenerator(fmToolApp, tabPageMeterSetup, fmToolApp.Device.RegisterValues);
             tableMeterSetup.Generate(
-                new RowItem(Registers.R_111),
-                new RowItem(Registers.R_113),
-                new RowItem(Registers.R_117),
-                new RowItem(Registers.R_121),
-                new RowItem(Registers.R_125),
-                new RowItem(Registers.R_129),
+                new RowItem(Registers.DetectorDiameterEnum),
+                new RowItem(Registers.DetectorFactor),
+                new RowItem(Registers.DetectorZero),
+                new RowItem(Registers.AmplifierFactor),
+                new RowItem(Registers.CoilCurrent),
+                new RowItem(Registers.PowerLineFrequency),
                 new RowItem(Registers.Units_of_Volume),
                 new RowItem(Registers.Units_of_Mass),
                 new RowItem(Registers.Totals_Status_Word_Set),
@@ -992,22 +992,22 @@ namespace FlowMeterTool.Forms
             tabControl1.TabPages.Remove(tabPageCommunications);
             tableAdvanced = new UIParameterGenerator(fmToolApp, tabPageAdvanced, fmToolApp.Device.RegisterValues);
             List<RowItem> rowItems = new List<RowItem>();
-            rowItems.Add(Registers.Firmware_Version);
+            rowItems.Add(Registers.FwName);
             rowItems.Add(Registers.Cold_Start);
             // Power_Up_Delay is added only for the M5000v2 family. That is why this table is built
             // from a list while the other tables take fixed arguments.
             if(fmToolApp.IsM5000v2Family)
                 rowItems.Add(Registers.Power_Up_Delay);
-            rowItems.Add(Registers.Battery_Voltage);
+            rowItems.Add(Registers.BatteryVoltage);
             rowItems.Add(Registers.Batch_Preset_Cnt);
 
             tableAdvanced.Generate(rowItems.ToArray());
 
             tableInfoHelp = new UIParameterGenerator(fmToolApp, tabPageInfoHelp, fmToolApp.Device.RegisterValues);
             tableInfoHelp.Generate(
-                new RowItem(Registers.Serial_Number),
+                new RowItem(Registers.SerialNumber),
                 new RowItem(Registers.Firmware_Version_font_for_ReadFirmWareMain),
-                new RowItem(Registers.Program_Version),
+                new RowItem(Registers.AppVersion),
                 new RowItem(Registers.Auto_Configure_Type),
                 new RowItem(Registers.Task_Counter),
                 new RowItem(Registers.Errors_for_Envelope_flowmeter_error_bits),
@@ -1175,7 +1175,7 @@ namespace FlowMeterTool.Forms
                 {
                     WriteCommand(CommandActionRequest.ClearEN);
                     WriteCommand(CommandActionRequest.ClearT2);
-                    WriteCommand(CommandActionRequest.ClearAllTotals);
+                    WriteCommand(CommandActionRequest.ClearAllTotalizers);
                 });
         }
 
@@ -1233,12 +1233,12 @@ namespace FlowMeterTool.Forms
         }
 
         /// <summary>
-        /// Reads the Display_Frame_Buffer register and returns its hex value as bytes. A null
+        /// Reads the M5000Display register and returns its hex value as bytes. A null
         /// result makes the timer switch to the slow 5000 ms poll.
         /// </summary>
         private byte[] ReadDisplay()
         {
-            DORVIMEX.FlowMeter.Entities.RegisterValue display = fmToolApp.GetRegisterValueByAddress(Registers.Display_Frame_Buffer);
+            DORVIMEX.FlowMeter.Entities.RegisterValue display = fmToolApp.GetRegisterValueByAddress(Registers.M5000Display);
             byte[] data = display.GetHexValueAsByteArray();
 
             return data;
@@ -1271,17 +1271,17 @@ namespace FlowMeterTool.Forms
         /// </summary>
         private void buttonUp_Click(object sender, EventArgs e)
         {
-            WriteCommand(CommandActionRequest.DisplayBtnUp);
+            WriteCommand(CommandActionRequest.M5000ButtonUp);
         }
 
         private void buttonLeft_Click(object sender, EventArgs e)
         {
-            WriteCommand(CommandActionRequest.DisplayBtnLeft);
+            WriteCommand(CommandActionRequest.M5000ButtonLeft);
         }
 
         private void buttonExitSave_Click(object sender, EventArgs e)
         {
-            WriteCommand(CommandActionRequest.DisplayBtnRight);
+            WriteCommand(CommandActionRequest.M5000ButtonExitSave);
         }
 	}
 }

@@ -97,7 +97,7 @@ namespace FlowMeterTool.Forms
                 // register has been read into the combo box, so this runs after FinishAllReading.
                 if (!iSonic.IsTank)
                 {
-                    RowItem2 rowItem = tableMeterSetupOpenChannel.GetRowItemByAddress(Registers.AktuelleOpenChannelFormula);
+                    RowItem2 rowItem = tableMeterSetupOpenChannel.GetRowItemByAddress(Registers.iSonicOpenchannelEquation);
                     ((ComboBox)rowItem.Control).SelectedIndexChanged += iSonic4000SettingsForm_SelectedIndexChanged;
                     UpdateFormulaParametersVisibility(rowItem.Control);
                 }
@@ -138,7 +138,7 @@ namespace FlowMeterTool.Forms
             HideAllFormulaParameters(table);
             switch (f)
             {
-                case (iSonicFormulaType.None):
+                case (iSonicFormulaType.OpenChannelTable):
                     break;
                 case (iSonicFormulaType.Constant):
                     table.GetRowItemByAddress(Registers.FormelParschallThroatM).ShowRow();
@@ -155,7 +155,7 @@ namespace FlowMeterTool.Forms
                     table.GetRowItemByAddress(Registers.FormelAriFlumeV).ShowRow();
                     table.GetRowItemByAddress(Registers.FormelAriFlumeA).ShowRow();
                     break;
-                case (iSonicFormulaType.RectangleContractedWeir):
+                case (iSonicFormulaType.ContractedRectangularWeir):
                     table.GetRowItemByAddress(Registers.FormelConstUnderwater).ShowRow();
                     table.GetRowItemByAddress(Registers.FormelAriFlumeV).ShowRow();
                     table.GetRowItemByAddress(Registers.FormelAriFlumeA).ShowRow();
@@ -168,7 +168,7 @@ namespace FlowMeterTool.Forms
                     break;
                 case (iSonicFormulaType.TresvaseFlumeV1):
                     break;
-                case (iSonicFormulaType.ExponentialFlume):
+                case (iSonicFormulaType.ExponentialEquation):
                     break;
             }
             // The open-channel box is given a fixed height after the rows change.
@@ -232,20 +232,20 @@ namespace FlowMeterTool.Forms
                 (RowItem2)Registers.Test_0309,
                 (RowItem2)Registers.Test_0311,
                 o0, o1,
-                (RowItem2)Registers.WaterSurfLevel,
+                (RowItem2)Registers.iSonicSensorWaterLevelUserUnits,
                 (RowItem2)Registers.Test_03_10);
             
             tableMeterSetupTank = new UIParameterGenerator2(fmToolApp, gTank, fmToolApp.Device.RegisterValues);
             tableMeterSetupTank.Size = new System.Drawing.Size(MaxWidth, gTank.ClientSize.Height);
             tableMeterSetupTank.Generate(
-                (RowItem2)Registers.TANK_MTTotalInifize);
+                (RowItem2)Registers.iSonicTankMaximumUserUnits);
             
             tableMeterSetupOpenChannel = new UIParameterGenerator2(fmToolApp, gOpenChannel, fmToolApp.Device.RegisterValues);
             tableMeterSetupOpenChannel.Size = new System.Drawing.Size(MaxWidth, gOpenChannel.ClientSize.Height);
             tableMeterSetupOpenChannel.Generate(
-                (RowItem2)Registers.AktuelleOpenChannelFormula,
-                (RowItem2)Registers.iSonicConversionTableMaxWasserstandInM,
-                (RowItem2)Registers.iSonic_MaxWasserstandInM3pS,
+                (RowItem2)Registers.iSonicOpenchannelEquation,
+                (RowItem2)Registers.iSonicOpenchannelWaterLevelMaximumUserUnits,
+                (RowItem2)Registers.iSonicOpenChannelUpperRangeUserUnits,
                 (RowItem2)Registers.FormelConstM3S,
                 (RowItem2)Registers.FormelConstTimeMinute,
                 (RowItem2)Registers.FormelParschallThroatM,
@@ -258,11 +258,11 @@ namespace FlowMeterTool.Forms
             tableLabels = new UIParameterGenerator2(fmToolApp, gLabels, fmToolApp.Device.RegisterValues);
             tableLabels.Size = new System.Drawing.Size(MaxWidth, gLabels.ClientSize.Height);
             tableLabels.Generate(
-                (RowItem2)Registers.NavigationConfigLabel1,
-                (RowItem2)Registers.NavigationConfigLabel2,
-                (RowItem2)Registers.NavigationConfigLabel3,
-                (RowItem2)Registers.NavigationConfigLabel4,
-                (RowItem2)Registers.NavigationConfigLabel5,
+                (RowItem2)Registers.iSonicDesignationCurrent,
+                (RowItem2)Registers.iSonicDesignationWaterlevel,
+                (RowItem2)Registers.iSonicDesignationFlow,
+                (RowItem2)Registers.iSonicDesignationVolume,
+                (RowItem2)Registers.iSonicDesignationTag,
                 RowItem2.NewLang(Registers.MEAS_2M0),
                 RowItem2.NewLang(Registers.MEAS_2M0_M),
                 RowItem2.NewLang(Registers.MEAS_2M1)
@@ -271,20 +271,20 @@ namespace FlowMeterTool.Forms
             tableInputsOutputs = new UIParameterGenerator2(fmToolApp, gOutputs, fmToolApp.Device.RegisterValues);
             tableInputsOutputs.Size = new System.Drawing.Size(MaxWidth, gOutputs.ClientSize.Height);
             tableInputsOutputs.Generate(
-                (RowItem2)Registers.Test_0149,
-                (RowItem2)Registers.Test_0516,
-                (RowItem2)Registers.Test_0302,
-                (RowItem2)Registers.Test_0148,
-                (RowItem2)Registers.Test_0164,
-                (RowItem2)Registers.Test_0163,
-                (RowItem2)Registers.ScalingFrequencyOutput_Hz,
-                (RowItem2)Registers.Test_0176,
-                (RowItem2)Registers.Test_0546,
+                (RowItem2)Registers.AnalogOutputRange,
+                (RowItem2)Registers.M5000PulseWidth,
+                (RowItem2)Registers.iSonicAlarmModeOfAnalogOutput,
+                (RowItem2)Registers.DigitalInputFunction,
+                (RowItem2)Registers.DigitalOutput1Function,
+                (RowItem2)Registers.DigitalOutput1Mode,
+                (RowItem2)Registers.DigitalOutput3FullScaleFreq,
+                (RowItem2)Registers.DigitalOutput2Mode,
+                (RowItem2)Registers.M5000PulsesPerUnitUserUnits,
                 RowItem2.NewLang(Registers.MEAS_0M1),
-                (RowItem2)Registers.Test_0161,
-                (RowItem2)Registers.Test_0162,
-                (RowItem2)Registers.Test_0174,
-                (RowItem2)Registers.Test_0175);
+                (RowItem2)Registers.iSonicOutLow1,
+                (RowItem2)Registers.iSonicOutHigh1,
+                (RowItem2)Registers.iSonicOutLow2,
+                (RowItem2)Registers.iSonicOutHigh2);
 
             tableInfoHelp = new UIParameterGenerator2(fmToolApp, gInfo, fmToolApp.Device.RegisterValues);
             tableInfoHelp.Size = new System.Drawing.Size(MaxWidth, gInfo.ClientSize.Height);
@@ -357,7 +357,7 @@ namespace FlowMeterTool.Forms
         {
             fmToolApp.UpdateBasicInfo(iSonic);
             
-            panelCalculation.Enabled = (iSonic.OpenChannelType == iSonicFormulaType.None);
+            panelCalculation.Enabled = (iSonic.OpenChannelType == iSonicFormulaType.OpenChannelTable);
             gValues.Visible = panelCalculation.Enabled;
             if (panelCalculation.Enabled)
             {
@@ -379,16 +379,16 @@ namespace FlowMeterTool.Forms
             if (iSonic.IsTank)
             {
                 lMode.Text = Language.Instance.Get("iSonic.Tank.Label.TankMode");
-                float currentVolume = c.ReadFloat(Registers.TankCurrentVolume);
+                float currentVolume = c.ReadFloat(Registers.iSonicTankCurrentVolumeUserUnits);
                 tTankCurrentVolume.Text = FormatVolume(currentVolume);
-                float maxVolume = c.ReadFloat(Registers.TANK_MTTotalInifize);
+                float maxVolume = c.ReadFloat(Registers.iSonicTankMaximumUserUnits);
                 tTankMax.Text = FormatVolume(maxVolume);
                 // Value is zeroed before Maximum changes, so the gauge never holds a value above a
                 // lowered maximum. Current volume is then set against the new maximum.
                 tank1.Value = 0;
                 tank1.Maximum = maxVolume;
                 tank1.Value = currentVolume;
-                tTankCurrentWaterLevel.Text = FormatLength(c.ReadFloat(Registers.WaterSurfLevel));
+                tTankCurrentWaterLevel.Text = FormatLength(c.ReadFloat(Registers.iSonicSensorWaterLevelUserUnits));
                 
                 lTankUnits1.Text = iSonic.Units.VolumeUnitCode;
                 lTankUnits2.Text = iSonic.Units.VolumeUnitCode;
@@ -398,15 +398,15 @@ namespace FlowMeterTool.Forms
             {
                 // The mode label shows the raw formula register text next to the localized mode
                 // name.
-                RegisterValue rv = fmToolApp.Controler.ReadRegister(Registers.AktuelleOpenChannelFormula);
+                RegisterValue rv = fmToolApp.Controler.ReadRegister(Registers.iSonicOpenchannelEquation);
                 lMode.Text = string.Format("{0} ({1})", Language.Instance.Get("iSonic.Tank.Label.OpenChannelMode"), rv.Value);
-                rv = c.ReadRegister(Registers.WaterSurfVolumeFlow);
+                rv = c.ReadRegister(Registers.iSonicOpenChannelFlow);
                 float flow = rv.GetValueAsFloat();
                 tOpenChannelFlow.Text = FormatVolume(iSonic.Units.FlowRateM3sToUser(flow));
-                rv = c.ReadRegister(Registers.WaterSurfVolume);
+                rv = c.ReadRegister(Registers.iSonicTotalizer);
                 float vol = rv.GetValueAsFloat();
                 tOpenChannelTotalizer.Text = FormatVolume(iSonic.Units.VolumeM3ToUser(vol));
-                tOCCurrentWaterLevel.Text = FormatLength(c.ReadFloat(Registers.WaterSurfLevel));
+                tOCCurrentWaterLevel.Text = FormatLength(c.ReadFloat(Registers.iSonicSensorWaterLevelUserUnits));
                 
                 lOcTotalizerUnit.Text = iSonic.Units.VolumeUnitCode;
                 lOcFlowRateUnit.Text = iSonic.Units.FlowRateUnitCode;
@@ -430,7 +430,7 @@ namespace FlowMeterTool.Forms
 
         private void ReadAndUpdateFault()
         {
-            var rv = fmToolApp.Controler.ReadRegister(Registers.ActualStatusRegister);
+            var rv = fmToolApp.Controler.ReadRegister(Registers.Fault);
             faulTool.Parse(rv.GetHexValueAsByteArray());
             var msg = faulTool.ToString();
             lStatus.Text = msg;
@@ -463,7 +463,7 @@ namespace FlowMeterTool.Forms
         {
             FlowMeterController c = fmToolApp.Controler;
             int origFormula = c.ReadOpenChannelMode();
-            float origMaxFlow = c.ReadFloat(Registers.iSonicConversionTableMaxWasserstandInM);
+            float origMaxFlow = c.ReadFloat(Registers.iSonicOpenchannelWaterLevelMaximumUserUnits);
             // erst mal alles schreiben....
             tableMeterSetup.SaveAllChanged();
             if (iSonic.IsTank)
@@ -474,7 +474,7 @@ namespace FlowMeterTool.Forms
             if (!iSonic.IsTank)
             {
                 // dann noch einige spezielle Daten....
-                RowItem2 ro = tableMeterSetupOpenChannel.GetRowItemByAddress(Registers.AktuelleOpenChannelFormula);
+                RowItem2 ro = tableMeterSetupOpenChannel.GetRowItemByAddress(Registers.iSonicOpenchannelEquation);
                 object o = ((ComboBox)ro.Control).SelectedItem;
                 int newOpenChannelMode = (int)((DORVIMEX.FlowMeter.Devices.EnumTextInfo)o).EnumValue;
                 // A new formula makes the device load that formula's defaults and store them.
@@ -491,19 +491,19 @@ namespace FlowMeterTool.Forms
                         || iSonicFormulaTypeTool.IsParschall(formula))
                     {
                         c.WriteSystemActionCommand(CommandActionRequest.LoadDefaultValuesForSelectedFormula, true);
-                        c.WriteSystemActionCommand(CommandActionRequest.WriteAllSettingToEEPROM, true);
+                        c.WriteSystemActionCommand(CommandActionRequest.CONFIG_SAVE, true);
                     }
                     else if (formula == iSonicFormulaType.KennisonFlumeMetric
-                        || formula == iSonicFormulaType.RectangleContractedWeir
+                        || formula == iSonicFormulaType.ContractedRectangularWeir
                         || formula == iSonicFormulaType.AriFlume)
                     {
                         // This group gets the factor register set to 0.5 before defaults are
                         // loaded.
                         c.SaveFloat32(Registers.FormelAriFlumeFactor, 0.5);
                         c.WriteSystemActionCommand(CommandActionRequest.LoadDefaultValuesForSelectedFormula, true);
-                        c.WriteSystemActionCommand(CommandActionRequest.WriteAllSettingToEEPROM, true);
+                        c.WriteSystemActionCommand(CommandActionRequest.CONFIG_SAVE, true);
                     }
-                    else if (formula == iSonicFormulaType.None)
+                    else if (formula == iSonicFormulaType.OpenChannelTable)
                     {
                         // With no formula selected, the stored table is read synchronously. Its
                         // last point then sets the maximum level and maximum flow registers, as in
@@ -512,20 +512,20 @@ namespace FlowMeterTool.Forms
                         if (points.Count > 0)
                         {
                             var vuf = points[points.Count - 1].WaterLevelUser;
-                            c.SaveFloat32(Registers.iSonicConversionTableMaxWasserstandInM, vuf);
+                            c.SaveFloat32(Registers.iSonicOpenchannelWaterLevelMaximumUserUnits, vuf);
                             var vv = points[points.Count - 1].ValueUser;
-                            c.SaveFloat32(Registers.iSonic_MaxWasserstandInM3pS, vv);
+                            c.SaveFloat32(Registers.iSonicOpenChannelUpperRangeUserUnits, vv);
                         }
                     }
                 }
-                ro = tableMeterSetupOpenChannel.GetRowItemByAddress(Registers.iSonicConversionTableMaxWasserstandInM);
+                ro = tableMeterSetupOpenChannel.GetRowItemByAddress(Registers.iSonicOpenchannelWaterLevelMaximumUserUnits);
                 var orgNew = System.Convert.ToSingle(ro.Control.Text);
                 // The maximum level counts as changed only when it differs from the earlier
                 // reading by more than the 0.01 tolerance. Only then is the full settings store
                 // requested.
                 if (!Boundaries.GetIsInBoundaries(origMaxFlow, orgNew, 0.01))
                 {
-                    c.WriteSystemActionCommand(CommandActionRequest.WriteAllSettingToEEPROM, true);
+                    c.WriteSystemActionCommand(CommandActionRequest.CONFIG_SAVE, true);
                 }
                 c.WriteStoreToEeprom();
             }
@@ -596,7 +596,7 @@ namespace FlowMeterTool.Forms
             {
                 // The table is read only when the calculation tab is in use, meaning no formula is
                 // selected.
-                if (iSonic.OpenChannelType == iSonicFormulaType.None)
+                if (iSonic.OpenChannelType == iSonicFormulaType.OpenChannelTable)
                     UpdateCalculationTab();
             }
             else if (tabControl1.SelectedTab == tabPageInfo)
@@ -859,12 +859,12 @@ namespace FlowMeterTool.Forms
                     c.SaveFloat32Float32(address, new float[] { float.NaN, float.NaN });
                 }
                 // Max Werte zusätzlich an den OpenChannel Wasserstand und Q koppeln...
-                if ((iSonic.OpenChannelType == iSonicFormulaType.None) && points.Count > 0)
+                if ((iSonic.OpenChannelType == iSonicFormulaType.OpenChannelTable) && points.Count > 0)
                 {
                     var vuf = points[points.Count - 1].WaterLevelUser;
-                    c.SaveFloat32(Registers.iSonicConversionTableMaxWasserstandInM, vuf);
+                    c.SaveFloat32(Registers.iSonicOpenchannelWaterLevelMaximumUserUnits, vuf);
                     var vv = points[points.Count - 1].ValueUser;
-                    c.SaveFloat32(Registers.iSonic_MaxWasserstandInM3pS, vv);
+                    c.SaveFloat32(Registers.iSonicOpenChannelUpperRangeUserUnits, vv);
                 }
 
 
@@ -982,11 +982,11 @@ namespace FlowMeterTool.Forms
                 row.Label.Text = string.Format("{0} [{1}]", Language.Instance.Get(add.ToString()), iSonic.Units.LengthUnitsCode);
                 currentUiList.SetValueForAllControls(r);
             }
-            else if (add == Registers.TankCurrentVolume)
+            else if (add == Registers.iSonicTankCurrentVolumeUserUnits)
             {
                 var v = r.GetValueAsFloat();
                 var row = tableMeterSetupTank.GetRowItemByAddress(add);
-                if (add == Registers.NONAME_2)
+                if (add == Registers.M5000PulsePulsesPerM3)
                     row = tableInputsOutputs.GetRowItemByAddress(add);
                 float vu = iSonic.Units.VolumeM3ToUser(v);
                 r.Value = FormatVolume(vu);
@@ -994,7 +994,7 @@ namespace FlowMeterTool.Forms
                 row.Label.Text = string.Format("{0} [{1}]", Language.Instance.Get(add.ToString()), iSonic.Units.VolumeUnitCode);
                 currentUiList.SetValueForAllControls(r);
             }
-            else if (add == Registers.NONAME_2)
+            else if (add == Registers.M5000PulsePulsesPerM3)
             {
                 var v = r.GetValueAsFloat();
                 var row = tableInputsOutputs.GetRowItemByAddress(add);

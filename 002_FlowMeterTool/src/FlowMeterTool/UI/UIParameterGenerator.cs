@@ -180,7 +180,7 @@ namespace FlowMeterTool.UI
 					continue;
 				// Rows not bound to a register get the tag 65535, so they take part in reading and
 				// saving like any other tagged control.
-				Registers address = Registers.NotExists;
+				Registers address = Registers.None;
 				r = null;
 				if (rowItem.IsFromAddress)
 				{
@@ -201,7 +201,7 @@ namespace FlowMeterTool.UI
 				table.Controls.Add(lbl, 0, index);
 
 				c = CreateControlForAddress(rowItem);
-				if (address != Registers.NotExists)
+				if (address != Registers.None)
 					SetControlTag(c, (ushort)address);
 				else
 					SetControlTag(c, 65535);

@@ -46,12 +46,8 @@ namespace FlowMeter.Entities
     ManholeFlume12 = 0x001C,
     ExponentialEquation = 0x001D,
     /// <summary>
-    /// Names the iSonic settings form uses: the first three are other names for codes above, the
-    /// rest have their own codes after ExponentialEquation.
+    /// Formulas the iSonic settings form uses, with their own codes after ExponentialEquation.
     /// </summary>
-    None = OpenChannelTable,
-    RectangleContractedWeir = ContractedRectangularWeir,
-    ExponentialFlume = ExponentialEquation,
     Constant = 0x001E,
     CutthroatFlume = 0x001F,
     PalmerBowlusFlume = 0x0020,

@@ -31,7 +31,7 @@ namespace FlowMeterTool
         }
 
         /// <summary>
-        /// A 32x8 pixel display, the 32 bytes of the Display_Frame_Buffer register, each pixel a
+        /// A 32x8 pixel display, the 32 bytes of the M5000Display register, each pixel a
         /// 28 pixel square inside the glass of M5000_display2.
         /// </summary>
         internal static string M5000_DisplayMap

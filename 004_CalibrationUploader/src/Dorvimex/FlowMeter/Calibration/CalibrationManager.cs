@@ -319,16 +319,16 @@ namespace Dorvimex.FlowMeter.Calibration
       info.CurrentVersion = c.ReadAppVersion();
       info.DetectorFactor = c.ReadDetectorFactor();
       info.DetectorZero = c.ReadDetectorZero();
-      info.DiameterString = c.ReadRegisterValue(Entities.Registers.SysPipeInternalDiameter);
+      info.DiameterString = c.ReadRegisterValue(Entities.Registers.DetectorDiameterEnum);
       info.DiameterMM = ParseDiameterMM(info.DiameterString);
 
       // Pulse ratio ends up in pulses per litre in both branches; here the register holds pulses
       // per m3 and is divided by 1000.
       if (c.IsDorvimexFamily)      
-        info.PulseRatioLitres = (c.ReadFloat(Entities.Registers.TotalizerPulseWeight) / 1000.0F);
+        info.PulseRatioLitres = (c.ReadFloat(Entities.Registers.M5000PulsePulsesPerM3) / 1000.0F);
       else
       {
-        info.PulseRatioLitres = c.ReadFloat(Entities.Registers.VolumeRatePulse);
+        info.PulseRatioLitres = c.ReadFloat(Entities.Registers.PulsesPerUnitUserUnits1);
         VolumeUnits volunits = (VolumeUnits)c.ReadTotalizerUnit();
         // Litres in one totalizer unit, e.g. a unit equal to 1 m3 gives 1000, so the register
         // value (pulses per unit) is divided by it to get pulses per litre.

@@ -33,18 +33,6 @@ namespace Dorvimex.FlowMeter.Electronic
     iSonic4000 = 23,
 
     /// <summary>
-    /// Other names the device classes and controllers use for the codes above.
-    /// </summary>
-    PRIMO = Primo,
-    M1000 = M1000R,
-    M5000v1V15 = M5000,
-    M5000v2 = M5000v2MBUS,
-    M5000MBUS = M5000v2MBUS,
-    M5000MBus = M5000v2MBUS,
-    M5000RS485 = M5000v2RS485,
-    UtilityMeter = WaterUtilityMeter,
-
-    /// <summary>
     /// Not device codes: auto detection, the controller before detection, an unknown device.
     /// </summary>
     Auto = -2,
