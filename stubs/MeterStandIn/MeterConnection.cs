@@ -54,9 +54,11 @@ namespace MeterStandIn
                         HandleRtu();
                 }
             }
-            catch (Exception ex) when (ex is IOException || ex is ObjectDisposedException || ex is SocketException)
+            catch (Exception ex)
             {
                 // The client closed the connection, or a reset closed it.
+                if (!(ex is IOException || ex is ObjectDisposedException || ex is SocketException))
+                    throw;
             }
             finally
             {
@@ -79,7 +81,7 @@ namespace MeterStandIn
             framing = "RTU";
             if (b.Length >= 6 && b[2] == 0 && b[3] == 0 && (b[4] << 8 | b[5]) >= 2 && (b[4] << 8 | b[5]) <= 254)
             {
-                bool isRtu = b.Length >= 8 && (b[1] == 0x03 || b[1] == 0x04 || b[1] == 0x06) && Modbus.Utility.ModbusUtility.CalculateCrc(b, 0, 8) == 0;
+                bool isRtu = b.Length >= 8 && (b[1] == 0x03 || b[1] == 0x06) && Modbus.Utility.ModbusUtility.CalculateCrc(b, 0, 8) == 0;
                 framing = isRtu ? "RTU" : "MBAP";
             }
         }
@@ -111,12 +113,9 @@ namespace MeterStandIn
             switch (buffer[1])
             {
                 case 0x03:
-                case 0x04:
-                case 0x05:
                 case 0x06:
                     length = 8;
                     break;
-                case 0x0F:
                 case 0x10:
                     Fill(7);
                     length = 9 + buffer[6];

@@ -90,7 +90,6 @@ namespace MeterStandIn
                 switch (function)
                 {
                     case 0x03:
-                    case 0x04:
                         return ReadRegisters(pdu);
                     case 0x06:
                         if (pdu.Length != 5)
@@ -212,8 +211,10 @@ namespace MeterStandIn
                     default: return Error(pdu[0], 1);
                 }
             }
-            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+            catch (Exception ex)
             {
+                if (!(ex is IOException || ex is UnauthorizedAccessException))
+                    throw;
                 return Error(pdu[0], 4);
             }
         }

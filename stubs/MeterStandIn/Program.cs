@@ -61,16 +61,18 @@ namespace MeterStandIn
                 new MeterServer(port, device, modem, verbose).Run();
                 return 0;
             }
-            catch (Exception ex) when (ex is ArgumentException || ex is FormatException || ex is IndexOutOfRangeException)
-            {
-                Console.Error.WriteLine(ex.Message);
-                PrintUsage();
-                return 2;
-            }
             catch (SocketException ex)
             {
                 Console.Error.WriteLine("Cannot listen on 127.0.0.1:{0}: {1}", port, ex.Message);
                 return 1;
+            }
+            catch (Exception ex)
+            {
+                if (!(ex is ArgumentException || ex is FormatException || ex is IndexOutOfRangeException))
+                    throw;
+                Console.Error.WriteLine(ex.Message);
+                PrintUsage();
+                return 2;
             }
         }
 

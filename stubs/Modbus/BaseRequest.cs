@@ -10,6 +10,8 @@ namespace Modbus.Message
     /// </summary>
     public abstract class BaseRequest : IModbusMessage
     {
+        private bool isAutoRepeatOnError = true;
+
         protected BaseRequest(byte slaveAddress, byte functionCode)
         {
             SlaveAddress = slaveAddress;
@@ -67,7 +69,11 @@ namespace Modbus.Message
 
         public byte SlaveAddress { get; set; }
 
-        public bool IsAutoRepeatOnError { get; set; } = true;
+        public bool IsAutoRepeatOnError
+        {
+            get { return isAutoRepeatOnError; }
+            set { isAutoRepeatOnError = value; }
+        }
 
         /// <summary>
         /// Takes only the slave address and the function code from the frame.

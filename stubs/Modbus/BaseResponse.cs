@@ -12,6 +12,7 @@ namespace Modbus.Message
     public class BaseResponse : IModbusMessage
     {
         protected byte[] frame;
+        private bool isAutoRepeatOnError = true;
 
         public BaseResponse()
         {
@@ -83,6 +84,10 @@ namespace Modbus.Message
 
         public byte SlaveAddress { get; set; }
 
-        public bool IsAutoRepeatOnError { get; set; } = true;
+        public bool IsAutoRepeatOnError
+        {
+            get { return isAutoRepeatOnError; }
+            set { isAutoRepeatOnError = value; }
+        }
     }
 }

@@ -25,6 +25,7 @@ namespace Modbus.IO
     {
         private readonly object sync = new object();
         private ushort transactionId;
+        private int retries = 3;
 
         public ModbusFraming Framing { get; set; }
 
@@ -36,7 +37,11 @@ namespace Modbus.IO
         /// <summary>
         /// How many times a request is resent after a timeout or an IO error.
         /// </summary>
-        public int Retries { get; set; } = 3;
+        public int Retries
+        {
+            get { return retries; }
+            set { retries = value; }
+        }
 
         /// <summary>
         /// Called before a resend that follows an IO error (not a timeout); it should reopen the
@@ -71,8 +76,10 @@ namespace Modbus.IO
                             throw new SlaveException(frame[1], frame[2]);
                         return frame;
                     }
-                    catch (Exception ex) when (ex is IOException || ex is TimeoutException || ex is SocketException)
+                    catch (Exception ex)
                     {
+                        if (!(ex is IOException || ex is TimeoutException || ex is SocketException))
+                            throw;
                         ErrCount++;
                         if (!request.IsAutoRepeatOnError || attempt >= Retries)
                             throw;
@@ -165,12 +172,12 @@ namespace Modbus.IO
             byte code = frame[1];
             if ((code & 0x80) != 0)
                 frame.AddRange(Read(resource, 1 + 2));
-            else if (code == 0x03 || code == 0x04)
+            else if (code == 0x03)
             {
                 frame.AddRange(Read(resource, 1));
                 frame.AddRange(Read(resource, frame[2] + 2));
             }
-            else if (code == 0x05 || code == 0x06 || code == 0x0F || code == 0x10)
+            else if (code == 0x06 || code == 0x10)
                 frame.AddRange(Read(resource, 4 + 2));
             else if (code == ModbusFunction.FilesystemAccess)
             {

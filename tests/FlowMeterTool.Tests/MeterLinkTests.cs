@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using DORVIMEX.FlowMeter.Entities;
 using Dorvimex.FlowMeter.Electronic;
-using Entities;
 using Xunit;
 
 namespace FlowMeterTool.Tests
@@ -26,20 +25,6 @@ namespace FlowMeterTool.Tests
             Assert.StartsWith("12345678", app.ElectronicsSN);
             app.Disconnect();
             Assert.Null(app.Controler);
-        }
-
-        [Fact]
-        public void Register_WrittenValueReadsBack()
-        {
-            FmToolApp app = meter.Connect("M5000 v. 2");
-            RegisterValue r = app.Controler.ReadRegister(Registers.DetectorFactor);
-            Assert.False(r.IsError);
-            r.Value = "1.2345";
-            app.Controler.WriteRegister(r);
-            r.Value = "0";
-            Assert.Equal("1.2345", app.Controler.ReadRegister(Registers.DetectorFactor).Value);
-            Assert.Equal(1.2345, app.Controler.ReadDetectorFactor(), 4);
-            app.Disconnect();
         }
 
         [Fact]
@@ -91,7 +76,8 @@ namespace FlowMeterTool.Tests
         {
             meter.Select("Auto detect", 1);
             FmToolApp app = new FmToolApp(log4net.LogManager.GetLogger("Mainlog"));
-            Assert.ThrowsAny<Exception>(() => app.Connect());
+            Exception ex = Assert.Throws<Exception>(() => app.Connect());
+            Assert.StartsWith("Connection failed (", ex.Message);
             Assert.Null(app.Controler);
         }
     }

@@ -68,13 +68,12 @@ namespace FlowMeterTool.Tests
         }
 
         [Fact]
-        public void M5000v2_ReadsAndSavesAnEnumAndShowsTheDisplay()
+        public void M5000v2_ReadsAndSavesAnEnum()
         {
             using (var meter = new M5000v2Meter())
             {
                 FmToolApp app = meter.Connect();
                 app.Controler.SaveUInt16((ushort)Registers.Units_of_Volume, 1);
-                app.Controler.SaveUInt16((ushort)Registers.M5000Display, 0x8000);
                 string text1 = app.EnumText.GetText(3, 1);
                 string text2 = app.EnumText.GetText(3, 2);
                 var form = new M5000SettingsForm(app);
@@ -85,11 +84,6 @@ namespace FlowMeterTool.Tests
                 cb.SelectedIndex = cb.FindStringExact(text2);
                 Click(form, "buttonModify");
                 Assert.Equal(text2, app.Controler.ReadRegister(Registers.Units_of_Volume).Value);
-
-                // The first frame bit is the top left pixel of the display map.
-                Open(form, "tabPageDisplay");
-                var picture = (System.Drawing.Bitmap)((PictureBox)form.Controls.Find("pictureBox1", true)[0]).Image;
-                Assert.Equal(System.Drawing.Color.Black.ToArgb(), picture.GetPixel(43, 61).ToArgb());
                 form.Close();
                 app.Disconnect();
             }

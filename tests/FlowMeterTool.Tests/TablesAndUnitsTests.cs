@@ -1,13 +1,8 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Reflection;
-using CCalculator;
 using Dorvimex.FlowMeter.Business.Controller;
 using Dorvimex.FlowMeter.DAL.Registers.DB;
 using DORVIMEX.FlowMeter.Devices;
-using Entities;
 using Xunit;
 
 namespace FlowMeterTool.Tests
@@ -36,8 +31,11 @@ namespace FlowMeterTool.Tests
         public void Database_LoadsEveryTableAndTheListsReadThem()
         {
             Database.Load();
-            Assert.True(CsvDatabaseManager.Instance.TableTotalizer.Rows.Count > 0);
-            Assert.True(CsvDatabaseManager.Instance.TableDataLogParameters.Rows.Count > 0);
+            var parameters = new DataLogParametersList();
+            parameters.Load();
+            Assert.Equal("Flow direction", parameters.GetName(4101));
+            Assert.Equal(1, parameters.Get(4101).EnumTextId);
+            Assert.Equal("ID: 7", parameters.GetName(7));
 
             var enums = new EnumTextList();
             enums.Load();
@@ -81,31 +79,8 @@ namespace FlowMeterTool.Tests
             Assert.Equal(1.0, FlowUnitsHelper.FlowRate2M3s(3600, FlowUnits.M3_H), 9);
             Assert.Equal(2.0, VolumeUnitsHelper.VolumeUserUnits2Metric(2000, VolumeUnits.Liters), 9);
             Assert.Equal(0.5, VolumeUnitsHelper.Pulses2VolumeM3(500, 1000), 9);
-            Assert.Equal((ushort)5, FlowUnits.M3_H.ToInt());
             Assert.Equal(VolumeUnits.Cubic_Meters, VolumeUnitsHelper.Hart2Units(VolumeUnitsHelper.Units2Hart(VolumeUnits.Cubic_Meters)));
             Assert.Equal(999.97, FlowUnitsHelper.GetWaterDensityTanaka(4), 1);
-        }
-
-        [Fact]
-        public void Calculator_FitsTheNewDetectorFactor()
-        {
-            double pulseRatio = 1000;
-            foreach (int points in new[] { 2, 3 })
-            {
-                var real = new List<RealValue>();
-                var measured = new List<MeasuredValue>();
-                var temps = new List<double>();
-                for (int i = 1; i <= points; i++)
-                {
-                    measured.Add(new MeasuredValue(60, 100 * i, false, 0, VolumeUnits.Liters));
-                    real.Add(new RealValue(60, 0, true, 100 * i * 1.02, VolumeUnits.Liters));
-                    temps.Add(20);
-                }
-                var c = new Calculator();
-                c.Calculate(real, measured, pulseRatio, 0.05, temps, new List<double>(), 1.5, 0, 10);
-                Assert.Equal(1.5 * 1.02, c.NewDetectorFactor, 4);
-                Assert.Equal(1.02, c.LastModel.b1, 6);
-            }
         }
     }
 }

@@ -11,6 +11,7 @@ namespace DORVIMEX.FlowMeter.Communication
     {
         private readonly ModbusMaster master = new ModbusMaster(new ModbusTransport());
         private int timeout = 1000;
+        private byte modbusAddress = 1;
 
         public ModbusMaster Master
         {
@@ -24,9 +25,20 @@ namespace DORVIMEX.FlowMeter.Communication
         /// </summary>
         public bool IsMeterBus { get; set; }
 
-        public byte ModbusAddress { get; set; } = 1;
+        public byte ModbusAddress
+        {
+            get { return modbusAddress; }
+            set { modbusAddress = value; }
+        }
 
-        public byte MeterBusAddress { get; set; }
+        /// <summary>
+        /// The M-Bus address of the settings. Nothing reads it: the slave select of ConnectState
+        /// sends wildcards and the Modbus address.
+        /// </summary>
+        public byte MeterBusAddress
+        {
+            set { }
+        }
 
         /// <summary>
         /// Resends after a timeout or an IO error, for requests that allow it.

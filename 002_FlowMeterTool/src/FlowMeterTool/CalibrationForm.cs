@@ -124,16 +124,6 @@ namespace Dorvimex.FlowMeter.Calibration.UI
             bLoad.Click += (s, e) => Run(LoadData);
         }
 
-        public CalibrationManager Manager
-        {
-            get { return cm; }
-        }
-
-        public CalibrationManagerUI ManagerUI
-        {
-            get { return ui; }
-        }
-
         /// <summary>
         /// Writes the computed detector factor and hydraulic zero to the meter, and reads the
         /// meter's calibration data again, so the next computation starts from them.
