@@ -118,7 +118,7 @@ namespace Dorvimex.FlowMeter.Calibration.UI
                 WriteNewFactorAndZero();
                 ui.Compute(false);
                 lResult.Text = string.Format(Language.Instance.Get("Calibration.UI.Written"),
-                    fmToolApp.Controler.ReadDetectorFactor(), fmToolApp.Controler.ReadDetectorZero());
+                    cm.Info.DetectorFactor, cm.Info.DetectorZero);
             });
             bSave.Click += (s, e) => Run(SaveData);
             bLoad.Click += (s, e) => Run(LoadData);
