@@ -48,19 +48,21 @@ namespace FlowMeterTool.Tests
             return app;
         }
 
-        static T Field<T>(object o, string name)
+        /// <summary>
+        /// The table row with the caption of languageKey.
+        /// </summary>
+        private static DataGridViewRow Row(CalibrationForm form, string languageKey)
         {
-            return (T)o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o);
+            return WindowTests.Field<DataGridView>(form, "grid").Rows.Cast<DataGridViewRow>()
+                .Single(r => r.Cells[0].Value as string == Language.Instance.Get(languageKey));
         }
 
         /// <summary>
-        /// Types a value into the table cell of the row with the caption of languageKey.
+        /// Types a value into the table cell of a row and point, as the grid would.
         /// </summary>
         private static void Enter(CalibrationForm form, string languageKey, int point, double value)
         {
-            DataGridViewRow row = Field<DataGridView>(form, "grid").Rows.Cast<DataGridViewRow>()
-                .Single(r => r.Cells[0].Value as string == Language.Instance.Get(languageKey));
-            row.Cells[point + 1].Value = value.ToString("R", CultureInfo.InvariantCulture);
+            Row(form, languageKey).Cells[point + 1].Value = value.ToString("R", CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -85,14 +87,14 @@ namespace FlowMeterTool.Tests
                     Enter(form, "Calibration.UI.Scale.EndWeight", i, Kilograms[i]);
                     Enter(form, "Calibration.UI.Table.MeasuredPulses", i, measured * area * 60 * 100000);
                 }
-                Field<NumericUpDown>(form, "upTemperature").Value = 21;
-                Button write = Field<Button>(form, "bWrite");
+                WindowTests.Field<NumericUpDown>(form, "upTemperature").Value = 21;
+                Button write = WindowTests.Field<Button>(form, "bWrite");
 
                 // v = DF * signal + HZ, so the fitted line gives DF' = DF * b1 and HZ' = HZ * b1 + b0.
                 write.PerformClick();
                 Assert.Equal(OldFactor * Slope, app.Controler.ReadDetectorFactor(), 5);
                 Assert.Equal(OldZero * Slope + Intercept, app.Controler.ReadDetectorZero(), 5);
-                Assert.Contains("factor " + app.Controler.ReadDetectorFactor() + ",", Field<Label>(form, "lInfo").Text);
+                Assert.Contains("factor " + app.Controler.ReadDetectorFactor() + ",", WindowTests.Field<Label>(form, "lInfo").Text);
 
                 write.PerformClick();
                 Assert.Equal(OldFactor * Slope * Slope, app.Controler.ReadDetectorFactor(), 5);
@@ -114,8 +116,7 @@ namespace FlowMeterTool.Tests
 
                 Enter(form, "Calibration.UI.Scale.EndWeight", 1, 0);
                 form.LoadData();
-                DataGridViewRow row = Field<DataGridView>(form, "grid").Rows.Cast<DataGridViewRow>()
-                    .Single(r => r.Cells[0].Value as string == Language.Instance.Get("Calibration.UI.Scale.EndWeight"));
+                DataGridViewRow row = Row(form, "Calibration.UI.Scale.EndWeight");
                 Assert.Equal(123.5, double.Parse(row.Cells[2].Value.ToString(), CultureInfo.InvariantCulture));
             }
             app.Disconnect();
