@@ -4,9 +4,11 @@ using System.Linq;
 using System.Windows.Forms;
 using Dorvimex.Configs;
 using Dorvimex.Globalization.Languages;
+using Dorvimex.ToolsLibrary;
 using FlowMeterConsole.Forms;
 using FlowMeterTool.Business;
 using FlowmeterTool.Business;
+using FlowMeterTool.FWUpdate;
 using FlowMeterTool.Upload;
 using Entities;
 using Xunit;
@@ -94,11 +96,12 @@ namespace FlowMeterTool.Tests
         }
 
         /// <summary>
-        /// Files > Stop ends a running upload itself, so the next upload starts, and its result
-        /// stays in the status line after the file list is refreshed.
+        /// Files > Stop ends a running firmware update, before its restart question, and a running
+        /// upload itself, so the next upload starts, and its result stays in the status line after
+        /// the file list is refreshed.
         /// </summary>
         [Fact]
-        public void Stop_EndsTheUpload_AndTheNextUploadRunsAndShowsItsResult()
+        public void Stop_EndsTheFirmwareUpdateAndTheUpload_AndTheNextUploadRunsAndShowsItsResult()
         {
             using (FormMain form = StartMainForm())
             {
@@ -113,13 +116,20 @@ namespace FlowMeterTool.Tests
                 var onProgress = (Dorvimex.FlowMeter.Business.Controller.BaseExFlowMeterController.OnProgressDelegate)Delegate.CreateDelegate(
                     typeof(Dorvimex.FlowMeter.Business.Controller.BaseExFlowMeterController.OnProgressDelegate), form, "OnProgress");
 
-                Call(form, "StartThread", new FileUploadThread(app, file, "BIG.DLT", onProgress, null));
-                WaitFor(() => progress.Value > 0);
-                MenuItem(form, "MainForm.Menu.Stop").PerformClick();
-                Application.DoEvents();
-                Assert.Null(Field<object>(form, "runningThread"));
-                Assert.Equal(0, progress.Value);
-                Assert.Equal(Language.Instance.Get("MainForm.Job.Stopped"), status.Text);
+                bool resetAsked = false;
+                foreach (ExThread stopped in new ExThread[] {
+                    new FWUpdateThread(app, file, onProgress, null, () => resetAsked = true, (ulong)data.Length),
+                    new FileUploadThread(app, file, "BIG.DLT", onProgress, null) })
+                {
+                    Call(form, "StartThread", stopped);
+                    WaitFor(() => progress.Value > 0);
+                    MenuItem(form, "MainForm.Menu.Stop").PerformClick();
+                    Application.DoEvents();
+                    Assert.Null(Field<object>(form, "runningThread"));
+                    Assert.Equal(0, progress.Value);
+                    Assert.Equal(Language.Instance.Get("MainForm.Job.Stopped"), status.Text);
+                }
+                Assert.False(resetAsked);
 
                 FileUploadThread second = null;
                 second = new FileUploadThread(app, file, "BIG.DLT", onProgress,

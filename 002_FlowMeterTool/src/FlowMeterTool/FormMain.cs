@@ -287,8 +287,11 @@ namespace FlowMeterTool
             FileUploadThread upload = runningThread as FileUploadThread;
             if (upload != null)
                 upload.SignalStop();
-            // A stopped upload or download skips its end callback, so the run is ended here.
-            if (download == null && upload == null)
+            FWUpdateThread update = runningThread as FWUpdateThread;
+            if (update != null)
+                update.StopThread();
+            // A stopped upload, download or firmware update skips its end callback, so the run is ended here.
+            if (download == null && upload == null && update == null)
                 return;
             runningThread.WaitUntilEnd();
             runningThread = null;

@@ -31,14 +31,7 @@ namespace DORVIMEX.FlowMeter.Communication
             set { modbusAddress = value; }
         }
 
-        /// <summary>
-        /// The M-Bus address of the settings. Nothing reads it: the slave select of ConnectState
-        /// sends wildcards and the Modbus address.
-        /// </summary>
-        public byte MeterBusAddress
-        {
-            set { }
-        }
+        public byte MeterBusAddress { get; set; }
 
         /// <summary>
         /// Resends after a timeout or an IO error, for requests that allow it.
