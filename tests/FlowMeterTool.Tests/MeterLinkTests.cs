@@ -1,8 +1,12 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using DORVIMEX.FlowMeter.Communication;
 using DORVIMEX.FlowMeter.Entities;
 using Dorvimex.FlowMeter.Electronic;
+using FlowMeterTool.Business;
 using Xunit;
 
 namespace FlowMeterTool.Tests
@@ -79,6 +83,33 @@ namespace FlowMeterTool.Tests
             Exception ex = Assert.Throws<Exception>(() => app.Connect());
             Assert.StartsWith("Connection failed (", ex.Message);
             Assert.Null(app.Controler);
+        }
+
+        [Fact]
+        public void WaitUntilCommunicate_AFailingConnectStillAsksTheCallbackWhichCancels()
+        {
+            FmToolApp app = meter.Connect("M5000 v. 2");
+            ((TcpIpFlowMeterCommunication)app.Controler.Device.GetCommunication()).DeviceInfo.Port = 1;
+            int asked = 0;
+            Task wait = Task.Run(() => app.Controler.WaitUntilCommunicate((uint c, uint m, out bool isCancel) => { asked++; isCancel = true; }));
+            Assert.True(wait.Wait(15000), "still waiting");
+            Assert.Equal(1, asked);
+        }
+
+        [Fact]
+        public void ReadRegistersThread_ACancelEndsRepeatMode()
+        {
+            FmToolApp app = meter.Connect("M5000 v. 2");
+            int passes = 0;
+            var thread = new ReadRegistersThread(app.Controler, false, null,
+                (int n, int count, RegisterValue r, out bool isCancel) => { passes++; isCancel = true; }, null);
+            thread.SetRegisters(app.Device.RegisterValues.Where(r => r.Address == (ushort)global::Entities.Registers.SerialNumber).ToList());
+            thread.IsRepeatMode = true;
+            thread.StartThread();
+            Thread.Sleep(1500);
+            thread.StopThread();
+            Assert.Equal(1, passes);
+            app.Disconnect();
         }
     }
 }

@@ -146,7 +146,7 @@ namespace FlowMeterTool
 
         public IrDADeviceInfo GetFirstIrdaDevice()
         {
-            if (irDADevices == null)
+            if (irDADevices == null || irDADevices.Length == 0)
                 return null;
             return irDADevices[0];
         }
@@ -160,7 +160,7 @@ namespace FlowMeterTool
         public String GetSNFromStoredRegisters()
         {
             RegisterValue snReg = storedRegisters.Find(r => r.Address == (ushort)Registers.SerialNumber);
-            return snReg.Value;
+            return snReg == null ? null : snReg.Value;
         }
 
         public String TimeOfStoreRegisters

@@ -56,7 +56,7 @@ namespace FlowMeterTool.Business
                 if (!communication.IsConnected && communication is ComFlowMeterCommunication)
                 {
                    // Auto detection only runs when no baud rate is stored (<= 0); a stored rate is
-                   // trusted as it is.
+                   // trusted as it is, and a detection that finds none stores none.
                    if ((communication as ComFlowMeterCommunication).DeviceInfo.IsBaudRateAutodetect && (communication as ComFlowMeterCommunication).DeviceInfo.BaudRate <= 0)
                    {
                        //Search the correct baudrate
@@ -79,6 +79,8 @@ namespace FlowMeterTool.Business
                                }
                            }
                        }
+                       if (!communication.IsConnected)
+                           (communication as ComFlowMeterCommunication).DeviceInfo.BaudRate = -1;
                    }
                    else
                    {
@@ -142,19 +144,19 @@ namespace FlowMeterTool.Business
                 try
                 {
                     if (Connect()) return;
-
-                    if (onProgressDelegate != null)
-                    {
-                        bool isCancel;
-                        onProgressDelegate((uint)0, (uint)0, out isCancel);
-                        if (isCancel) return;
-                    }
-
-                    Thread.Sleep(1000);
                 }
                 catch (Exception)
                 {
                 }
+
+                if (onProgressDelegate != null)
+                {
+                    bool isCancel;
+                    onProgressDelegate((uint)0, (uint)0, out isCancel);
+                    if (isCancel) return;
+                }
+
+                Thread.Sleep(1000);
             }
         }
 

@@ -107,6 +107,7 @@ namespace FlowMeterTool.Business
 		protected override void RunLoopStep()
 		{
             int i = 0;
+            bool isEnd = false;
             
             foreach (RegisterValue r in registers)
             {
@@ -136,6 +137,7 @@ namespace FlowMeterTool.Business
                         // register.
                         if (onError != null && onError())
                         {
+                            isEnd = true;
                             break;
                         }
                     }
@@ -153,6 +155,7 @@ namespace FlowMeterTool.Business
                 i++;
                 if (isCancel)
                 {
+                    isEnd = true;
                     break;
                 }
             }
@@ -161,7 +164,8 @@ namespace FlowMeterTool.Business
             if (onFinished != null && isRunning&&!isSyncReadAll)
                 onFinished();
 
-            if (!isRepeatMode)
+            // An error stop or a cancel ends repeat mode too.
+            if (!isRepeatMode || isEnd)
             {
                 isRunning = false;
             }                                                
