@@ -121,5 +121,18 @@ namespace FlowMeterTool.Tests
             }
             app.Disconnect();
         }
+
+        [Fact]
+        public void ReadInfo_GivesTheFullScaleVelocityOfTheFullScaleFlow()
+        {
+            FmToolApp app = ConnectPrepared();
+            using (CalibrationForm form = new CalibrationForm(app))
+            {
+                // 40 m3/h through DN50 is 5.66 m/s.
+                double velocity = 40.0 / 3600 / (Math.PI / 4 * 0.05 * 0.05);
+                Assert.Equal(velocity, WindowTests.Field<CalibrationManager>(form, "cm").Info.MaxVelocityMSec, 5);
+            }
+            app.Disconnect();
+        }
     }
 }

@@ -379,8 +379,7 @@ namespace Dorvimex.FlowMeter.Calibration
           qMaxM3h = qMaxM3sCur;
         }
 
-        // Passes the m3/h value to a function named for m3/s.
-        info.MaxVelocityMSec = FlowUnitsHelper.FlowRateM3sToVelocityMs(qMaxM3h, info.DiameterM);
+        info.MaxVelocityMSec = FlowUnitsHelper.FlowRateM3sToVelocityMs(FlowUnitsHelper.ConvertRateM3hToM3s(qMaxM3h), info.DiameterM);
       }
       return qMaxM3h;
     }
