@@ -249,8 +249,8 @@ namespace Dorvimex.FlowMeter.Calibration.UI
             {
                 // Only the first two rows can be filled this way: double-clicking the first point
                 // column copies its value into every other point of that row.
-                if (!m.measures.Rows[e.RowIndex].IsReadOnly &&
-                    e.RowIndex < 2)
+                if (e.RowIndex >= 0 && e.RowIndex < 2 &&
+                    !m.measures.Rows[e.RowIndex].IsReadOnly)
                 {
                     for (int i = 1; i < m.measurePointsCount; i++)
                     {
@@ -567,10 +567,12 @@ namespace Dorvimex.FlowMeter.Calibration.UI
 
         internal void UpdateCaptions()
         {
-            // Captions are regenerated and defaults reloaded, then Compute(true) writes the new
-            // row captions into column 0.
+            // Captions are regenerated and defaults reloaded and pushed to the grid, because
+            // Compute reads the grid back into the model; Compute(true) then writes the new row
+            // captions into column 0.
             m.SetCaptions();
             m.LoadDefaultMeasures();
+            SetFromModelToGrid(false);
             Compute(true);
         }
     }

@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using CalibrationUploader;
 using Dorvimex.Configs;
@@ -131,6 +132,29 @@ namespace FlowMeterTool.Tests
                 // 40 m3/h through DN50 is 5.66 m/s.
                 double velocity = 40.0 / 3600 / (Math.PI / 4 * 0.05 * 0.05);
                 Assert.Equal(velocity, WindowTests.Field<CalibrationManager>(form, "cm").Info.MaxVelocityMSec, 5);
+            }
+            app.Disconnect();
+        }
+
+        /// <summary>
+        /// A double-click on the header of the first point column, and a reload of the defaults
+        /// with their captions.
+        /// </summary>
+        [Fact]
+        public void HeaderDoubleClick_ChangesNothing_AndUpdateCaptionsShowsTheDefaults()
+        {
+            FmToolApp app = ConnectPrepared();
+            using (CalibrationForm form = new CalibrationForm(app))
+            {
+                // The grid's handler as .NET calls it for a header, with row index -1 (Mono's grid
+                // raises no such event).
+                const BindingFlags NonPublic = BindingFlags.NonPublic | BindingFlags.Instance;
+                CalibrationManagerUI ui = WindowTests.Field<CalibrationManagerUI>(form, "ui");
+                typeof(CalibrationManagerUI).GetMethod("OnCellDoubleClick", NonPublic).Invoke(ui, new object[] { null, new DataGridViewCellEventArgs(1, -1) });
+
+                Enter(form, "Calibration.UI.Scale.EndWeight", 0, 150);
+                typeof(CalibrationManagerUI).GetMethod("UpdateCaptions", NonPublic).Invoke(ui, null);
+                Assert.Equal(0, double.Parse(Row(form, "Calibration.UI.Scale.EndWeight").Cells[1].Value.ToString(), CultureInfo.InvariantCulture));
             }
             app.Disconnect();
         }
