@@ -50,8 +50,9 @@ namespace Dorvimex.FlowMeter.DataLogging.Parser
             this.ParameterId = reader.ReadUInt16();
             this.ParameterType = (byte)stream.ReadByte();
 
-            // A size of 7 or less means the record carries no value.
-            if (size > 7)
+            // The size counts the 10 bytes of fixed fields after it, so a size of 10 or less means
+            // the record carries no value.
+            if (size > 10)
             {
                 float f;
                 switch (this.ParameterType)

@@ -121,8 +121,7 @@ namespace Dorvimex.FlowMeter.DataLogging.Parser
             StringBuilder sb = new StringBuilder();
             foreach (Startup startup in startups)
             {
-                sb.AppendFormat("{0} {1}\t", startup.GetDateTime().ToString(),
-                    startup.Reason == 0 ? "Unknown" : startup.Reason.ToString());
+                sb.AppendFormat("{0} {1}\t", startup.GetDateTime().ToString(), startup.GetReasonAsText());
                 sb.AppendLine();
             }
 

@@ -20,15 +20,15 @@ namespace Dorvimex.Flowmeter.DataLogging.Parser
         private static void iSonicTestTotalBin()
         {
             iSonicTotalBinParser p = new iSonicTotalBinParser();
-            FileStream fs = File.OpenRead(@"c:\Develop\Dorvimex\sw\dorvimex\Flowmeter\DataLogging\Parser\Data\iSonicTotal.BIN");
-            p.Parse(fs);
+            using (FileStream fs = File.OpenRead(@"c:\Develop\Dorvimex\sw\dorvimex\Flowmeter\DataLogging\Parser\Data\iSonicTotal.BIN"))
+                p.Parse(fs);
         }
 
 		private static void TestDefaultBin()
 		{
 			DefaultBinParser binParser = new DefaultBinParser();
-			FileStream fs = File.OpenRead(@"c:\Develop\Dorvimex\sw\dorvimex\Flowmeter\DataLogging\Parser\Data\DEFAULT.BIN");
-			binParser.Parse(fs);
+			using (FileStream fs = File.OpenRead(@"c:\Develop\Dorvimex\sw\dorvimex\Flowmeter\DataLogging\Parser\Data\DEFAULT.BIN"))
+				binParser.Parse(fs);
 		}
 
     }

@@ -30,13 +30,13 @@ namespace Dorvimex.Flowmeter.DataLogging.Parser.Base
 			return BitConverter.ToSingle(newValue, 0);
 		}
 		/// <summary>
-		/// Returns the text only up to the first NUL, but a NUL at index 0 does not shorten it.
+		/// Returns the text only up to the first NUL, so a NUL at index 0 gives an empty string.
 		/// </summary>
 		public static string ReadAsciiZ(byte[] data, int index, int len)
 		{
 			string newvalue = Encoding.ASCII.GetString(data, index, len);
 			int zindex = newvalue.IndexOf('\0');
-			if (zindex > 0)
+			if (zindex >= 0)
 				newvalue = newvalue.Substring(0, zindex);
 			return newvalue;
 		}

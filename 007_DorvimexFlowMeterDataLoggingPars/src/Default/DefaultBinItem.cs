@@ -87,15 +87,13 @@ namespace Dorvimex.Flowmeter.DataLogging.Parser.Default
 					case "LATIN-1":
                         Value = Encoding.GetEncoding("iso-8859-1").GetString(data, 0, len);
                         int index = Value.IndexOf('\0');
-                        // A NUL at position 0 is kept as it is; only text after the first
-                        // character is cut at the NUL.
-                        if (index > 0)
+                        if (index >= 0)
                             Value = Value.Substring(0, index);
 						break;
 					case "UTF-8":
                         Value = Encoding.UTF8.GetString(data, 0, len);
                         index = Value.IndexOf('\0');
-                        if (index > 0)
+                        if (index >= 0)
                             Value = Value.Substring(0, index);
 						break;
 					case "FLOAT":
@@ -109,10 +107,11 @@ namespace Dorvimex.Flowmeter.DataLogging.Parser.Default
                         break;
                     case "FLOAT_S32":
                     case "S32_FLOAT":
-                        // Both formats read the float from bytes 0-3 and the int from bytes 4-7,
-                        // so the order in the format name does not change the decoding.
-                        int intPart = ParserTool.ReadInt32(data, 4, isBigEndian);
-                        float floatPart = ParserTool.ReadFloat(data, 0, isBigEndian);
+                        // The format name gives the order: FLOAT_S32 has the float in bytes 0-3 and
+                        // the int in bytes 4-7, S32_FLOAT the int first.
+                        bool isIntFirst = rec.Format.ToUpper() == "S32_FLOAT";
+                        int intPart = ParserTool.ReadInt32(data, isIntFirst ? 0 : 4, isBigEndian);
+                        float floatPart = ParserTool.ReadFloat(data, isIntFirst ? 4 : 0, isBigEndian);
                         Value = floatPart.ToString("G7") + " | " +intPart.ToString();
                         break;
 

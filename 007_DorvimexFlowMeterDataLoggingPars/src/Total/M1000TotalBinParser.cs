@@ -54,10 +54,9 @@ namespace Dorvimex.Flowmeter.DataLogging.Parser.Total
             if (i.IsEnoughtDataToRead(allBytes))
             {
                 i.Name = "Counter (number of writes to totalizer)";
-                // The counter is read as a 64-bit unsigned integer although Format is "double", so
-                // code that decodes again by Format reads it as a double.
+                // The counter is a 64-bit unsigned integer.
                 i.Value = BitConverter.ToUInt64(allBytes, i.Id).ToString();
-                i.Format = "double";
+                i.Format = "u64";
                 i.SetHexValue(allBytes);
             }
 
