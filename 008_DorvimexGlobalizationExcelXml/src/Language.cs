@@ -48,8 +48,9 @@ namespace Dorvimex.Globalization.ExcelXml
 			foreach(XmlNode child in node.ChildNodes) {
 				if(child.Name == "Row")
 				{
-					// Rows from index 2 onward go to ReadCell; rows 0 and 1 are skipped.
-					if(row>1) ReadCell(child, language);
+					// Rows from index 4 onward go to ReadCell; rows 0 to 3 (title, language names,
+					// keys and codes) are skipped.
+					if(row>3) ReadCell(child, language);
 					row++;
 				}
 			}
@@ -61,6 +62,7 @@ namespace Dorvimex.Globalization.ExcelXml
 			doc.XmlResolver = null;
 			doc.Load(path);
 			strings.Clear();
+			languages.Clear();
 
 			XmlNode node = doc.DocumentElement["Worksheet"];
 			node = node["Table"];
@@ -169,23 +171,23 @@ namespace Dorvimex.Globalization.ExcelXml
 					if(dataNode != null)
 					{
 						// Cells whose text starts with "---" are ignored as data but still advance
-						// the column count.
+						// the column count, as do cells without data.
 						if(dataNode.InnerText.IndexOf("---") != 0)
 						{
 							if(col == 0)
 							{
 								key = dataNode.InnerText;
 							}
-							else if(col == language.ColumnIndex)
+							else if(col == language.ColumnIndex && key != null)
 							{
 								// The key comes from column 0 of this row; if a key appears twice,
-								// the later row wins.
+								// the later row wins. A row without a key is skipped.
 								strings[key] = dataNode.InnerText;
 								strings[key] = strings[key].Replace("<br>", "\n");
 							}
 						}
-						col++;
 					}
+					col++;
 				}
 			}
 		}

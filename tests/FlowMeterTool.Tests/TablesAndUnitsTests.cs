@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using Dorvimex.FlowMeter.Business.Controller;
 using Dorvimex.FlowMeter.DAL.Registers.DB;
@@ -81,6 +82,31 @@ namespace FlowMeterTool.Tests
             Assert.Equal(0.5, VolumeUnitsHelper.Pulses2VolumeM3(500, 1000), 9);
             Assert.Equal(VolumeUnits.Cubic_Meters, VolumeUnitsHelper.Hart2Units(VolumeUnitsHelper.Units2Hart(VolumeUnits.Cubic_Meters)));
             Assert.Equal(999.97, FlowUnitsHelper.GetWaterDensityTanaka(4), 1);
+        }
+
+        [Fact]
+        public void LanguageLoader_SkipsTheHeaderRowsAndCountsCellsWithoutData()
+        {
+            var la = new Dorvimex.Globalization.ExcelXml.Language();
+            la.LoadLanguages();
+            la.LoadByKey("eng");
+            Assert.Equal("LngErr[Language.Code]", la.Get("Language.Code"));
+
+            string file = Path.Combine(Path.GetDirectoryName(la.GetType().Assembly.Location), "Language", "EmptyCell.xml");
+            File.WriteAllText(file, "<Workbook><Worksheet><Table><Row/><Row/><Row/><Row/>"
+                + "<Row><Cell><Data>Greeting</Data></Cell><Cell/><Cell><Data>Hallo</Data></Cell></Row></Table></Worksheet></Workbook>");
+            try
+            {
+                la.LanguageFile = @"Language\EmptyCell.xml";
+                la.LoadByKey("deu");
+                Assert.Equal("Hallo", la.Get("Greeting"));
+                la.LoadByKey("eng");
+                Assert.Equal("LngErr[Greeting]", la.Get("Greeting"));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
         }
     }
 }
