@@ -92,7 +92,7 @@ namespace DORVIMEX.FlowMeter.Devices.State
                 {
                     try
                     {
-                        bytesRead = fcom.Master.Transport.SerialResource.Read(buffer, bytesReadTotal, 400);
+                        bytesRead = fcom.Master.Transport.SerialResource.Read(buffer, bytesReadTotal, Math.Min(400, buffer.Length - bytesReadTotal));
                     }
                     catch (Exception)
                     {

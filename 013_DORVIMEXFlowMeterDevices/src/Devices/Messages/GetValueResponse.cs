@@ -125,11 +125,11 @@ namespace DORVIMEX.FlowMeter.Devices.Devices.Messages
             this.InstructionCode = frame[2];
             this.DataType = frame[3];
 
-            // framex keeps everything from index 4 up to, but not including, the last two bytes.
-            // It is kept so ProtocolDataUnit can rebuild the frame. A 10-byte frame gives a 4-byte
-            // framex.
-            framex = new byte[frame.Length - 4 - 2];
-            Array.Copy(frame, 4, framex, 0, frame.Length - 4 - 2);
+            // framex keeps everything from index 4 up to, but not including, the two CRC bytes
+            // (the end of the frame when it has no CRC). It is kept so ProtocolDataUnit can rebuild
+            // the frame. A 10-byte frame with a CRC gives a 4-byte framex.
+            framex = new byte[frame.Length - 4 - (isWithoutCRC ? 0 : 2)];
+            Array.Copy(frame, 4, framex, 0, framex.Length);
 
             //last two bytes is crc
             int crcLength = frame.Length - 2;

@@ -125,10 +125,10 @@ namespace DORVIMEX.FlowMeter.Devices.Devices.Messages
             this.InstructionCode = frame[2];
             this.DataType = frame[3];
 
-            // framex is everything between the 4-byte header and the 2-byte CRC. ProtocolDataUnit
-            // replays it unchanged.
-            framex = new byte[frame.Length - 4 - 2];
-            Array.Copy(frame, 4, framex, 0, frame.Length - 4 - 2);
+            // framex is everything between the 4-byte header and the 2-byte CRC, or the end of a
+            // frame without CRC. ProtocolDataUnit replays it unchanged.
+            framex = new byte[frame.Length - 4 - (isWithoutCRC ? 0 : 2)];
+            Array.Copy(frame, 4, framex, 0, framex.Length);
 
             //last two bytes is crc
             int crcLength = frame.Length - 2;
