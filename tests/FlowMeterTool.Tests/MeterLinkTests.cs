@@ -111,5 +111,24 @@ namespace FlowMeterTool.Tests
             Assert.Equal(1, passes);
             app.Disconnect();
         }
+
+        [Fact]
+        public void SignedAndInt32Registers_WriteTheWordsTheyAreReadFrom()
+        {
+            FmToolApp app = meter.Connect();
+            RegisterValue signed = new RegisterValue { Address = 0x0A02, Quantity = 1, Type = "sint16", Function = 3, Name = "Signed", DecimalPoint = 1, Value = "50" };
+            RegisterValue raw = new RegisterValue { Address = 0x0A02, Quantity = 1, Type = "uint16", Function = 3, Name = "Raw" };
+            Assert.True(app.Controler.WriteRegister(signed));
+            app.Controler.ReadRegister(raw);
+            Assert.Equal("5", raw.Value);
+            app.Controler.ReadRegister(signed);
+            Assert.Equal("50", signed.Value);
+
+            RegisterValue int32 = new RegisterValue { Address = 0x0A02, Quantity = 2, Type = "int32", Function = 3, Name = "Int32", Value = "-100000" };
+            Assert.True(app.Controler.WriteRegister(int32));
+            app.Controler.ReadRegister(int32);
+            Assert.Equal("-100000", int32.Value);
+            app.Disconnect();
+        }
     }
 }

@@ -162,10 +162,10 @@ namespace DORVIMEX.FlowMeter.Entities
                         this.Value = floatvalue.ToString();
                         break;
                     case "sint16":
-                        // Registers are big-endian words; ConvertToByteArray turns each one into
-                        // little-endian bytes so BitConverter reads the sign correctly.
+                        // ConvertToByteArray leaves the word in the device's big-endian byte
+                        // order, so the value BitConverter reads is turned back to host order.
                         byte[] data = ConvertToByteArray(registers);
-                        Int16 value = BitConverter.ToInt16(data, 0);
+                        Int16 value = IPAddress.NetworkToHostOrder(BitConverter.ToInt16(data, 0));
                         floatvalue = value;
                         if (this.DecimalPoint != 0)
                             floatvalue *= (float)Math.Pow(10, this.DecimalPoint);
@@ -443,9 +443,8 @@ namespace DORVIMEX.FlowMeter.Entities
                     }
                     else
                         v = sintvalue;
-                    // The scaled v is thrown away here; only the unscaled signed value is sent, as
-                    // its two's-complement bits.
-                    UInt16 u = (UInt16)sintvalue;
+                    // The scaled signed value is sent as its two's-complement bits.
+                    UInt16 u = (UInt16)Convert.ToInt16(v);
                     v = u;
                     return new UInt16[] { Convert.ToUInt16(v) };
 
@@ -467,8 +466,9 @@ namespace DORVIMEX.FlowMeter.Entities
                     }
                     else
                         v = Longvalue2;
-                    // The int32 value is sent in float registers, not as integer words.
-                    return ((float)Convert.ToInt32(v)).ToRegisters();
+                    // The int32 value is sent as integer words, high word first, as SetValue reads
+                    // it.
+                    return ((UInt32)Convert.ToInt32(v)).ToRegisters();
 
                 case "float32":
                     // Takes either a comma or a dot as the decimal separator, so text from the

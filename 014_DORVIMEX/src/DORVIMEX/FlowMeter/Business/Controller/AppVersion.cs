@@ -32,9 +32,9 @@ namespace Dorvimex.FlowMeter.Business.Controller
                 int major = versionAsInt / 100000000;
                 int minor = (versionAsInt - major * 100000000) / baseShift;
                 int supplier = versionAsInt - major * 100000000 - minor * baseShift;
-                // Values under 100000 are shown as two parts. A three-part version with major 0
+                // Values under 100000000 are shown as two parts. A three-part version with major 0
                 // also lands here and shows as two.
-                if (versionAsInt < 100000)
+                if (versionAsInt < 100000000)
                     return string.Format("{0}.{1}", minor, supplier);
                 else
                     return string.Format("{0}.{1}.{2}", major, minor, supplier);
