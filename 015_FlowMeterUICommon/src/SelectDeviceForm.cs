@@ -133,8 +133,8 @@ namespace FlowMeter.UI.Common
             if (!String.IsNullOrEmpty(lastDevice))
                 type = lastDevice.Split(',')[0];
             // TabIrDA must hold a comma; with no comma the [1] index throws. At this point
-            // irDADevices is still null (no discovery has run), so the lookup returns null and no
-            // IrDA device is preselected.
+            // irDADevices is still null (no discovery has run), so the lookup returns null; when
+            // the IrDA tab opens, the saved device is looked up again after its discovery below.
             string[] lastComDevice = s.TabIrDA.Split(',');
             comboBoxDevices.SelectedItem = GetIrDADeviceInfoByName(lastComDevice[1]);
             
@@ -172,6 +172,7 @@ namespace FlowMeter.UI.Common
                     // The line above already selects the IrDA tab and may raise Selected, which
                     // runs a discovery on the first visit; this call can be a second discovery.
                     ReloadIrdaDevices();
+                    comboBoxDevices.SelectedItem = GetIrDADeviceInfoByName(lastComDevice[1]) ?? comboBoxDevices.SelectedItem;
                     break;
                 case "TCPIP":
                     tabControl1.SelectedIndex = 2;
@@ -240,9 +241,7 @@ namespace FlowMeter.UI.Common
 
         /// <summary>
         /// Port names come from SerialPort.GetPortNames; descriptions are added by matching names
-        /// case-insensitively. The match uses Contains, so a name such as "COM1" also matches an
-        /// item whose name holds "COM10" and can take its description. Enumeration errors leave
-        /// descriptions empty.
+        /// case-insensitively. Enumeration errors leave descriptions empty.
         /// </summary>
         private void ReloadCOMDevices()
         {
@@ -258,7 +257,7 @@ namespace FlowMeter.UI.Common
                 {
                     foreach (SerialPortInfo c in coms)
                     {
-                        if (i.Name.ToUpper().Contains(c.Name.ToUpper()))
+                        if (string.Equals(i.Name, c.Name, StringComparison.OrdinalIgnoreCase))
                         {
                             c.Description = i.Description;
                         }

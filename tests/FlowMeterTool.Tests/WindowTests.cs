@@ -179,5 +179,22 @@ namespace FlowMeterTool.Tests
                 Assert.Contains("DIAG.DLT", names);
             }
         }
+
+        /// <summary>
+        /// Communication settings as the main window opens them outside the manufacturing tool,
+        /// where the saved "Auto detect" is not listed: the first listed type is shown and OK saves it.
+        /// </summary>
+        [Fact]
+        public void CommunicationSettings_OkSavesTheFirstListedType_WhenTheSavedOneIsNotListed()
+        {
+            meter.Select("Auto detect");
+            using (StartMainForm())
+            using (var f = new FlowMeter.UI.Common.SelectDeviceForm(false, s => Config.Instance.Settings = s, Config.Instance.Settings, Language.Instance))
+            {
+                f.Show();
+                Field<Button>(f, "buttonOk").PerformClick();
+            }
+            Assert.Equal(DORVIMEX.FlowMeter.Devices.FlowMeterDevices.GetDevices()[1].ToString(), Config.Instance.Settings.lastDeviceType);
+        }
     }
 }
