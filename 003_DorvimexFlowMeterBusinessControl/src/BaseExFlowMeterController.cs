@@ -693,6 +693,8 @@ namespace Dorvimex.FlowMeter.Business.Controller
             {
 
                 writeFileState.DoExecute();
+                if (writeFileState.IsError || !writeFileState.IsOpen)
+                    throw new Exception("Upload Failed");
                 bool isExitLoop = false;
                 if (writeFileState.IsOpen)
                     writeFileState.Offset += writeFileState.Length;

@@ -155,6 +155,7 @@ namespace Dorvimex.FlowMeter.Business.Controller
             r.Type = Entities.RegisterType.Float32;
             // A 32-bit float takes two 16-bit registers.
             r.Quantity = 2;
+            r.IsAutoRepeatOnError = true;
             // Narrowed to float before formatting, so the text matches what a 32-bit register can
             // hold and the read-back comparison sees the same digits.
             r.Value = ((float)value).ToString();
@@ -178,6 +179,7 @@ namespace Dorvimex.FlowMeter.Business.Controller
             r.Type = Entities.RegisterType.Float32Float32;
             // Two floats take four 16-bit registers.
             r.Quantity = 4;
+            r.IsAutoRepeatOnError = true;
             r.SetObjvalue(value);
             this.writeSingleRegisterState.Register = r;
             writeSingleRegisterState.DoExecute();
@@ -221,6 +223,7 @@ namespace Dorvimex.FlowMeter.Business.Controller
             r.Type = Entities.RegisterType.String;
             r.Quantity = quantity;
             r.Value = text;
+            r.IsAutoRepeatOnError = true;
             this.writeSingleRegisterState.Register = r;
             writeSingleRegisterState.DoExecute();
 
@@ -239,6 +242,7 @@ namespace Dorvimex.FlowMeter.Business.Controller
             // Six registers are reserved for the date-time value. No write-back check is done
             // here, unlike the other Save methods.
             r.Quantity = 6;
+            r.IsAutoRepeatOnError = true;
             // Uses the current culture's date format, so the text that reaches RegisterValue
             // depends on the machine's regional settings.
             r.Value = dateTime.ToString();
@@ -255,6 +259,7 @@ namespace Dorvimex.FlowMeter.Business.Controller
             r.Name = "ReadHex:" + r.AddressHex;
             r.Type = Entities.RegisterType.Hex;
             r.Quantity = quantity;
+            r.IsAutoRepeatOnError = true;
             this.readHoldingRegisterState.Register = r;
             readHoldingRegisterState.DoExecute();
             r.SetValue(readHoldingRegisterState.Data);
@@ -269,6 +274,7 @@ namespace Dorvimex.FlowMeter.Business.Controller
             r.Name = "ReadFloat:" + r.AddressHex;
             r.Type = Entities.RegisterType.Float32;
             r.Quantity = 2;
+            r.IsAutoRepeatOnError = true;
             this.readHoldingRegisterState.Register = r;
             readHoldingRegisterState.DoExecute();
             r.SetValue(readHoldingRegisterState.Data);
@@ -300,6 +306,7 @@ namespace Dorvimex.FlowMeter.Business.Controller
             r.Name = "ReadUInt64:" + r.AddressHex;
             r.Type = Entities.RegisterType.UInt64;
             r.Quantity = 4;
+            r.IsAutoRepeatOnError = true;
             this.readHoldingRegisterState.Register = r;
             readHoldingRegisterState.DoExecute();
             r.SetValue(readHoldingRegisterState.Data);
@@ -313,6 +320,7 @@ namespace Dorvimex.FlowMeter.Business.Controller
             r.Name = "ReadFloat32Float32:" + r.AddressHex;
             r.Type = Entities.RegisterType.Float32Float32;
             r.Quantity = 4;
+            r.IsAutoRepeatOnError = true;
             readHoldingRegisterState.Register = r;
             readHoldingRegisterState.DoExecute();
             r.SetValue(readHoldingRegisterState.Data);
@@ -331,6 +339,7 @@ namespace Dorvimex.FlowMeter.Business.Controller
             r.Name = "ReadString:" + r.AddressHex;
             r.Type = Entities.RegisterType.String;
             r.Quantity = quantity;
+            r.IsAutoRepeatOnError = true;
             readHoldingRegisterState.Register = r;
             readHoldingRegisterState.DoExecute();
             r.SetValue(readHoldingRegisterState.Data);
@@ -345,12 +354,14 @@ namespace Dorvimex.FlowMeter.Business.Controller
 
             try
             {
-                // Read errors are swallowed here; the outcome stays on rr, where
-                // ReadRegister(RegisterValue) has written the error message into Value.
+                // Read errors are swallowed here; the outcome stays on rr, where the catch below
+                // or ReadRegister(RegisterValue) has written the error message into Value.
                 ReadRegister(rr);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                rr.Value = string.Format("ERROR: {0}", ex.Message);
+                rr.IsError = true;
             }
 
             return rr.Value;
@@ -364,8 +375,10 @@ namespace Dorvimex.FlowMeter.Business.Controller
             {
                 ReadRegister(rr);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                rr.Value = string.Format("ERROR: {0}", ex.Message);
+                rr.IsError = true;
             }
 
             return rr;
@@ -393,9 +406,16 @@ namespace Dorvimex.FlowMeter.Business.Controller
 
         public void SetDevice(BaseElectronics device)
         {
-            // Only the device field is replaced; the state objects built in the constructor still
-            // hold the original device.
+            // The state objects built in the constructor are moved to the new device as well.
             this.device = device;
+            writeSingleRegisterState.FlowMeter = device;
+            readHoldingRegisterState.FlowMeter = device;
+            loginState.FlowMeter = device;
+            writeFileState.FlowMeter = device;
+            dirListState.FlowMeter = device;
+            deleteFileState.FlowMeter = device;
+            connectState.FlowMeter = device;
+            downloadFileState.FlowMeter = device;
         }
 
     }

@@ -94,5 +94,23 @@ namespace FlowMeterTool.Tests
             Assert.Contains(new DateTime(2024, 3, 15, 10, 20, 30) + d + "12.5" + d + d + d + d + d + d + d + "5" + d + d + d, lines);
             app.Disconnect();
         }
+
+        /// <summary>
+        /// An upload under a name that the meter does not open ends as failed; the progress stops
+        /// it after a while should it keep trying.
+        /// </summary>
+        [Fact]
+        public void Upload_UnderANameTheMeterDoesNotOpen_Fails()
+        {
+            FmToolApp app = meter.Connect();
+            string file = Path.Combine(meter.LocalDir(), "LOG:1.DLT");
+            System.IO.File.WriteAllText(file, "log");
+            int steps = 0;
+            var upload = new FileUploadThread(app, file, Path.GetFileName(file), (uint current, uint max, out bool isBreak) => isBreak = ++steps > 100, null);
+            upload.StartThread();
+            upload.WaitUntilEnd();
+            Assert.True(upload.IsError);
+            app.Disconnect();
+        }
     }
 }

@@ -130,5 +130,19 @@ namespace FlowMeterTool.Tests
             Assert.Equal("-100000", int32.Value);
             app.Disconnect();
         }
+
+        [Fact]
+        public void SetDevice_ReadsAndListsFilesThroughTheNewDevice()
+        {
+            File.WriteAllText(Path.Combine(meter.FilesDir, "SET.DLT"), "log");
+            FmToolApp first = meter.Connect();
+            FmToolApp second = meter.Connect();
+            var old = first.Controler.Device;
+            first.Controler.SetDevice(second.Controler.Device);
+            old.GetCommunication().Disconnect();
+            Assert.StartsWith("12345678", first.Controler.ReadSerialNumber());
+            Assert.Contains(first.Controler.GetFileFist(), f => f.FileName == "SET.DLT");
+            second.Disconnect();
+        }
     }
 }
