@@ -4,7 +4,8 @@ using Dorvimex.Globalization.Languages;
 namespace LocalizationControls.Controls
 {
     /// <summary>
-    /// Form that relabels every contained localizable control, at any nesting depth.
+    /// Form that takes its title from TextLanguageKey, when set, and relabels every contained
+    /// localizable control, at any nesting depth.
     /// </summary>
     public class LocForm : Form, ILocControl
     {
@@ -22,6 +23,8 @@ namespace LocalizationControls.Controls
             // Skipped in the designer, so captions there stay the design-time key parts.
             if (!DesignMode)
             {
+                if (!string.IsNullOrEmpty(textLanguageKey))
+                    Text = language.Get(textLanguageKey);
                 SetForAll(Controls, language);
             }
         }

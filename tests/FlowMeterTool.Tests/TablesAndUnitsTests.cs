@@ -108,5 +108,18 @@ namespace FlowMeterTool.Tests
                 File.Delete(file);
             }
         }
+
+        [Fact]
+        public void LocForm_TakesItsTitleFromTheLanguage()
+        {
+            var la = new Dorvimex.Globalization.ExcelXml.Language();
+            la.LoadLanguages();
+            la.LoadByKey("deu");
+            using (var form = new LocalizationControls.Controls.LocForm { TextLanguageKey = "MainForm.Menu.Exit" })
+            {
+                form.SetLocalize(la);
+                Assert.Equal("Beenden", form.Text);
+            }
+        }
     }
 }
