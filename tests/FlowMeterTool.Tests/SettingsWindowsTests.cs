@@ -8,6 +8,9 @@ using Entities;
 using Export;
 using FlowMeter.Entities;
 using FlowMeterTool.Forms;
+using FlowMeterTool.Forms.Settings.UIControls;
+using FlowMeterTool.UI;
+using FlowMeterTool.UI.Controls;
 using Xunit;
 
 namespace FlowMeterTool.Tests
@@ -48,7 +51,7 @@ namespace FlowMeterTool.Tests
         }
 
         [Fact]
-        public void M2000_ReadsAndSaves()
+        public void M2000_ReadsSavesAndClearsTheErrorCounters()
         {
             using (var meter = new M2000Meter())
             {
@@ -62,6 +65,10 @@ namespace FlowMeterTool.Tests
                 ((NumericUpDown)c).Value = 2021;
                 Click(form, "buttonModify");
                 Assert.Equal("2021", app.Controler.ReadRegister(Registers.REG_YEAR_OF_PRODUCTION).Value);
+
+                Open(form, "tabPageErrors");
+                Assert.Equal(1, CloseMessageBoxes(() => Click(form, "buttonClearErrors")));
+                Assert.Equal("13", app.Controler.ReadRegister(Registers.CommandRequest).Value);
                 form.Close();
                 app.Disconnect();
             }
@@ -192,6 +199,80 @@ namespace FlowMeterTool.Tests
                 Application.DoEvents();
                 Thread.Sleep(10);
             }
+        }
+
+        /// <summary>
+        /// The meter goes away before the table is saved: the failure is shown and the table
+        /// buttons work again.
+        /// </summary>
+        [Fact]
+        public void ISonic4000_TableSaveThatFailsSaysSoAndKeepsTheTableButtons()
+        {
+            var meter = new ISonicMeter();
+            FmToolApp app = meter.Connect();
+            SetUnits(app);
+            var form = new iSonic4000SettingsForm(app);
+            Open(form, "tabPageCalculation");
+            Control save = form.Controls.Find("bSaveTable", true)[0];
+            Pump(() => save.Enabled);
+            Click(form, "bFillTable");
+            meter.Dispose();
+            Assert.Equal(1, CloseMessageBoxes(() => Click(form, "bSaveTable")));
+            Assert.True(save.Enabled && form.Controls.Find("bLoadTable", true)[0].Enabled);
+            form.Close();
+        }
+
+        /// <summary>
+        /// Rows flagged invisible (no control), rows without a register and the 0x202 row on an
+        /// M5000 are passed over when labelling, reading and saving, and the rows after them are
+        /// written.
+        /// </summary>
+        [Fact]
+        public void ParameterTables_PassOverRowsWithoutAControlOrARegister()
+        {
+            using (var meter = new M5000v2Meter())
+            {
+                FmToolApp app = meter.Connect();
+                var form = new Form();
+                var table2 = new UIParameterGenerator2(app, form, app.Device.RegisterValues);
+                table2.Generate(new RowItem2 { Address = Registers.DetectorFactor, IsFromAddress = true, IsVisible = false },
+                    new RowItem2(), (RowItem2)Registers.M5000PulsePulsesPerM3, (RowItem2)Registers.AmplifierFactor);
+                table2.UpdateLabelForAllControls();
+                table2.SetValueForAllControls(app.GetRegisterValueByAddress(Registers.DetectorFactor));
+                var table = new UIParameterGenerator(app, form, app.Device.RegisterValues);
+                table.Generate(new RowItem(), Registers.DetectorZero);
+                table.ReadValuesForAllControls();
+
+                ((NumericUpDown)Field(form, Registers.AmplifierFactor)).Value = 1.5m;
+                ((NumericUpDown)Field(form, Registers.DetectorZero)).Value = 2.5m;
+                Assert.Equal(0, CloseMessageBoxes(() => { table2.SaveAllChanged(); table.SaveAllChanged(); }));
+                Assert.Equal(1.5f, app.Controler.ReadFloat(Registers.AmplifierFactor));
+                Assert.Equal(2.5f, app.Controler.ReadFloat(Registers.DetectorZero));
+                form.Dispose();
+                app.Disconnect();
+            }
+        }
+
+        /// <summary>
+        /// Runs the action, closing each message box it shows, and gives how many there were.
+        /// </summary>
+        static int CloseMessageBoxes(Action action)
+        {
+            int count = 0;
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                timer.Tick += delegate
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                    {
+                        box.Close();
+                        count++;
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return count;
         }
     }
 }

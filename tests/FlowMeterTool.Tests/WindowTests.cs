@@ -143,7 +143,7 @@ namespace FlowMeterTool.Tests
         }
 
         [Fact]
-        public void RegistersForm_ReadsAllAndWritesAChangedValue()
+        public void RegistersForm_ReadsAllAndWritesChangedValues_AlsoOnesTheFilterHides()
         {
             FmToolApp app = meter.Connect();
             using (StartMainForm())
@@ -154,9 +154,12 @@ namespace FlowMeterTool.Tests
                 DataGridView grid = Field<DataGridView>(form, "gwValues");
                 DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString() == "DetectorFactor");
                 row.Cells[1].Value = "2.25";
+                grid.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString() == "DetectorZero").Cells[1].Value = "1.75";
+                Field<TextBox>(form, "tFilter").Text = "DetectorFactor";
                 Field<Button>(form, "buttonWriteAll").PerformClick();
             }
             Assert.Equal(2.25, app.Controler.ReadDetectorFactor(), 4);
+            Assert.Equal(1.75, app.Controler.ReadFloat(Registers.DetectorZero), 4);
             app.Disconnect();
         }
 

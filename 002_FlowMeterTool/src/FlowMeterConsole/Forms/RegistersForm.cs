@@ -509,8 +509,8 @@ namespace FlowMeterConsole.Forms
                         // Lines before the ";;;" separator are skipped as header. Each later
                         // non-empty line must have at least three ';' fields: field 1 is the
                         // address in hex and field 2 is the value. For example, "x;1A;5" gives
-                        // address 26 and value "5". A shorter line throws
-                        // IndexOutOfRangeException, and a non-hex field throws FormatException.
+                        // address 26 and value "5". A shorter line, or one whose field 1 is not
+                        // hex, is skipped.
                         if (s == ";;;")
                         {
                             isReadouts = true;
@@ -521,10 +521,18 @@ namespace FlowMeterConsole.Forms
                             continue;
                         }
                         var split = s.Split(';');
+                        if (split.Length < 3) continue;
                         string hex = split[1];
                         RegisterValue registerValue = new RegisterValue();
                         registerValue.Value = split[2];
-                        registerValue.Address = Convert.ToUInt16(hex, 16);
+                        try
+                        {
+                            registerValue.Address = Convert.ToUInt16(hex, 16);
+                        }
+                        catch (Exception)
+                        {
+                            continue;
+                        }
                         fmToolApp.StoredRegisters.Add(registerValue);
                     }
                 }

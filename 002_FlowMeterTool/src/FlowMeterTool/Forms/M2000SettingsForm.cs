@@ -1130,9 +1130,7 @@ namespace FlowMeterTool.Forms
         {
             DoSomethingSecure(delegate
             {
-                // This button sends ClearAllTotals, the same command as the Clear All Totals
-                // button on the totals tab, and not a command named for error counters.
-                if (!WriteCommand(CommandActionRequest.ClearAllTotalizers)) throw new System.Exception("Command failed.");
+                if (!WriteCommand(CommandActionRequest.ClearAllErrorCounts)) throw new System.Exception("Command failed.");
                 MessageBox.Show("Error counters has been cleared.");
             });
         }

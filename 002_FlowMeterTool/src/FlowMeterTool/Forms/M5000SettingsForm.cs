@@ -1215,7 +1215,8 @@ namespace FlowMeterTool.Forms
                 // This waits up to 5000 ms for the lock. If the wait times out, the throw is
                 // swallowed by the empty catch, and nothing is copied.
                 rwLock.AcquireReaderLock(5000);
-                if (rwLock.IsReaderLockHeld)
+                // Before the first frame is rendered there is no image, and the clipboard is kept.
+                if (rwLock.IsReaderLockHeld && lastDisplay != null)
                 {
                     // The clipboard is cleared before SetImage, so a failed SetImage leaves it
                     // empty rather than holding older content.
@@ -1252,6 +1253,8 @@ namespace FlowMeterTool.Forms
             // The clipboard handler reads lastDisplay under the reader lock. A clone is stored so
             // that the copied image stays apart from the bitmap shown in pictureBox1.
             rwLock.AcquireWriterLock(5000);
+            if (lastDisplay != null)
+                lastDisplay.Dispose();
             lastDisplay = (Bitmap)bitmap.Clone();
             rwLock.ReleaseWriterLock();
         }

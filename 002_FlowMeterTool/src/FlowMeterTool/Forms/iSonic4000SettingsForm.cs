@@ -110,8 +110,9 @@ namespace FlowMeterTool.Forms
                 tableInputsOutputs.UpdateLabelForAllControls();
                 tableInfoHelp.UpdateLabelForAllControls();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                LogError(ex);
             }
         }
 
@@ -869,11 +870,15 @@ namespace FlowMeterTool.Forms
 
 
                 c.WriteStoreToEeprom();
-                bLoadTable.Enabled = true;
-                bSaveTable.Enabled = true;
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Write error: " + ex.Message);
             }
             finally
             {
+                bLoadTable.Enabled = true;
+                bSaveTable.Enabled = true;
                 Cursor = Cursors.Default;
             }
         }

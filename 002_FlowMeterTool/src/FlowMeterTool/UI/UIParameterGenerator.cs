@@ -178,8 +178,8 @@ namespace FlowMeterTool.UI
 			{
 				if (!rowItem.IsVisible)
 					continue;
-				// Rows not bound to a register get the tag 65535, so they take part in reading and
-				// saving like any other tagged control.
+				// Rows not bound to a register get the tag 65535; no register has that address, so
+				// reading and saving pass over them.
 				Registers address = Registers.None;
 				r = null;
 				if (rowItem.IsFromAddress)
@@ -444,7 +444,8 @@ namespace FlowMeterTool.UI
 						else
 							r = fmToolApp.GetRegisterValueByAddress(address);
 						
-						SetValueForRegister(c, r);
+						if (r != null)
+							SetValueForRegister(c, r);
 					}
 				}
 
@@ -469,15 +470,18 @@ namespace FlowMeterTool.UI
 			UInt16 address = Convert.ToUInt16(c.Tag);
 			RegisterValue r = allDeviceRegisters.Find(rr => rr.Address == address);
 			string newValue = c.Text;
-			// Read-only registers, registers in error, and unchanged values are not written;
-			// floats are compared as numbers so "1.50" equals "1.5".
-			if (!r.IsReadOnly && !r.IsError && !IsEqual(r, newValue))
+			// Unbound rows, read-only registers, registers in error, and unchanged values are not
+			// written; floats are compared as numbers so "1.50" equals "1.5".
+			if (r != null && !r.IsReadOnly && !r.IsError && !IsEqual(r, newValue))
 			{
-				// The held value is updated before the write, so it holds the new text even when
-				// the write fails.
+				// The held value takes the new text for the write and gets the old one back when
+				// the write fails, so the field stays changed and is written on the next save.
+				string oldValue = r.Value;
 				r.Value = newValue;
                 if (fmToolApp.Controler.WriteRegister(r))
 				    c.BackColor = System.Drawing.SystemColors.Window;
+				else
+					r.Value = oldValue;
 			}
 		}
 

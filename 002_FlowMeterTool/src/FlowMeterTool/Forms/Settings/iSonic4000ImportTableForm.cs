@@ -52,13 +52,15 @@ namespace FlowMeterTool.Forms.Settings
         }
         private void bSelectFile_Click(object sender, EventArgs e)
         {
-            OpenFileDialog openFileDialog = new OpenFileDialog();
-            openFileDialog.DefaultExt = "csv";
-            openFileDialog.AddExtension = true;
-            openFileDialog.Filter = "*.csv|*.csv|*.*|*.*";
-            if (openFileDialog.ShowDialog() == DialogResult.OK)
+            using (OpenFileDialog openFileDialog = new OpenFileDialog())
             {
-                tFileName.Text = openFileDialog.FileName;
+                openFileDialog.DefaultExt = "csv";
+                openFileDialog.AddExtension = true;
+                openFileDialog.Filter = "*.csv|*.csv|*.*|*.*";
+                if (openFileDialog.ShowDialog() == DialogResult.OK)
+                {
+                    tFileName.Text = openFileDialog.FileName;
+                }
             }
         }
 

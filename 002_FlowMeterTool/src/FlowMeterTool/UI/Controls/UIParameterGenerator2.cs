@@ -160,9 +160,8 @@ namespace FlowMeterTool.UI.Controls
                     r = allDeviceRegisters.Find(rr => rr.Address == (UInt16)address);
                     if (r == null)
                         throw new Exception("Register not found. Address:" + address.ToString("X"));
-                    // Register 0x202 is labelled with the device volume unit and assumes the
-                    // device is an iSonic4000.
-                    if ((UInt16)address == 0x202)
+                    // Register 0x202 is labelled with the device volume unit on an iSonic4000.
+                    if ((UInt16)address == 0x202 && fmToolApp.IsiSonic4000)
                     {
                         iSonic4000 iSonicDevice = fmToolApp.Device as iSonic4000;
                         row.Label.Text = string.Format("{0} [{1}]", Language.Instance.Get(address.ToString()), iSonicDevice.Units.VolumeUnitCode);
@@ -390,8 +389,9 @@ namespace FlowMeterTool.UI.Controls
         {
             foreach (RowItem2 row in rowItems)
             {
-                // Rows without an address never take a device value.
-                if ((UInt16)row.Address == 0xFFFF)
+                // Rows without an address, and rows flagged invisible when the table was
+                // generated, which have no control, never take a device value.
+                if ((UInt16)row.Address == 0xFFFF || row.Control == null)
                     continue;
                 if (r.Address == (UInt16)row.Address)
                 {
@@ -458,17 +458,21 @@ namespace FlowMeterTool.UI.Controls
 
         /// <summary>
         /// Writes only visible, writable, error-free registers whose text differs; the stored value
-        /// is updated before the write.
+        /// takes the new text for the write and gets the old one back if the write fails, so the
+        /// field is written again on the next save.
         /// </summary>
         private void WriteRegisterValue(RowItem2 rowItem)
         {
             DORVIMEX.FlowMeter.Entities.RegisterValue r = allDeviceRegisters.Find(rr => rr.Address == (UInt16)rowItem.Address);
-            string value = rowItem.Control.Text;
-            if (rowItem.IsVisible && !r.IsReadOnly && !rowItem.IsReadOnly && !r.IsError && !IsEqual(r, value))
+            string value = rowItem.IsVisible ? rowItem.Control.Text : null;
+            if (rowItem.IsVisible && r != null && !r.IsReadOnly && !rowItem.IsReadOnly && !r.IsError && !IsEqual(r, value))
             {
+                string oldValue = r.Value;
                 r.Value = value;
                 if (fmToolApp.Controler.WriteRegister(r))
                     rowItem.Control.BackColor = SystemColors.Window;
+                else
+                    r.Value = oldValue;
             }
         }
 
