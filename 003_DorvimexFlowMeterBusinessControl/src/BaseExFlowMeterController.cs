@@ -696,8 +696,7 @@ namespace Dorvimex.FlowMeter.Business.Controller
                 if (writeFileState.IsError || !writeFileState.IsOpen)
                     throw new Exception("Upload Failed");
                 bool isExitLoop = false;
-                if (writeFileState.IsOpen)
-                    writeFileState.Offset += writeFileState.Length;
+                writeFileState.Offset += writeFileState.Length;
                 writeFileState.IsOpen = writeFileState.IsOpen;
                 if (writeFileState.Offset >= fileSize)
                 {

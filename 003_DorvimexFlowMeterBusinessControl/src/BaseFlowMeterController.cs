@@ -348,6 +348,11 @@ namespace Dorvimex.FlowMeter.Business.Controller
 
         public string ReadRegisterValue(Entities.Registers register)
         {
+            return ReadRegister(register).Value;
+        }
+
+        public RegisterValue ReadRegister(Entities.Registers register)
+        {
             // Looks up the device's own register entry, so a successful read updates that shared
             // entry. If no entry has this address, rr is null and the read throws.
             RegisterValue rr = device.RegisterValues.Find(r => r.Address == (ushort)register);
@@ -356,23 +361,6 @@ namespace Dorvimex.FlowMeter.Business.Controller
             {
                 // Read errors are swallowed here; the outcome stays on rr, where the catch below
                 // or ReadRegister(RegisterValue) has written the error message into Value.
-                ReadRegister(rr);
-            }
-            catch (Exception ex)
-            {
-                rr.Value = string.Format("ERROR: {0}", ex.Message);
-                rr.IsError = true;
-            }
-
-            return rr.Value;
-        }
-
-        public RegisterValue ReadRegister(Entities.Registers register)
-        {
-            RegisterValue rr = device.RegisterValues.Find(r => r.Address == (ushort)register);
-
-            try
-            {
                 ReadRegister(rr);
             }
             catch (Exception ex)
