@@ -1,6 +1,6 @@
 // Device stand-in for the flow meter, NOT the real device. It answers the program's Modbus
 // traffic on 127.0.0.1 so the tool can be run and tested without a meter. Written from what
-// the program sends and expects: the device states and messages in 013_.../src and the
+// the program sends and expects: the device states and messages in src/Dorvimex/FlowMeter/Devices and the
 // register table FlowMeterToolDB.csv.
 //
 // Usage: mono MeterStandIn.exe [options]
