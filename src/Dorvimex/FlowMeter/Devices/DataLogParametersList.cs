@@ -42,8 +42,7 @@ namespace DORVIMEX.FlowMeter.Devices
         /// </summary>
         public DataLogParametersInfo Get(int id)
         {
-            DataLogParametersInfo item = items.Find(e => e.Id == id);          
-            return item;
+            return items.Find(e => e.Id == id);
         }
     }     
 }
