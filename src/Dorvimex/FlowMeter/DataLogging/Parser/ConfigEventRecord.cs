@@ -54,15 +54,13 @@ namespace Dorvimex.FlowMeter.DataLogging.Parser
             // the record carries no value.
             if (size > 10)
             {
-                float f;
                 switch (this.ParameterType)
                 {
                     case 0:
                         this.Value = reader.ReadUInt16().ToString();
                         break;
                     case 1:
-                        f = reader.ReadSingle();
-                        this.Value = f.ToString("0.####");
+                        this.Value = reader.ReadSingle().ToString("0.####");
                         break;
                     case 2:
                         // The string length is size - 10 bytes: the size counts the 10 bytes after
@@ -91,8 +89,7 @@ namespace Dorvimex.FlowMeter.DataLogging.Parser
 
         private string ReadString(BinaryReader r, int lenght)
         {
-            byte[] b = r.ReadBytes(lenght);
-            return Encoding.ASCII.GetString(b);
+            return Encoding.ASCII.GetString(r.ReadBytes(lenght));
         }
     }
 }

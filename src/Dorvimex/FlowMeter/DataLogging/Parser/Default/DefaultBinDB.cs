@@ -25,8 +25,7 @@ namespace Dorvimex.Flowmeter.DataLogging.Parser.Default
 			{
 				while (sr.Peek() >= 0)
 				{
-                    string text = sr.ReadLine();
-                    ParseLine(text);
+                    ParseLine(sr.ReadLine());
 				}
 			}
         }

@@ -97,8 +97,7 @@ namespace Dorvimex.Flowmeter.DataLogging.Parser.Default
                             Value = Value.Substring(0, index);
 						break;
 					case "FLOAT":
-                        float singleValue = ParserTool.ReadFloat(data, 0, isBigEndian);
-                        Value = singleValue.ToString("G7");
+                        Value = ParserTool.ReadFloat(data, 0, isBigEndian).ToString("G7");
 						break;
                     case "FLOAT_FLOAT":
                         float singlePart1 = ParserTool.ReadFloat(data, 0, isBigEndian);
@@ -127,14 +126,12 @@ namespace Dorvimex.Flowmeter.DataLogging.Parser.Default
 							Rennefen.Zenlebex.Common.Tools.ArrayTools.Swap4BytesInDouble(data);
 						}
 
-						double doubleValue = BitConverter.ToDouble(data, 0);
-						Value = doubleValue.ToString("G7");
+						Value = BitConverter.ToDouble(data, 0).ToString("G7");
 						break;
 					case "U16":
 						if (isBigEndian)
 							Array.Reverse(data);
-						ushort value = BitConverter.ToUInt16(data, 0);
-						Value = value.ToString();
+						Value = BitConverter.ToUInt16(data, 0).ToString();
 						break;
 					case "U8":
 						Value = data[0].ToString();

@@ -52,8 +52,7 @@ namespace Dorvimex.Flowmeter.DataLogging.Parser.Total
             switch (this.Format)
             {
                 case "s32":
-                    int i = BitConverter.ToInt32(allBytes, this.Id);
-                    return i.ToString();
+                    return BitConverter.ToInt32(allBytes, this.Id).ToString();
                 case "u32":
                     return BitConverter.ToUInt32(allBytes, this.Id).ToString();
                 case "u64":
