@@ -144,8 +144,7 @@ namespace Dorvimex.FlowMeter.Business.Controller
         /// </summary>
         public static double ConvertFlowRateM3H2Dest (double flowRateM3H, FlowUnits destFlowrateUnits)
         {
-            var r = ConversionFlowRateRatioToM3s(destFlowrateUnits);
-            return flowRateM3H / ConvertRateM3sToM3h(r); 
+            return flowRateM3H / ConvertRateM3sToM3h(ConversionFlowRateRatioToM3s(destFlowrateUnits)); 
         }
 
 
@@ -251,17 +250,16 @@ namespace Dorvimex.FlowMeter.Business.Controller
         public static double FlowRateToFlowVelocityMs(double flowVolume, double diameterMM, FlowUnits sourceFlowrateUnits)
         {
             var qvM3s = FlowRate2M3s(flowVolume, sourceFlowrateUnits);
-            var V = FlowRateM3sToVelocityMs(qvM3s, MMToMeter(diameterMM));
-            return V;  
+            return FlowRateM3sToVelocityMs(qvM3s, MMToMeter(diameterMM));
         }
 
 
         /// <summary>
-        /// The parameter name says m3h, but the input is m3/s and the output m3/h.
+        /// The input is a rate in m3/s and the output the same rate in m3/h.
         /// </summary>
-        public static double ConvertRateM3sToM3h(double m3hRate)
+        public static double ConvertRateM3sToM3h(double m3sRate)
         {
-            return m3hRate * 60 * 60;
+            return m3sRate * 60 * 60;
         }
 
         public static double ConvertRateM3hToM3s(double m3hRate)
