@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DORVIMEX.FlowMeter.Entities;
+using Dorvimex.FlowMeter.Electronic;
 
 namespace FlowMeterTool
 {
@@ -77,7 +78,7 @@ namespace FlowMeterTool
                     {
                         // For the M5000v2 family, items of types 20 and 22 are also offered
                         // regardless of the requested type.
-                        if ((item.Type==20 || item.Type==22))
+                        if ((item.Type==(int)ElectronicsType.M5000v2MBUS || item.Type==(int)ElectronicsType.M5000v2RS485))
                             res.Add(item);
                     }
 

@@ -15,6 +15,7 @@ using FlowMeterTool.Business;
 using FlowmeterTool.Business;
 using FlowMeterTool.Properties;
 using Dorvimex.Configs;
+using Entities;
 
 
 namespace FlowMeterConsole.Forms
@@ -554,15 +555,14 @@ namespace FlowMeterConsole.Forms
                 // zmena jen hodnot a propojeni s tabulkou nastavani
                 foreach (DataGridViewRow r in gwValues.Rows)
                 {
-                    foreach (RegisterValue item in fmToolApp.StoredRegisters)
+                    foreach (RegisterValue rv in fmToolApp.StoredRegisters)
                     {
-                        var rv = item;
                         var register = r.Tag as RegisterValue;
 
                         // Registers 0x71 and 0x75 are skipped unless the user answered Yes to the
                         // DetectorCalibration prompt. With a different serial number that prompt
                         // never appears, so they are always skipped.
-                        if ((register.Address == 0x71 || register.Address == 0x75) && !cancelDetectorChange)
+                        if ((register.Address == (ushort)Registers.DetectorFactor || register.Address == (ushort)Registers.DetectorZero) && !cancelDetectorChange)
                             continue;
 
                         // Read-only registers are never restored. Only registers marked IsToCopy
@@ -583,7 +583,7 @@ namespace FlowMeterConsole.Forms
                                 break;
                             }
                             //Set date and time
-                            if (register.Address == 550)
+                            if (register.Address == (ushort)Registers.DateTime)
                             {
                                 DateTime now = DateTime.Now;
                                 r.Cells[1].Value = now.ToShortDateString() + " " + now.ToLongTimeString();
@@ -612,7 +612,7 @@ namespace FlowMeterConsole.Forms
             catch (Exception)
             {
                 // Device does not support reading of registers but command is sent correctly (ResetDevice command for DFMx devices)
-                if (commandData != 23)
+                if (commandData != (ushort)CommandActionRequest.Reset)
                     throw;
             }
         }
