@@ -69,14 +69,13 @@ namespace FlowMeterTool
                 {
                     if (line.Length > 0 && line[0] != '<')
                     {
-                        String cmd = line;
                         if (loadStart)
                         {
-                            atCommandsStart.Add(cmd);
+                            atCommandsStart.Add(line);
                         }
                         else
                         {
-                            atCommandsEnd.Add(cmd);
+                            atCommandsEnd.Add(line);
                         }
                     }
                     else
@@ -320,7 +319,7 @@ namespace FlowMeterTool
 
                     if (IsM2000)
                     {
-                        int status = (int)controller.ReadSecurityStatus();
+                        int status = controller.ReadSecurityStatus();
                         if ((status & 0b1) == 1)  //security mode active and not logged in
                         {
                             isDevLocked = true;
@@ -587,8 +586,7 @@ namespace FlowMeterTool
             if (registerByName != null)
             {
                 Registers addr = (Registers)registerByName;
-                ushort addr16 = (ushort)addr;
-                return addr16;
+                return (ushort)addr;
             }
             return 0;
         }

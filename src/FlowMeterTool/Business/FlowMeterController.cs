@@ -152,7 +152,7 @@ namespace FlowMeterTool.Business
                 if (onProgressDelegate != null)
                 {
                     bool isCancel;
-                    onProgressDelegate((uint)0, (uint)0, out isCancel);
+                    onProgressDelegate(0, 0, out isCancel);
                     if (isCancel) return;
                 }
 
