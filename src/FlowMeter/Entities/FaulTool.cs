@@ -263,14 +263,12 @@ namespace FlowMeter.Entities
         public float FlowRateUserToM3s(float v)
         {
             // v = user
-            double tmp = Dorvimex.FlowMeter.Business.Controller.FlowUnitsHelper.FlowRate2M3s(v, this.flowRateUnits); // v = m3/s
-            return (float)tmp;
+            return (float)Dorvimex.FlowMeter.Business.Controller.FlowUnitsHelper.FlowRate2M3s(v, this.flowRateUnits); // v = m3/s
         }
 
         public float VolumeUserToM3(float v)
         {
-            double tmp = Dorvimex.FlowMeter.Business.Controller.VolumeUnitsHelper.VolumeUserUnits2Metric(v, this.volumeUnit);
-            return (float)tmp;
+            return (float)Dorvimex.FlowMeter.Business.Controller.VolumeUnitsHelper.VolumeUserUnits2Metric(v, this.volumeUnit);
         }
 
     }

@@ -13,8 +13,7 @@ namespace FlowMeterTool.Entities
     /// </summary>
     public static string GetMBUSManufacturer(UInt16 value)
     {
-      int val = value;
-      int s1 = val & 0x1F;
+      int s1 = value & 0x1F;
       int s2 = (value >> 5) & 0x1F;
       int s3 = (value >> 10) & 0x1F;
 

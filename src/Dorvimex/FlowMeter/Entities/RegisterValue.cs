@@ -374,8 +374,7 @@ namespace DORVIMEX.FlowMeter.Entities
         float ConvertRegs2Float(ushort[] registers, int startIndex = 0)
         {
             byte[] data3 = ConvertToByteArrayF(registers.Skip(startIndex).Take(2).ToArray());
-            var floatvalue = BitConverter.ToSingle(data3, 0);
-            return floatvalue;
+            return BitConverter.ToSingle(data3, 0);
         }
 
         byte[] ConvertToByteArrayF(ushort[] values)

@@ -117,8 +117,7 @@ namespace Dorvimex.FlowMeter.Business.Controller
         {
             version = RemoveNonDigitChars(version, true);
             int pos = version.LastIndexOf('.');
-            string s = version.Substring(pos + 1);
-            return Convert.ToInt32(s);
+            return Convert.ToInt32(version.Substring(pos + 1));
         }
 
         private string RemoveNonDigitChars(string s, bool isExceptDot)
@@ -126,8 +125,7 @@ namespace Dorvimex.FlowMeter.Business.Controller
             System.Text.StringBuilder sb = new System.Text.StringBuilder();
             foreach (char c in s)
             {
-                bool B = Char.IsDigit(c);
-                if (B || (isExceptDot && c == '.'))
+                if (Char.IsDigit(c) || (isExceptDot && c == '.'))
                     sb.Append(c);
             }
             return sb.ToString();
