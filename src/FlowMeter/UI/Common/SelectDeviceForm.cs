@@ -108,9 +108,9 @@ namespace FlowMeter.UI.Common
 
             checkBoxMeterBus.Visible = isExtendedMode;
             checkBoxMeterBus.Checked = s.isMeterBus;
-            // The cast and the Value setters below throw ArgumentOutOfRangeException when a saved
-            // value is outside the control's range, for example an address above 255.
-            upModbusAddress.Value = (decimal)s.modbusAddress;
+            // The Value setters below throw ArgumentOutOfRangeException when a saved value is
+            // outside the control's range, for example an address above 255.
+            upModbusAddress.Value = s.modbusAddress;
 
             chComOverTcp.Checked = s.isComOverTcp;
             chGSM.Checked = s.isGSM;
