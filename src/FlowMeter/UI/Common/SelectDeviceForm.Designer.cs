@@ -283,7 +283,7 @@ partial class SelectDeviceForm
 			this.bPortToDefault.TabIndex = 15;
 			this.bPortToDefault.Text = "ResetToDefaultButton";
 			this.bPortToDefault.UseVisualStyleBackColor = true;
-			this.bPortToDefault.Click += new System.EventHandler(this.locButton1_Click);
+			this.bPortToDefault.Click += new System.EventHandler(this.bPortToDefault_Click);
 			// 
 			// chComOverTcp
 			// 

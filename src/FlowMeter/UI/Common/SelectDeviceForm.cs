@@ -484,7 +484,7 @@ namespace FlowMeter.UI.Common
             SetComDefault();
         }
 
-        private void locButton1_Click(object sender, EventArgs e)
+        private void bPortToDefault_Click(object sender, EventArgs e)
         {
             upTcpPort.Value = 502;
         }
