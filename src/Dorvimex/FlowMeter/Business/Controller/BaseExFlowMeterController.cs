@@ -110,11 +110,7 @@ namespace Dorvimex.FlowMeter.Business.Controller
 
         public bool GetIsConnected()
         {
-            FlowMeterModbusCommunication comm;
-
-            comm = Device.GetCommunication();
-
-            return comm.IsConnected;
+            return Device.GetCommunication().IsConnected;
         }
 
         #region WRITING
@@ -136,7 +132,7 @@ namespace Dorvimex.FlowMeter.Business.Controller
         }
         public bool WriteSystemActionCommand(CommandActionRequest command, bool isAutoRepeatOnError = true)
         {
-            return SaveUInt16(Registers.CommandRequest, (ushort)command, isAutoRepeatOnError, ((CommandActionRequest)command).ToString(), false);
+            return SaveUInt16(Registers.CommandRequest, (ushort)command, isAutoRepeatOnError, command.ToString(), false);
         }
 
         #endregion
@@ -389,7 +385,7 @@ namespace Dorvimex.FlowMeter.Business.Controller
         {
             try
             {
-                base.SaveUInt16(Registers.M5000SerialInterface, (ushort)0);
+                base.SaveUInt16(Registers.M5000SerialInterface, 0);
             }
             catch (Exception)
             {
@@ -400,12 +396,12 @@ namespace Dorvimex.FlowMeter.Business.Controller
 
         public bool DisableEmptyPipe()
         {
-            return SaveUInt16(Registers.EmptyPipeMode, (ushort)0);
+            return SaveUInt16(Registers.EmptyPipeMode, 0);
         }
 
         public bool EnableEmptyPipe()
         {
-            return SaveUInt16(Registers.EmptyPipeMode, (ushort)1);
+            return SaveUInt16(Registers.EmptyPipeMode, 1);
         }
         #endregion
         #region Current Loop
@@ -678,7 +674,6 @@ namespace Dorvimex.FlowMeter.Business.Controller
         public delegate void OnProgressDelegate(uint current, uint max, out bool isBreak);
         public void UploadFile(string sourceFile, string targetFileName, OnProgressDelegate onProgress)
         {
-            WriteFileState writeFileState = this.writeFileState;
             writeFileState.FileName = sourceFile;
             writeFileState.Index = 0;
             writeFileState.IsOpen = false;
@@ -728,7 +723,6 @@ namespace Dorvimex.FlowMeter.Business.Controller
 
         public List<Dorvimex.FlowMeter.DataLogging.Parser.File> GetFileFist()
         {
-            DirListState dirListState = this.dirListState;
             dirListState.Index = 0;
             List<Dorvimex.FlowMeter.DataLogging.Parser.File> ret = new List<Dorvimex.FlowMeter.DataLogging.Parser.File>();
 
@@ -757,7 +751,6 @@ namespace Dorvimex.FlowMeter.Business.Controller
         public void DownloadFile(Dorvimex.FlowMeter.DataLogging.Parser.File f, string destDirectory, OnProgressDelegate onProgress)
         {
 
-            DownloadFileState downloadFileState = this.downloadFileState;
             downloadFileState.FileName = f.FileName;
             downloadFileState.Index = 0;
             downloadFileState.Offset = 0;
@@ -792,7 +785,7 @@ namespace Dorvimex.FlowMeter.Business.Controller
                         }
                         downloadFileState.Offset += downloadFileState.Length;
 
-                        if (data.Length < (int)downloadFileState.Length)
+                        if (data.Length < downloadFileState.Length)
                         {
                             //in some case the firmware return Offset rather than Length, so change the way that we stop the loop
                             exitLoop = true;
@@ -860,13 +853,11 @@ namespace Dorvimex.FlowMeter.Business.Controller
         {
             foreach (Dorvimex.FlowMeter.DataLogging.Parser.File f in files)
             {
-                string tmp = f.FileName;
-                DeleteFile(tmp);
+                DeleteFile(f.FileName);
             }
         }
         public void DeleteFile(string fileName)
         {
-            DeleteFileState deleteFileState = this.deleteFileState;
             deleteFileState.FileName = fileName;
 
             deleteFileState.DoExecute();
