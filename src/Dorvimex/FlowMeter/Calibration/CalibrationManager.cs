@@ -285,7 +285,6 @@ namespace Dorvimex.FlowMeter.Calibration
       this.l = l;
       
       this.info = new CalibrationManager.FlowMeterInfo();
-      CalibrationManager.FlowMeterInfo info = this.info;
       info.PulseRatioLitres = 1;
       info.SourceQMax = 1;
       info.SourceFlowUnits = default(FlowUnits);
@@ -293,7 +292,7 @@ namespace Dorvimex.FlowMeter.Calibration
       this.conditionInfo = new CalibrationManager.ConditionInfo();
 
       dfCalc = new CCalculator.Calculator();
-      dfCalc.Tolerance = ((BaseElectronics)new UnknownDevice()).Tolerance;
+      dfCalc.Tolerance = new UnknownDevice().Tolerance;
     }
     
     /// <summary>
@@ -312,7 +311,6 @@ namespace Dorvimex.FlowMeter.Calibration
     {
       // Order matters: the version must be read before ReadQMax, which parses it, and the diameter
       // before ReadQMax, which converts through it.
-      CalibrationManager.FlowMeterInfo info = this.info;
       info.ProductName = c.ReadProductName();
       info.ElectronicsSN = c.ReadSerialNumber();
       info.FWName = c.ReadFWName();
@@ -337,7 +335,7 @@ namespace Dorvimex.FlowMeter.Calibration
       }
       info.QMaxM3H = ReadQMax();
 
-      dfCalc.Tolerance = ((BaseExFlowMeterController)c).Device.Tolerance;
+      dfCalc.Tolerance = c.Device.Tolerance;
     }
 
     /// <summary>
@@ -391,8 +389,7 @@ namespace Dorvimex.FlowMeter.Calibration
     {
       int m = s.IndexOf("mm");
       s = s.Substring(0, m);
-      double rez = double.Parse(s, CultureInfo.InvariantCulture);
-      return rez;
+      return double.Parse(s, CultureInfo.InvariantCulture);
     }
 
     /// <summary>
