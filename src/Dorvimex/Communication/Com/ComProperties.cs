@@ -63,7 +63,7 @@ namespace DORVIMEX.Communication.Com
 
             public static List<BaudRate> GetValues()
             {
-                List<BaudRate> item = new List<BaudRate> {
+                return new List<BaudRate> {
                     new BaudRate { Value = -1, IsAutoDetect = true },
                     new BaudRate { Value = 300 },
                     new BaudRate { Value = 1200 },
@@ -74,7 +74,6 @@ namespace DORVIMEX.Communication.Com
                     new BaudRate { Value = 38400 },
                     new BaudRate { Value = 115200 }
                 };
-                return item;
             }
         }
 
@@ -90,8 +89,7 @@ namespace DORVIMEX.Communication.Com
             public static List<DataBits> GetValues()
             {
                 // Only 5 to 8 are offered; SerialPort.DataBits accepts the same range.
-                List<DataBits> item = new List<DataBits> { new DataBits { Value = 5 }, new DataBits { Value = 6 }, new DataBits { Value = 7 }, new DataBits { Value = 8 } };
-                return item;
+                return new List<DataBits> { new DataBits { Value = 5 }, new DataBits { Value = 6 }, new DataBits { Value = 7 }, new DataBits { Value = 8 } };
             }
         }
     }
