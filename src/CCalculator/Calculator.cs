@@ -207,15 +207,13 @@ namespace CCalculator
         {
             estimateAfterCorrectionValuesM.Clear();
 
-            double val;
             double newV;
 
             foreach (double d in measuredVelocityValues)
             {
-                val = d;
                 // Removes the old zero, rescales by new over old factor and adds the new zero; an
                 // old factor of zero yields infinity or NaN.
-                newV = ((val - oldHydraulicZero) * newDetectorFactor) / oldDetectorFactor + newHydraulicZero;
+                newV = ((d - oldHydraulicZero) * newDetectorFactor) / oldDetectorFactor + newHydraulicZero;
 
                 estimateAfterCorrectionValuesM.Add(newV);
             }
@@ -277,9 +275,6 @@ namespace CCalculator
         /// </summary>
         private void ConvertDataToFlowRatioAndVelocity()
         {
-            List<RealValue> realValues = this.realValues;
-            List<MeasuredValue> measuredValues = this.measuredValues;
-
             realVelocityValuesM.Clear();
             measuredVelocityValues.Clear();
             realLitres.Clear();
