@@ -692,7 +692,6 @@ namespace Dorvimex.FlowMeter.Business.Controller
                     throw new Exception("Upload Failed");
                 bool isExitLoop = false;
                 writeFileState.Offset += writeFileState.Length;
-                writeFileState.IsOpen = writeFileState.IsOpen;
                 if (writeFileState.Offset >= fileSize)
                 {
                     isExitLoop = true;
