@@ -204,7 +204,7 @@ namespace FlowMeterTool.UI
 				if (address != Registers.None)
 					SetControlTag(c, (ushort)address);
 				else
-					SetControlTag(c, 65535);
+					SetControlTag(c, (ushort)Registers.None);
 
 				rowItem.Control = c;
 				rowItem.Label = lbl;				
@@ -216,8 +216,7 @@ namespace FlowMeterTool.UI
 			// One row style per item plus one, matching RowCount, including hidden items.
 			for (int i = 0; i <= rowItems.Length; i++)
 			{
-				RowStyle rs = new RowStyle();
-				table.RowStyles.Add(rs);
+				table.RowStyles.Add(new RowStyle());
 			}
 
 			table.ResumeLayout(false);
@@ -344,8 +343,7 @@ namespace FlowMeterTool.UI
 
 		protected UInt16 ConvertToInt16(string text)
 		{
-			string s = text.Substring(2);
-			return Convert.ToUInt16(s, 16);
+			return Convert.ToUInt16(text.Substring(2), 16);
 		}
 
 
@@ -392,16 +390,15 @@ namespace FlowMeterTool.UI
 				c.BackColor = bcolor;
 				if (c is TextBox || c is NumericUpDown)
 				{
-                    Control cs = c;
 					if (c is NumericUpDown)
 					{
-                        ((NumericUpDown)cs).Value = Convert.ToDecimal(r.GetValueAsFloat());
+                        ((NumericUpDown)c).Value = Convert.ToDecimal(r.GetValueAsFloat());
 					} else
-						cs.Text = r.Value;
+						c.Text = r.Value;
 
 					if (r.IsReadOnly)
 					{
-						cs.BackColor = DisabledColor;
+						c.BackColor = DisabledColor;
 					}
 				}
 

@@ -151,8 +151,8 @@ namespace FlowMeterTool.UI.Controls
             foreach (RowItem2 row in rowItems)
             {
                 if (!row.IsVisible) continue;
-                // 0xffff marks a row without a register address.
-                global::Entities.Registers address = (global::Entities.Registers)0xffff;
+                // Registers.None (0xffff) marks a row without a register address.
+                global::Entities.Registers address = global::Entities.Registers.None;
                 RegisterValue r = null;
                 if (row.IsFromAddress)
                 {
@@ -199,7 +199,7 @@ namespace FlowMeterTool.UI.Controls
             foreach (RowItem2 row in rowItems)
             {
                 if (!row.IsVisible) continue;
-                global::Entities.Registers address = (global::Entities.Registers)0xffff;
+                global::Entities.Registers address = global::Entities.Registers.None;
                 RegisterValue r = null;
                 if (row.IsFromAddress)
                 {
@@ -230,8 +230,7 @@ namespace FlowMeterTool.UI.Controls
 
             for (int i = 0; i <= rowItems.Length; i++)
             {
-                RowStyle style = new RowStyle();
-                table.RowStyles.Add(style);
+                table.RowStyles.Add(new RowStyle());
             }
 
             table.ResumeLayout(false);
@@ -369,8 +368,7 @@ namespace FlowMeterTool.UI.Controls
 
         protected UInt16 ConvertToInt16(string text)
         {
-            string tmp = text.Substring(2);
-            return Convert.ToUInt16(tmp, 16);		
+            return Convert.ToUInt16(text.Substring(2), 16);		
         }
         #region Read All
         /// <summary>
@@ -391,7 +389,7 @@ namespace FlowMeterTool.UI.Controls
             {
                 // Rows without an address, and rows flagged invisible when the table was
                 // generated, which have no control, never take a device value.
-                if ((UInt16)row.Address == 0xFFFF || row.Control == null)
+                if (row.Address == global::Entities.Registers.None || row.Control == null)
                     continue;
                 if (r.Address == (UInt16)row.Address)
                 {
@@ -416,17 +414,16 @@ namespace FlowMeterTool.UI.Controls
                 c.BackColor = bcolor;
                 if (c is TextBox || c is NumericUpDown)
                 {
-                    var textBox = (Control)c;
                     if (c is NumericUpDown)
                     {
-                        ((NumericUpDown)textBox).Value = Convert.ToDecimal(r.GetValueAsFloat());
+                        ((NumericUpDown)c).Value = Convert.ToDecimal(r.GetValueAsFloat());
                     }
 
                     else
-                        textBox.Text = r.Value;
+                        c.Text = r.Value;
 
                     if (r.IsReadOnly || rowItem.IsReadOnly)
-                        textBox.BackColor = DisabledColor;
+                        c.BackColor = DisabledColor;
                 }
                 if (c is System.Windows.Forms.ComboBox)
                 {
@@ -487,8 +484,7 @@ namespace FlowMeterTool.UI.Controls
             {
                 float v1 = r.GetValueAsFloat();
                 float v2 = Convert.ToSingle(value);
-                bool res = Dorvimex.ToolsLibrary.Boundaries.GetIsInBoundaries(v1, v2, 0.01);
-                return res;
+                return Dorvimex.ToolsLibrary.Boundaries.GetIsInBoundaries(v1, v2, 0.01);
             }
             else
                 return r.Value == value;
@@ -530,7 +526,7 @@ namespace FlowMeterTool.UI.Controls
             List<global::Entities.Registers> ress = new List<global::Entities.Registers>();
             foreach (RowItem2 row in rowItems)
             {
-                if ((UInt16)row.Address != 0xFFFF)
+                if (row.Address != global::Entities.Registers.None)
                     ress.Add(row.Address);
             }
             return ress;
@@ -542,10 +538,9 @@ namespace FlowMeterTool.UI.Controls
             var ress = new List<RegisterValue>();
             foreach (RowItem2 row in rowItems)
             {
-                if ((UInt16)row.Address != 0xFFFF)
+                if (row.Address != global::Entities.Registers.None)
                 {
-                    var r = allDeviceRegisters.Find(rr => rr.Address == (UInt16)row.Address);
-                    ress.Add(r);
+                    ress.Add(allDeviceRegisters.Find(rr => rr.Address == (UInt16)row.Address));
                 }
             }
             return ress;
