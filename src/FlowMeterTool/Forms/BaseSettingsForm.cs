@@ -47,8 +47,7 @@ namespace FlowMeterTool.Forms
            // The designer loads the form without fmToolApp, so device access is skipped there.
            if ( !DesignMode )
            {
-               var title = fmToolApp.GetWindowDeviceDescription();
-               this.Text = title;
+               this.Text = fmToolApp.GetWindowDeviceDescription();
            }
            
        }

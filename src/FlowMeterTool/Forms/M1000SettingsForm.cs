@@ -780,8 +780,7 @@ namespace FlowMeterTool.Forms
             UpdateActualValuesPage();
 
             tableMeterSetup = new UIParameterGenerator(fmToolApp, tabPageMeterSetup, fmToolApp.Device.RegisterValues);
-            UIParameterGenerator utMeterSetup = tableMeterSetup;
-            utMeterSetup.Generate(Registers.BatchQSamples,
+            tableMeterSetup.Generate(Registers.BatchQSamples,
                                    Registers.FreeIntegerSamples,
                                    Registers.SGTimeConstant,
                                    Registers.BoardTemperature,
@@ -795,9 +794,8 @@ namespace FlowMeterTool.Forms
                 );
 
             tableMeasurements = new UIParameterGenerator(fmToolApp, tabPageMeasurements, fmToolApp.Device.RegisterValues);
-            UIParameterGenerator utMeasurements = tableMeasurements;
 
-            utMeasurements.Generate(Registers.FlowUnit,
+            tableMeasurements.Generate(Registers.FlowUnit,
                                     Registers.TotalizerUnit,
                                     Registers.DampingFactor,
                                     Registers.MeterSize,
@@ -806,8 +804,7 @@ namespace FlowMeterTool.Forms
 
 
             tableInputsOutputs = new UIParameterGenerator(fmToolApp, tabPageInputsOutputs, fmToolApp.Device.RegisterValues);
-            UIParameterGenerator utInputsOutputs = tableInputsOutputs;
-            utInputsOutputs.Generate(Registers.FlowWarning,
+            tableInputsOutputs.Generate(Registers.FlowWarning,
                                     Registers.DigitalFunctions,
                                     Registers.PulseOutputValue,
                                     Registers.FrequencyOutputValue,
@@ -822,14 +819,12 @@ namespace FlowMeterTool.Forms
             tabControl1.TabPages.Remove(tabPageCommunications);
 
             tableAdvanced = new UIParameterGenerator(fmToolApp, tabPageAdvanced, fmToolApp.Device.RegisterValues);
-            UIParameterGenerator utAdvanced = tableAdvanced;
-            utAdvanced.Generate(Registers.MeasurementFallbackTime,
+            tableAdvanced.Generate(Registers.MeasurementFallbackTime,
                                     Registers.NadaViabilityAge);
 
 
             tableInfoHelp = new UIParameterGenerator(fmToolApp, tabPageInfoHelp, fmToolApp.Device.RegisterValues);
-            UIParameterGenerator utInfoHelp = tableInfoHelp;
-            utInfoHelp.Generate(Registers.AppVersion,
+            tableInfoHelp.Generate(Registers.AppVersion,
                                     Registers.SerialNumber,
                                     Registers.CalibrationDate,
                                     Registers.OSVersion,
@@ -852,7 +847,7 @@ namespace FlowMeterTool.Forms
 
             ReadRegisterValueToTextBox(labelR, Registers.FlowUnit);
 
-            string unitNameTemp = ((BaseFlowMeterController)fmToolApp.Controler).ReadRegisterValue(Registers.TotalizerUnit);
+            string unitNameTemp = fmToolApp.Controler.ReadRegisterValue(Registers.TotalizerUnit);
             labelT1.Text = unitNameTemp;
             labelT2.Text = unitNameTemp;
             labelT3.Text = unitNameTemp;

@@ -908,8 +908,8 @@ namespace FlowMeterTool.Forms
 
             // The rate label shows REG_FLOW_FORWARD_RATE, while the value box above shows
             // ActualFlowUserUnits, which is a different register.
-            labelR.Text = ((BaseFlowMeterController)fmToolApp.Controler).ReadRegisterValue(Registers.REG_FLOW_FORWARD_RATE);
-            var totalsUnit = ((BaseFlowMeterController)fmToolApp.Controler).ReadRegisterValue(Registers.TotalizerUnit);
+            labelR.Text = fmToolApp.Controler.ReadRegisterValue(Registers.REG_FLOW_FORWARD_RATE);
+            var totalsUnit = fmToolApp.Controler.ReadRegisterValue(Registers.TotalizerUnit);
             labelT1.Text = totalsUnit;
             labelT2.Text = totalsUnit;
             labelT3.Text = totalsUnit;
@@ -1087,7 +1087,7 @@ namespace FlowMeterTool.Forms
         {
             DoSomethingSecure(delegate
             {
-                // ResetTotalsPWOff is the command sent by the Clear Tpwoff button.
+                // ClearTpwrOff is the command sent by the Clear Tpwoff button.
                 if (!WriteCommand(CommandActionRequest.ClearTpwrOff)) throw new System.Exception("Command failed.");
             });
         }

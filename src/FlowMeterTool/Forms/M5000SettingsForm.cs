@@ -918,8 +918,7 @@ namespace FlowMeterTool.Forms
                     if (displayTimer.Interval != displayTimerInterval)
                     {
                         displayTimer.Interval = displayTimerInterval;
-                        Bitmap bitmap = m5000Display.GetBitmap();
-                        pictureBox1.Image = bitmap;
+                        pictureBox1.Image = m5000Display.GetBitmap();
                     }
                 }
                 else
@@ -1240,9 +1239,8 @@ namespace FlowMeterTool.Forms
         private byte[] ReadDisplay()
         {
             DORVIMEX.FlowMeter.Entities.RegisterValue display = fmToolApp.GetRegisterValueByAddress(Registers.M5000Display);
-            byte[] data = display.GetHexValueAsByteArray();
 
-            return data;
+            return display.GetHexValueAsByteArray();
         }
 
         private void RenderDisplay(byte[] displayData)
@@ -1270,7 +1268,7 @@ namespace FlowMeterTool.Forms
 
         /// <summary>
         /// The on-screen buttons send single keypress commands to the meter. buttonExitSave sends
-        /// DisplayBtnRight.
+        /// M5000ButtonExitSave.
         /// </summary>
         private void buttonUp_Click(object sender, EventArgs e)
         {
