@@ -217,14 +217,14 @@ namespace FlowMeterTool.Forms
                 (RowItem2)Registers.Vmax_current, // File Register
                 (RowItem2)Registers.HMax_current );// File Register
 
-            var o0 = new RowItem2();
-            o0.IsReadOnly = true;
-            o0.IsFromAddress = true;
-            o0.Address = Registers.CurrentOutput_mA;
-            var o1 = new RowItem2();
-            o1.IsReadOnly = true;
-            o1.IsFromAddress = true;
-            o1.Address = Registers.FrequencyOutput_Hz;
+            var currentOutputRow = new RowItem2();
+            currentOutputRow.IsReadOnly = true;
+            currentOutputRow.IsFromAddress = true;
+            currentOutputRow.Address = Registers.CurrentOutput_mA;
+            var frequencyOutputRow = new RowItem2();
+            frequencyOutputRow.IsReadOnly = true;
+            frequencyOutputRow.IsFromAddress = true;
+            frequencyOutputRow.Address = Registers.FrequencyOutput_Hz;
 
             tableSensor = new UIParameterGenerator2(fmToolApp, gSensor, fmToolApp.Device.RegisterValues);
             tableSensor.Size = new System.Drawing.Size(MaxWidth, gSensor.ClientSize.Height);
@@ -232,7 +232,7 @@ namespace FlowMeterTool.Forms
                 (RowItem2)Registers.MEAS_Measurement_distance_value_float,
                 (RowItem2)Registers.Test_0309,
                 (RowItem2)Registers.Test_0311,
-                o0, o1,
+                currentOutputRow, frequencyOutputRow,
                 (RowItem2)Registers.iSonicSensorWaterLevelUserUnits,
                 (RowItem2)Registers.Test_03_10);
             
@@ -340,13 +340,13 @@ namespace FlowMeterTool.Forms
             ushort address = 0x0500;
             for (int i = 0; i < tableRegisters.Capacity; i++)
             {
-                var pointr = new RegisterValue();
-                pointr.Address = address;
-                pointr.Quantity = 4;
-                pointr.Function = 3;
-                pointr.Type = RegisterType.Float32Float32;
+                var pointRegister = new RegisterValue();
+                pointRegister.Address = address;
+                pointRegister.Quantity = 4;
+                pointRegister.Function = (byte)DORVIMEX.FlowMeter.Devices.DeviceFunction.ReadHoldingRegisters;
+                pointRegister.Type = RegisterType.Float32Float32;
                 address += 4;
-                tableRegisters.Add(pointr);
+                tableRegisters.Add(pointRegister);
             }
         }
 
@@ -433,8 +433,7 @@ namespace FlowMeterTool.Forms
         {
             var rv = fmToolApp.Controler.ReadRegister(Registers.Fault);
             faulTool.Parse(rv.GetHexValueAsByteArray());
-            var msg = faulTool.ToString();
-            lStatus.Text = msg;
+            lStatus.Text = faulTool.ToString();
             if (faulTool.IsWithoutError)
                 lStatus.ForeColor = System.Drawing.Color.Black;
             else
@@ -464,7 +463,7 @@ namespace FlowMeterTool.Forms
         {
             FlowMeterController c = fmToolApp.Controler;
             int origFormula = c.ReadOpenChannelMode();
-            float origMaxFlow = c.ReadFloat(Registers.iSonicOpenchannelWaterLevelMaximumUserUnits);
+            float origMaxLevel = c.ReadFloat(Registers.iSonicOpenchannelWaterLevelMaximumUserUnits);
             // erst mal alles schreiben....
             tableMeterSetup.SaveAllChanged();
             if (iSonic.IsTank)
@@ -477,7 +476,7 @@ namespace FlowMeterTool.Forms
                 // dann noch einige spezielle Daten....
                 RowItem2 ro = tableMeterSetupOpenChannel.GetRowItemByAddress(Registers.iSonicOpenchannelEquation);
                 object o = ((ComboBox)ro.Control).SelectedItem;
-                int newOpenChannelMode = (int)((DORVIMEX.FlowMeter.Devices.EnumTextInfo)o).EnumValue;
+                int newOpenChannelMode = ((DORVIMEX.FlowMeter.Devices.EnumTextInfo)o).EnumValue;
                 // A new formula makes the device load that formula's defaults and store them.
                 // These commands run after SaveAllChanged, so the defaults overwrite any formula
                 // parameters just saved.
@@ -512,19 +511,17 @@ namespace FlowMeterTool.Forms
                         threadReadCalcTable.ReadAllSync();
                         if (points.Count > 0)
                         {
-                            var vuf = points[points.Count - 1].WaterLevelUser;
-                            c.SaveFloat32(Registers.iSonicOpenchannelWaterLevelMaximumUserUnits, vuf);
-                            var vv = points[points.Count - 1].ValueUser;
-                            c.SaveFloat32(Registers.iSonicOpenChannelUpperRangeUserUnits, vv);
+                            c.SaveFloat32(Registers.iSonicOpenchannelWaterLevelMaximumUserUnits, points[points.Count - 1].WaterLevelUser);
+                            c.SaveFloat32(Registers.iSonicOpenChannelUpperRangeUserUnits, points[points.Count - 1].ValueUser);
                         }
                     }
                 }
                 ro = tableMeterSetupOpenChannel.GetRowItemByAddress(Registers.iSonicOpenchannelWaterLevelMaximumUserUnits);
-                var orgNew = System.Convert.ToSingle(ro.Control.Text);
+                var newMaxLevel = System.Convert.ToSingle(ro.Control.Text);
                 // The maximum level counts as changed only when it differs from the earlier
                 // reading by more than the 0.01 tolerance. Only then is the full settings store
                 // requested.
-                if (!Boundaries.GetIsInBoundaries(origMaxFlow, orgNew, 0.01))
+                if (!Boundaries.GetIsInBoundaries(origMaxLevel, newMaxLevel, 0.01))
                 {
                     c.WriteSystemActionCommand(CommandActionRequest.CONFIG_SAVE, true);
                 }
@@ -862,10 +859,8 @@ namespace FlowMeterTool.Forms
                 // Max Werte zusätzlich an den OpenChannel Wasserstand und Q koppeln...
                 if ((iSonic.OpenChannelType == iSonicFormulaType.OpenChannelTable) && points.Count > 0)
                 {
-                    var vuf = points[points.Count - 1].WaterLevelUser;
-                    c.SaveFloat32(Registers.iSonicOpenchannelWaterLevelMaximumUserUnits, vuf);
-                    var vv = points[points.Count - 1].ValueUser;
-                    c.SaveFloat32(Registers.iSonicOpenChannelUpperRangeUserUnits, vv);
+                    c.SaveFloat32(Registers.iSonicOpenchannelWaterLevelMaximumUserUnits, points[points.Count - 1].WaterLevelUser);
+                    c.SaveFloat32(Registers.iSonicOpenChannelUpperRangeUserUnits, points[points.Count - 1].ValueUser);
                 }
 
 
@@ -972,37 +967,37 @@ namespace FlowMeterTool.Forms
         /// </summary>
         private void DoOnRegisterReadProgress(int number, int count, RegisterValue r, out bool isCancel)
         {
-            var add = (Registers)r.Address;
+            var address = (Registers)r.Address;
 
-            if (add == Registers.MEAS_Measurement_distance_value_float 
-                || add == Registers.Test_03_10
-                || add == Registers.Test_0309
-                || add == Registers.Test_0311)
+            if (address == Registers.MEAS_Measurement_distance_value_float 
+                || address == Registers.Test_03_10
+                || address == Registers.Test_0309
+                || address == Registers.Test_0311)
             {
                 var v = r.GetValueAsFloat();
-                var row = tableSensor.GetRowItemByAddress(add);
+                var row = tableSensor.GetRowItemByAddress(address);
                 float vu = iSonic.Units.LengthMToUser(v);
                 r.Value = FormatVolume(vu);
                 r.SetObjvalue(vu);
-                row.Label.Text = string.Format("{0} [{1}]", Language.Instance.Get(add.ToString()), iSonic.Units.LengthUnitsCode);
+                row.Label.Text = string.Format("{0} [{1}]", Language.Instance.Get(address.ToString()), iSonic.Units.LengthUnitsCode);
                 currentUiList.SetValueForAllControls(r);
             }
-            else if (add == Registers.iSonicTankCurrentVolumeUserUnits)
+            else if (address == Registers.iSonicTankCurrentVolumeUserUnits)
             {
                 var v = r.GetValueAsFloat();
-                var row = tableMeterSetupTank.GetRowItemByAddress(add);
-                if (add == Registers.M5000PulsePulsesPerM3)
-                    row = tableInputsOutputs.GetRowItemByAddress(add);
+                var row = tableMeterSetupTank.GetRowItemByAddress(address);
+                if (address == Registers.M5000PulsePulsesPerM3)
+                    row = tableInputsOutputs.GetRowItemByAddress(address);
                 float vu = iSonic.Units.VolumeM3ToUser(v);
                 r.Value = FormatVolume(vu);
                 r.SetObjvalue(vu);
-                row.Label.Text = string.Format("{0} [{1}]", Language.Instance.Get(add.ToString()), iSonic.Units.VolumeUnitCode);
+                row.Label.Text = string.Format("{0} [{1}]", Language.Instance.Get(address.ToString()), iSonic.Units.VolumeUnitCode);
                 currentUiList.SetValueForAllControls(r);
             }
-            else if (add == Registers.M5000PulsePulsesPerM3)
+            else if (address == Registers.M5000PulsePulsesPerM3)
             {
                 var v = r.GetValueAsFloat();
-                var row = tableInputsOutputs.GetRowItemByAddress(add);
+                var row = tableInputsOutputs.GetRowItemByAddress(address);
                 // The value is divided by the user-unit amount of one cubic metre, so the
                 // per-count quantity is shown relative to the selected volume unit.
                 float vm3pulse = iSonic.Units.VolumeM3ToUser(1);
@@ -1010,7 +1005,7 @@ namespace FlowMeterTool.Forms
                 float value = v / vm3pulse;
                 r.Value = FormatVolume(value);
                 r.SetObjvalue(value);
-                row.Label.Text = string.Format("{0} [{1}]", Language.Instance.Get(add.ToString()), iSonic.Units.VolumeUnitCode);
+                row.Label.Text = string.Format("{0} [{1}]", Language.Instance.Get(address.ToString()), iSonic.Units.VolumeUnitCode);
                 currentUiList.SetValueForAllControls(r);
             }
             else
