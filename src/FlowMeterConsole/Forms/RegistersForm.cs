@@ -9,6 +9,7 @@ using Dorvimex.FlowMeter.Business.Controller;
 using Dorvimex.FlowMeter.DAL.Registers;
 using Dorvimex.Globalization.Languages;
 using DORVIMEX.FlowMeter.Entities;
+using DORVIMEX.FlowMeter.Devices;
 using FlowMeterDAL;
 using FlowMeterTool;
 using FlowMeterTool.Business;
@@ -315,7 +316,7 @@ namespace FlowMeterConsole.Forms
                     DataGridViewCell valueCell;
                     // Only writable enum registers (Function 3) get a combo box bound to the text
                     // list. Every other register gets a plain text cell.
-                    if (iRegisterValue.Type == "enum" && iRegisterValue.Function == 3)
+                    if (iRegisterValue.Type == "enum" && iRegisterValue.Function == (byte)DeviceFunction.ReadHoldingRegisters)
                     {
                         DataGridViewComboBoxCell cbCell = new DataGridViewComboBoxCell();
 
