@@ -1,4 +1,5 @@
 using DORVIMEX.FlowMeter.Communication;
+using DORVIMEX.FlowMeter.Devices.Const;
 using DORVIMEX.FlowMeter.Entities;
 using FlowMeter.Entities;
 using Dorvimex.FlowMeter.Electronic;
@@ -148,9 +149,9 @@ namespace DORVIMEX.FlowMeter.Devices
 		{
 			// A payload limit in bytes: 45 for IrDA and 230 otherwise. M-Bus takes priority at
 			// 210. This throws if no communication has been set.
-			ushort result = CommunicationMode == CommunicationMode.IrDA ? (ushort)45 : (ushort)230;
+			ushort result = CommunicationMode == CommunicationMode.IrDA ? CommConst.IrdaPacketLen : CommConst.ComPacketLen;
 
-			if (communication.IsMeterBus) result = 210;
+			if (communication.IsMeterBus) result = CommConst.MeterBusComPacketLen;
 
 			return result;
 		}

@@ -17,7 +17,7 @@ namespace DORVIMEX.FlowMeter.Devices.State
 
         protected override void Execute()
         {
-            if (this.register.Function == 0x41 && this.register.CommandType == (byte)CommandType.Read)
+            if (this.register.Function == (byte)DeviceFunction.GetValue && this.register.CommandType == (byte)CommandType.Read)
             {
                 GetValueRequest request = new GetValueRequest(this.fcom.ModbusAddress, this.register.Function, this.register.Instruction);
 

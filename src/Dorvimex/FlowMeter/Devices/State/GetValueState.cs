@@ -18,7 +18,7 @@ namespace DORVIMEX.FlowMeter.Devices.State
         protected override void Execute()
         {
             // 0x41 is the only function this state sends.
-            if (this.register.Function == 0x41)
+            if (this.register.Function == (byte)DeviceFunction.GetValue)
             {
                 GetValueRequest request = new GetValueRequest(this.fcom.ModbusAddress, this.register.Function, this.register.Instruction);
 

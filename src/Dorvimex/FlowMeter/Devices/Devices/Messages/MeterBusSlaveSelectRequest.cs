@@ -30,7 +30,7 @@ namespace DORVIMEX.FlowMeter.Devices.Devices.Messages
 
             ret.AddRange(new byte[] {  
 				0x0b,0x0b,			// start
-				0x68,				// Start
+				MeterBusStartOfFrame,	// Start
 				0x53,				// C-Feld
 				mode,				// A-Feld
 				0x52,				// CI-Feld
