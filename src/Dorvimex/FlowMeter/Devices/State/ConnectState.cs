@@ -21,8 +21,7 @@ namespace DORVIMEX.FlowMeter.Devices.State
             
             if (fcom.IsMeterBus)
             {
-                byte address = fcom.ModbusAddress;
-                MeterBusSlaveSelectRequest select = new MeterBusSlaveSelectRequest(address);
+                MeterBusSlaveSelectRequest select = new MeterBusSlaveSelectRequest(fcom.ModbusAddress);
                 MeterBusSlaveSelectResponse response = fcom.Master.ExecuteAndReturnCustomMessage<MeterBusSlaveSelectResponse>(select);
                 // A rejected select leaves the link disconnected and raises no exception, so
                 // callers must check IsConnected.

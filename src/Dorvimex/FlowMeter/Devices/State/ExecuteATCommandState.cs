@@ -49,10 +49,10 @@ namespace DORVIMEX.FlowMeter.Devices.State
 
             log.DebugFormat("Modem: send command: {0}", Command);
             byte[] buffer = System.Text.Encoding.ASCII.GetBytes(Command);
-            int bufOffset = buffer.Length;
+            int commandLength = buffer.Length;
 
             fcom.Master.Transport.SerialResource.DiscardInBuffer();
-            fcom.Master.Transport.SerialResource.Write(buffer, 0, bufOffset);
+            fcom.Master.Transport.SerialResource.Write(buffer, 0, commandLength);
 
             //read answer
             string answer = string.Empty;
@@ -72,7 +72,7 @@ namespace DORVIMEX.FlowMeter.Devices.State
             {
                 // The first read is capped at the command's length in bytes. Read errors are
                 // ignored, so a silent modem gives an empty first answer.
-                bytesRead = fcom.Master.Transport.SerialResource.Read(buffer, 0, bufOffset);
+                bytesRead = fcom.Master.Transport.SerialResource.Read(buffer, 0, commandLength);
                 answer = System.Text.Encoding.ASCII.GetString(buffer, 0, bytesRead);
             }
             catch (Exception)

@@ -139,9 +139,9 @@ namespace DORVIMEX.FlowMeter.Devices.State
                 // sent. At or past EOF this gives an empty chunk.
                 if (bytesWasRead < buf.Length)
                 {
-                    byte[] buf_invalid = new byte[bytesWasRead];
-                    Array.Copy(buf, buf_invalid, bytesWasRead);
-                    buf = buf_invalid;
+                    byte[] trimmedBuf = new byte[bytesWasRead];
+                    Array.Copy(buf, trimmedBuf, bytesWasRead);
+                    buf = trimmedBuf;
                 }
 
                 reader.Close();

@@ -22,8 +22,7 @@ namespace DORVIMEX.FlowMeter.Devices.State
                     fcom.Master.WriteSingleRegister(fcom.ModbusAddress, register.Address, register.GetValue()[0]);                
                 else
                 {
-                    var lg = log4net.LogManager.GetLogger("Communication");
-                    lg.DebugFormat("WriteSingleRegisterState: {0},{1},{2}", register.Name, register.AddressHex, register.Value);
+                    log4net.LogManager.GetLogger("Communication").DebugFormat("WriteSingleRegisterState: {0},{1},{2}", register.Name, register.AddressHex, register.Value);
                     fcom.Master.WriteMultipleRegisters(fcom.ModbusAddress, register.Address, register.GetValue(), register.IsAutoRepeatOnError);
                 }
             else

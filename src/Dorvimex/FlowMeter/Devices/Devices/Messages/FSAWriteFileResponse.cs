@@ -14,8 +14,8 @@ namespace DORVIMEX.FlowMeter.Devices.Devices.Messages
         {
             // The length word is read at offset 9, and any value above zero counts as success.
             int index = 9;
-            ushort fileData = base.GetUInt16(index);
-            isOk = (fileData > 0);
+            ushort dataLength = base.GetUInt16(index);
+            isOk = (dataLength > 0);
         }
     }
 }
